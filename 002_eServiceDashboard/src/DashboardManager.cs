@@ -48,7 +48,7 @@ namespace eService.Dashboard
 
                 // Each call builds its connection details from the tenant code, so every user
                 // reads only from their own tenant's database.
-                DBHelper dbHelper = new DBHelper(tenantHelper.GetTenantData(user.TenantCode), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(tenantHelper.GetTenantData(user.TenantCode), DBHelper.DatabaseType.ERP);
                 List<WorkorderSchedule> workorderSchedules = new List<WorkorderSchedule>();
 
                 List<DbParameter> dbParameters = new List<DbParameter>
@@ -130,7 +130,7 @@ namespace eService.Dashboard
                 }
                 tenantHelper = new TenantHelper();
 
-                DBHelper dbHelper = new DBHelper(tenantHelper.GetTenantData(user.TenantCode), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(tenantHelper.GetTenantData(user.TenantCode), DBHelper.DatabaseType.ERP);
                 List<WorkorderStatus> workorderStatuses = new List<WorkorderStatus>();
 
                 List<DbParameter> dbParameters = new List<DbParameter>

@@ -1005,7 +1005,7 @@ namespace eService.DocumentManagement
                     string readImageFileTypes = mstAppSettings.Where(x => x.Key == "ReadImageFileTypes").FirstOrDefault().Value;
                     string readOtherFileTypes = mstAppSettings.Where(x => x.Key == "ReadDocFileTypes").FirstOrDefault().Value;
 
-                    DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SQLServerIDM);
+                    DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.XI);
 
                     List<System.Data.Common.DbParameter> parameters = new List<System.Data.Common.DbParameter>
                     {
@@ -1379,7 +1379,7 @@ namespace eService.DocumentManagement
                     NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput, "", "", "", "");
                 }
 
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.Development);
+                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.etools);
 
                 List<System.Data.Common.DbParameter> parameters = new List<System.Data.Common.DbParameter>
                     {

@@ -1,4 +1,3 @@
-using eService.Data.Constants;
 using eService.Data.Local;
 using eService.Data.Local.Models;
 using eService.Logging;

@@ -1,4 +1,4 @@
-using EET.KeyVaultDLL;
+using MELNELIN.KeyVaultDLL;
 using eService.Model.Master;
 using NLog;
 using System;
@@ -89,7 +89,7 @@ namespace eService.Logging
                     string connectionstring = CommonCls.Encrypt(GlobalDiagnosticsContext.Get("tenantconnectionString"));
                     string product = GlobalDiagnosticsContext.Get("product");
                     KeyVaultConfig _objKeyVaultConfig = new KeyVaultConfig(connectionstring, (string.IsNullOrEmpty(product) ? "ESCH" : product), string.Empty, tenantCode, 0, "");
-                    EET.KeyVaultDLL.KeyVaultInfo result = _objKeyVaultConfig.GetKeyVaultConfig();
+                    MELNELIN.KeyVaultDLL.KeyVaultInfo result = _objKeyVaultConfig.GetKeyVaultConfig();
                     // A stored record with no URL is treated as absent, leaving every field unset.
                     if (result != null && result.KeyVaultURL != null)
                     {

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -238,21 +238,21 @@ namespace eService.Logging
                 }
                 else
                 {
-                    SqlConnectionStringBuilder objCon = new SqlConnectionStringBuilder();
+                    MySqlConnectionStringBuilder objCon = new MySqlConnectionStringBuilder();
                     objCon.ConnectionString = GlobalDiagnosticsContext.Get("tenantconnectionString");
                     // With no tenant connection string in the global context nothing is queried,
                     // and the method returns "".
                     if (!string.IsNullOrEmpty(objCon.ConnectionString))
                     {
-                        using (SqlConnection dbConnection = new SqlConnection(objCon.ConnectionString))
+                        using (MySqlConnection dbConnection = new MySqlConnection(objCon.ConnectionString))
                         {
                             if (dbConnection.State != ConnectionState.Open)
                                 dbConnection.Open();
-                            using (SqlCommand command = new SqlCommand(LoggingConstants.FETCH_TENANTDATA, dbConnection))
+                            using (MySqlCommand command = new MySqlCommand(LoggingConstants.FETCH_TENANTDATA, dbConnection))
                             {
                                 command.CommandType = CommandType.StoredProcedure;
-                                command.Parameters.Add("@TenantCode", SqlDbType.VarChar).Value = tenantCode;
-                                using (SqlDataReader dataReader = command.ExecuteReader())
+                                command.Parameters.Add("@TenantCode", MySqlDbType.VarChar).Value = tenantCode;
+                                using (MySqlDataReader dataReader = command.ExecuteReader())
                                 {
                                     if (dataReader != null && dataReader.HasRows)
                                     {
@@ -311,17 +311,17 @@ namespace eService.Logging
                 if (localDbConnString.ContainsKey(tenantCode))
                 {
 
-                    SqlConnectionStringBuilder objCon = new SqlConnectionStringBuilder();
+                    MySqlConnectionStringBuilder objCon = new MySqlConnectionStringBuilder();
                     objCon.ConnectionString = localDbConnString[tenantCode];
-                    using (SqlConnection con = new SqlConnection(objCon.ConnectionString))
+                    using (MySqlConnection con = new MySqlConnection(objCon.ConnectionString))
                     {
                         con.Open();
                         string cmdText = LoggingConstants.GET_USRTRACEANDCONFIGDATA;
                         DataSet ds = new DataSet();
-                        using (SqlCommand cmd = new SqlCommand(cmdText, con))
+                        using (MySqlCommand cmd = new MySqlCommand(cmdText, con))
                         {
                             cmd.CommandType = CommandType.StoredProcedure;
-                            using (var sda = new SqlDataAdapter())
+                            using (var sda = new MySqlDataAdapter())
                             {
                                 sda.SelectCommand = cmd;
                                 sda.Fill(ds);

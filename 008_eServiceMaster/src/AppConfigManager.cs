@@ -1,17 +1,17 @@
 using Azure.Identity;
 using eService.Common;
 using eService.Core;
-using eService.Core.Entities.IntegrationDataManagers;
 using eService.Data.Common;
 using eService.Data.Local;
 using eService.Data.Local.Models;
-using eService.Data.MultiTenant;
 using eService.Logging;
 using eService.Model.Common;
 using eService.Model.Master;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Graph;
+using Microsoft.Graph.Models;
+using Microsoft.Graph.Users.Item.SendMail;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
 using System.Data;
@@ -553,12 +553,12 @@ namespace eService.Master
                     // its sent items. Host, port, SSL and user name are not used on this path.
                     ClientSecretCredential clientSecretCredential = new ClientSecretCredential(tenantId, clientId, clientSecret);
                     var graphServiceClient = new GraphServiceClient(clientSecretCredential);
-                    var message = new Microsoft.Graph.Message
+                    var message = new Microsoft.Graph.Models.Message
                     {
                         Subject = mailMsg.Subject,
                         Body = new ItemBody
                         {
-                            ContentType = Microsoft.Graph.BodyType.Html,
+                            ContentType = Microsoft.Graph.Models.BodyType.Html,
                             Content = mailMsg.Body
                         },
                         ToRecipients = new List<Recipient>()
@@ -573,7 +573,7 @@ namespace eService.Master
                         }
                     };
                     var saveToSentItems = true;
-                    graphServiceClient.Users[fromEmail].SendMail(message, saveToSentItems).Request().PostAsync();
+                    graphServiceClient.Users[fromEmail].SendMail.PostAsync(new SendMailPostRequestBody { Message = message, SaveToSentItems = saveToSentItems });
                 }
                 else
                 {
@@ -842,7 +842,7 @@ namespace eService.Master
                 {
                     // Texts come from the platform database for the tenant, filtered by the user's
                     // culture. The reader is disposed when the block ends.
-                    DBHelper DBHelper = new(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.PlatformDB);
+                    DBHelper DBHelper = new(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.local);
                     List<DbParameter> spParam = new();
                     spParam.Add(DBHelper.GetParameter(DBParameterLocal.Culture, reqDictionary["UserCulture"].ToString()));
                     using DbDataReader reader = DBHelper.GetDataReader(DBPropertyLocal.GetLocalizationList, spParam);

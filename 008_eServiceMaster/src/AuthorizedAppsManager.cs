@@ -151,7 +151,7 @@ namespace eService.Master
                 // The total count covers every matching row, not just the page returned. For
                 // example, with 23 live apps, page size 10 and page index 2, three rows come back
                 // and the count is 23.
-                authApps = _repoAuthApps.Get(TenantCode, request.loggedInUser, sortExp, out totalCount, predact, pageIndex: request.PageIndex, pageSize: request.PageSize);
+                authApps = _repoAuthApps.Get(TenantCode, request.loggedInUser, sortExp, out totalCount, predact, pageNumber: request.PageIndex, pageSize: request.PageSize);
             
                 if (authApps != null && authApps.Count() > 0)
                 {

@@ -1,4 +1,3 @@
-using eService.Data.Models;
 using eService.Data;
 using eService.Model.Master;
 using System;
@@ -16,8 +15,6 @@ using eService.Model.Common;
 using Azure.Core;
 using eService.Data.Local;
 using eService.Data.Local.Models;
-using eService.Core.ExternalIntegration;
-using eService.Core.Common;
 using Microsoft.Extensions.Caching.Distributed;
 
 namespace eService.Master

@@ -9,6 +9,8 @@ using System.Linq;
 using System.Net.Mail;
 using System.Threading.Tasks;
 using Microsoft.Graph;
+using Microsoft.Graph.Models;
+using Microsoft.Graph.Users.Item.SendMail;
 using Azure.Identity;
 using System.Linq.Expressions;
 using ViewModel = eService.Model;
@@ -84,9 +86,8 @@ namespace eService.Master
                             // sender on objMailMsg is not used on this path, and a copy is kept in
                             // that mailbox's Sent Items.
                             client.Users[adminMail]
-                                 .SendMail(message, saveToSentItems)
-                                 .Request()
-                                 .PostAsync();
+                                 .SendMail
+                                 .PostAsync(new SendMailPostRequestBody { Message = message, SaveToSentItems = saveToSentItems });
                         }
                         catch (Exception ex)
                         {
@@ -116,7 +117,7 @@ namespace eService.Master
                         // lowercase "true" selects the job. "True" falls through to SMTP.
                         if (lstConfig.Where(x => x.Key == "UseEToolsJob").FirstOrDefault().Value == "true")
                         {
-                            DBHelper dbhelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ExtendedERP);
+                            DBHelper dbhelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.etools);
                             // The mail is saved as a row for the notification job, and the body is
                             // always flagged as HTML.
                             List<DbParameter> lstParam = new List<DbParameter>() { dbhelper.GetParameter(DBParameter.NotificationType, AppEnums.NotificationType), dbhelper.GetParameter(DBParameter.Vendor, AppEnums.Vendor), dbhelper.GetParameter(DBParameter.CreatedDate, DateTime.UtcNow), dbhelper.GetParameter(DBParameter.Subject, objMailMsg.Subject), dbhelper.GetParameter(DBParameter.Body, objMailMsg.Body), dbhelper.GetParameter(DBParameter.NotificationTO, Convert.ToString(objMailMsg.To)), dbhelper.GetParameter(DBParameter.ApplicationName, AppEnums.ApplicationName), dbhelper.GetParameter(DBParameter.TenantCode, tenantCode), dbhelper.GetParameter(DBParameter.NotificationFrom, Convert.ToString(objMailMsg.From)), dbhelper.GetParameter(DBParameter.IsBodyHtml, true), dbhelper.GetParameter(DBParameter.Priority, AppEnums.Priority) };

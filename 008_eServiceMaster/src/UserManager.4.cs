@@ -242,7 +242,7 @@ namespace eService.Master
                 // that tenant.
                 LocalRepository u = new LocalRepository(cs.SetContext(dictionary["TenantCode"]));
 
-                var adEnabled = Convert.ToBoolean(u.GetAppConfigDetailsUser("EnableADAuthentication", dictionary["TenantCode"]).Value);
+                var adEnabled = Convert.ToBoolean(u.GetAppConfigDetails("EnableADAuthentication", dictionary["TenantCode"]).Value);
                 var userListData = u.GetUserNameByPrefix(dictionary["Prefix"]);
                 // A null or empty result leaves the list empty rather than returning null.
                 if (userListData != null && userListData.Count() > 0)

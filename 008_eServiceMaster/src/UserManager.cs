@@ -5,8 +5,6 @@ using eService.Data.Local.Models;
 using eService.Logging;
 using eService.Model;
 using eService.Model.Master;
-using eService.Model.Master.KFS;
-using eService.Model.Tenant;
 using Microsoft.Extensions.Caching.Distributed;
 using System;
 using System.Collections.Generic;
@@ -51,7 +49,7 @@ namespace eService.Master
         /// Every repository is injected; the NLogger built here is not kept, so only its
         /// construction with the cache has any effect.
         /// </summary>
-        public UserManager(GenericRepository<MstUser> repoUser, GenericRepository<MstRoleAuthorization> repoRoleAuth, GenericRepository<eService.Model.Master.MstRoleMenu> repoRoleMenu, GenericRepository<MstEnumData> repoEnumData, GenericRepository<MstEmployee> repoEmployee, GenericRepository<MstUserWiseModuleTracing> repoUserWiseModuleTracing, IDistributedCache distributedCache, GenericRepository<MstUserRole> repoUserRole, GenericRepository<MstOTPUserDetails> repoOTPUser, GenericRepository<TrnOTPHistory> repoTrnHistOTPUser, GenericRepository<MstCompanyAndServiceCenterDetail> repoCompSC, GenericRepository<MstEmployeeImage> repoEmployeeImage, GenericRepository<TrnUserDefaultSetup> repoTrnUserDefSetup, GenericRepository<TrnUserToken> repoTrnUserToken, GenericRepository<MstCssixberiaDistributor> repoIxberiaDist, GenericRepository<TrnSessionLog> repoTrnSessionLog, GenericRepository<MstMenu> repoMenu, GenericRepository<MstEdition> repoEdition, GenericRepository<MstRole> repoRole, GenericRepository<MstModule> repoModule)
+        public UserManager(GenericRepository<MstUser> repoUser, GenericRepository<MstRoleAuthorization> repoRoleAuth, GenericRepository<MstRoleMenu> repoRoleMenu, GenericRepository<MstEnumData> repoEnumData, GenericRepository<MstEmployee> repoEmployee, GenericRepository<MstUserWiseModuleTracing> repoUserWiseModuleTracing, IDistributedCache distributedCache, GenericRepository<MstUserRole> repoUserRole, GenericRepository<MstOTPUserDetails> repoOTPUser, GenericRepository<TrnOTPHistory> repoTrnHistOTPUser, GenericRepository<MstCompanyAndServiceCenterDetail> repoCompSC, GenericRepository<MstEmployeeImage> repoEmployeeImage, GenericRepository<TrnUserDefaultSetup> repoTrnUserDefSetup, GenericRepository<TrnUserToken> repoTrnUserToken, GenericRepository<MstCssixberiaDistributor> repoIxberiaDist, GenericRepository<TrnSessionLog> repoTrnSessionLog, GenericRepository<MstMenu> repoMenu, GenericRepository<MstEdition> repoEdition, GenericRepository<MstRole> repoRole, GenericRepository<MstModule> repoModule)
         {
             try
             {

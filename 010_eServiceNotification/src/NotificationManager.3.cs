@@ -12,8 +12,6 @@ using eService.Logging;
 using eService.Model.Common;
 using eService.Model.Master;
 using eService.Model.Transaction;
-using eService.Service;
-using TimeZoneNames;
 using LoggingConstants = eService.Logging.LoggingConstants;
 using System.Net.Http;
 using Newtonsoft.Json;

@@ -16,10 +16,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using Microsoft.Graph.CallRecords;
 using Microsoft.Graph.Models;
-using Microsoft.Graph.ExternalConnectors;
-using eService.Logging.Entities;
 using static eService.Data.Local.Models.MstNotifFunctionalPoint;
 using System.Reflection.Metadata;
 using eService.Logging;
@@ -389,7 +386,7 @@ namespace eService.Notification
                 }
                 TenantData objTenant = new TenantHelper().GetTenantData(tenantCode);
                 var emp = new EmployeeDeviceDetails();
-                DBHelper dbHelper = new DBHelper(objTenant, DBHelper.DatabaseType.eService);
+                DBHelper dbHelper = new DBHelper(objTenant, DBHelper.DatabaseType.eservicetech);
                 List<System.Data.Common.DbParameter> dbParams = new List<System.Data.Common.DbParameter>()
                 {
                    dbHelper.GetParameter(DBParameter.Company, company ),

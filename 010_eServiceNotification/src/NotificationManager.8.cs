@@ -22,7 +22,6 @@ using System.Data.Common;
 using eService.Model.Transaction;
 using eService.Data.ERP;
 using System.Reflection;
-using static eService.Data.Local.Helper.SearchableObjects;
 using System.Linq.Expressions;
 
 namespace eService.Notification

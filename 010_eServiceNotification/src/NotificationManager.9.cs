@@ -4,7 +4,6 @@ using eService.Data.ERP;
 using eService.Data.Local.Models;
 using eService.Logging;
 using eService.Model;
-using eService.Model.Notification;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Graph;
@@ -22,7 +21,6 @@ using System.Net.Security;
 using System.Reflection;
 using System.Threading;
 using System.Web;
-using TimeZoneNames;
 using static eService.Data.Common.DBHelper;
 
 namespace eService.Notification
@@ -50,7 +48,7 @@ namespace eService.Notification
                 TenantHelper tenantHelper = new TenantHelper();
                 // Connects to the tenant's own Local database, so the same employee code can
                 // resolve differently per tenant.
-                DBHelper dalHelper = new DBHelper(tenantHelper.GetTenantData(tenantCode), DatabaseType.Local);
+                DBHelper dalHelper = new DBHelper(tenantHelper.GetTenantData(tenantCode), DatabaseType.eservicetech);
                 List<DbParameter> args = new List<DbParameter>()
                     {
                         dalHelper.GetParameter(DBParameter.Company, company),

@@ -1,10 +1,8 @@
 using Azure.Identity;
 using eService.Model.Common;
-using eService.Model.Feedback;
 using eService.Model.Master;
 using eService.Model.Service;
 using eService.Model.Transaction;
-using eService.Notification.Model;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Graph;

@@ -1,3 +1,4 @@
+using eService.Common;
 using eService.Data.Common;
 using eService.Logging;
 using System;
@@ -391,7 +392,7 @@ namespace eService.Report
                 MstApplicationConfiguration showMonthlyWO = new LocalRepository(cs.SetContext(req.TenantCode)).GetAppConfigDetails("ShowMonthlyWO", req.TenantCode, req.CurrentUser);
                 this.tenantHelper = new TenantHelper();
 
-                DBHelper eSchdbHelper = new DBHelper(this.tenantHelper.GetTenantData(req.TenantCode), DatabaseType.Read);
+                DBHelper eSchdbHelper = new DBHelper(this.tenantHelper.GetTenantData(req.TenantCode), DatabaseType.ERP);
                 List<TechAssignReport> techAssignReport = new List<TechAssignReport>();
                 // Input parameters for the query
                 List<System.Data.Common.DbParameter> inputParams = new List<System.Data.Common.DbParameter>
@@ -403,7 +404,7 @@ namespace eService.Report
                     eSchdbHelper.GetParameter(DBParameter.CreatedBy, req.CurrentUser),
                     eSchdbHelper.GetParameter(DBParameter.DisplayMonthlyOrder, showMonthlyWO.Value)
                 };
-                using (DataSet dataSet = eSchdbHelper.GetDataSet(DBProperty.GetRecentOrders, inputParams, CommandType.StoredProcedure))
+                using (DataSet dataSet = eSchdbHelper.GetDataSet(DBProperty.GetRecentOrdersReport, inputParams, CommandType.StoredProcedure))
                 {
                     if (dataSet != null && dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                     {

@@ -102,7 +102,7 @@ namespace eService.Scheduling
                 // UnitNumbers is passed as a single string to the stored procedure. Any splitting
                 // of a list of numbers happens in the procedure, not here.
                 string unitNos = dictionary["UnitNumbers"].ToString();
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 List<DbParameter> _params = new List<DbParameter> {
                     dbHelper.GetParameter(DBParameter.Company, dictionary["Company"].ToString()),
                     dbHelper.GetParameter(DBParameter.UnitNo, unitNos),
@@ -162,7 +162,7 @@ namespace eService.Scheduling
                 // TechnicianCode is passed as one string in the EmployeeList parameter. Note that
                 // this procedure takes CompanyName, whereas the others take Company.
                 string technicianCodes = dictionary["TechnicianCode"].ToString();
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 List<DbParameter> _params = new List<DbParameter> {
                     dbHelper.GetParameter(DBParameter.CompanyName, dictionary["Company"].ToString()),
                     dbHelper.GetParameter(DBParameter.EmployeeList,Convert.ToString(technicianCodes)),
@@ -290,7 +290,7 @@ namespace eService.Scheduling
                 }
 
                 string date = dictionary["FromDate"].ToString();
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 List<DbParameter> param = new List<DbParameter> {
                     dbHelper.GetParameter(DBParameter.Company, dictionary["Company"].ToString()),
                     dbHelper.GetParameter(DBParameter.FromDate, date),
@@ -351,7 +351,7 @@ namespace eService.Scheduling
 
                 string fromDate = dictionary["FromDate"].ToString();
 
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.MSSQL);
+                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(dictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 List<DbParameter> param = new List<DbParameter> {
                     dbHelper.GetParameter(DBParameter.Company, dictionary["Company"].ToString()),
                     dbHelper.GetParameter(DBParameter.FromDate, fromDate),

@@ -17,7 +17,6 @@ using eService.Model.Transaction;
 using eService.Notification;
 using System.Data;
 using System.Data.Common;
-using eService.Services.TourDescription;
 using DataTable = System.Data.DataTable;
 
 namespace eService.Scheduling
@@ -86,7 +85,7 @@ namespace eService.Scheduling
                 // and leave comparison below works in that local time. The value is converted back
                 // to UTC just before booking.
                 var fromDate = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById(request.TimeZone));
-                var dbHelperLocal = new DBHelper(tenantData, DBHelper.DatabaseType.Local);
+                var dbHelperLocal = new DBHelper(tenantData, DBHelper.DatabaseType.local);
 
                 var shiftDetails = string.Empty;
                 // The code is wrapped in doubled single quotes, so the value reaches the stored
@@ -487,7 +486,7 @@ namespace eService.Scheduling
                         LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 var tenantData = new TenantHelper().GetTenantData(tenantCode);
-                var dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.Local);
+                var dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.local);
                 var erpParameters = new List<DbParameter>
                 {
                     dbHelper.GetParameter(DBParameter.Company, company),

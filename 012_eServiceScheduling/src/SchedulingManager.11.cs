@@ -37,7 +37,7 @@ namespace eService.Scheduling
                 TenantHelper objTenantHelper = new TenantHelper();
                 // Connection details come from the tenant record, so each call runs against that
                 // tenant's own database.
-                DBHelper objHelper = new DBHelper(objTenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper objHelper = new DBHelper(objTenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
 
                 List<DbParameter> lstParams = new List<DbParameter>
                 {
@@ -124,7 +124,7 @@ namespace eService.Scheduling
 
                 List<List<string>> lstParams = new List<List<string>>();
                 TenantHelper objTenantHelper = new TenantHelper();
-                DBHelper objHelper = new DBHelper(objTenantHelper.GetTenantData(req["TenantCode"].ToString()), DBHelper.DatabaseType.SqlServer);
+                DBHelper objHelper = new DBHelper(objTenantHelper.GetTenantData(req["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 LocalRepository objLocalRepo = new LocalRepository(cs.SetContext(req["TenantCode"]));
 
 

@@ -7,19 +7,12 @@ using eService.Model.Transaction;
 using eService.Model.Response;
 using eService.Model.Request;
 using eService.Model;
-using eService.Service.App.Common;
-using eService.Model.Logging;
 using eService.Data.Local;
 using eService.Common;
-using eService.Service;
 using Microsoft.Extensions.Caching.Memory;
-using eService.Service.App.SchedulingManager;
 using eService.Model.Common;
-using eService.Model.ResponseStatus;
-using eService.Model.Connections;
 using Newtonsoft.Json;
 using eService.Notification;
-using eService.Model.Model;
 
 using eService.Data.Local.Models;
 namespace eService.Scheduling

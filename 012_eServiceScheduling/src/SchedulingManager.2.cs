@@ -475,7 +475,7 @@ namespace eService.Scheduling
                 // and the same instance is set on every returned row.
                 var statuses = _repoEnumData.GetWithFilter(req.TenantCode, req.CurrentUser, a => a.IsActive == true && a.Key == "ShowSOSByStatus").OrderBy(a => a.DisplayOrder)
                     .Select(a => new SelectListItem() { Text = a.DisplayValue, Value = a.Value }).ToList();
-                var dbHelper = new DBHelper(tenant, DBHelper.DatabaseType.SqlServer);
+                var dbHelper = new DBHelper(tenant, DBHelper.DatabaseType.ERP);
                 List<ServiceOrderSegment> serviceOrderSegmentLst = new List<ServiceOrderSegment>();
                 // The last three parameters are always sent as empty strings from this screen.
                 List<DbParameter> aParams = new List<DbParameter>()

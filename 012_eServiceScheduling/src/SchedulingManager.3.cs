@@ -1,3 +1,4 @@
+using eService.Common;
 using eService.Data.Common;
 using eService.Data.Local;
 using eService.Data.Local.Models;
@@ -39,7 +40,7 @@ namespace eService.Scheduling
                 WriteLogFile(MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + " started");
                 tenantHelper = new TenantHelper();
                 var tenatData = tenantHelper.GetTenantData(req.TenantCode);
-                var dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.Erp);
+                var dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.ERP);
                 var empAssignmentList = new List<EmpAssignment>();
                 var employeeList = new List<Employee>();
                 var empCodeList = string.Empty;
@@ -193,7 +194,7 @@ namespace eService.Scheduling
                         // The Service database helper replaces the Erp one here. The parameter
                         // list above was created through the Erp helper and is passed to this
                         // Service query unchanged.
-                        dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.Service);
+                        dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.eservicetech);
                         using (DbDataReader dtActual = dbHelper.GetDataReader(Data.ERP.DBProperty.GetServiceActualExecution, parameters, CommandType.StoredProcedure))
                         {
                             if (dtActual != null)
@@ -221,7 +222,7 @@ namespace eService.Scheduling
                         // The helper is switched back to the Erp database and the parameter list
                         // is built again through it before the approved execution query runs. The
                         // variable dbHelper therefore ends on the Erp database.
-                        dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.Erp);
+                        dbHelper = new DBHelper(tenatData, DBHelper.DatabaseType.ERP);
                         parameters = new List<DbParameter>()
                         {
                             dbHelper.GetParameter(Data.ERP.DBParameter.CompanyName, req.Company),
@@ -317,7 +318,7 @@ namespace eService.Scheduling
                 }
                 // tenantHelper is a class member and is replaced on every call.
                 tenantHelper = new TenantHelper();
-                var dbHelper = new DBHelper(tenantHelper.GetTenantData(req.TenantCode), DBHelper.DatabaseType.Erp);
+                var dbHelper = new DBHelper(tenantHelper.GetTenantData(req.TenantCode), DBHelper.DatabaseType.ERP);
                 var employeeList = new List<Employee>();
                 var parameters = new List<DbParameter>()
                 {
@@ -411,7 +412,7 @@ namespace eService.Scheduling
                     tenantData = tenantHelper.GetTenantData(req.TenantCode);
                 }
                 var assignmentActualList = new List<ActualExecution>();
-                var dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.Service);
+                var dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.eservicetech);
                 // Parameter names here are literals, not DBParameter constants. This call also
                 // sends Technician, Days and CallFrom, which the call inside
                 // GetAllTechnicianAssignments does not.

@@ -36,7 +36,7 @@ namespace eService.Scheduling
                 IsPastTimeAllocation = false;
                 List<EmpAssignment> assigList = new List<EmpAssignment>();
                 tenantHelper = new TenantHelper();
-                var dbHelper = new DBHelper(tenantHelper.GetTenantData(req.TenantCode), DBHelper.DatabaseType.ERP4);
+                var dbHelper = new DBHelper(tenantHelper.GetTenantData(req.TenantCode), DBHelper.DatabaseType.ERP);
 
                 // On resize, and when user-preference allocations are shown in a non-week view, no
                 // existing assignments are loaded. The list passed to the allocation step then
@@ -188,7 +188,7 @@ namespace eService.Scheduling
                     // gives 42 and 43.
                     var recurId = (recId != null && recId.RecurId.HasValue) ? Convert.ToInt32(recId.RecurId) + 1 : 1;
 
-                    var dbHelper = new DBHelper(tenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.ERP4);
+                    var dbHelper = new DBHelper(tenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                     var updateTechnicianInERP = _repo.GetAppConfigDetails("UpdateTechnicianInERP", tenantCode, currentUser);
                     bool callFromManualAlloc = false;
                     foreach (EmpAssignment item in empAssignmentInsert)

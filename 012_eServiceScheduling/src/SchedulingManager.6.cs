@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 
 using eService.Data.Common;
 using eService.Data.Local;
-using eService.Model.Member;
 using eService.Model.Common;
 using eService.Model.Transaction;
 using eService.Logging;

@@ -43,7 +43,7 @@ namespace eService.Scheduling
                 {
                     // The staging query runs against the tenant's local database, not the ERP
                     // connection used in the else branch.
-                    DBHelper db = new DBHelper(new TenantHelper().GetTenantData(req["TenantCode"].ToString()), DBHelper.DatabaseType.Local);
+                    DBHelper db = new DBHelper(new TenantHelper().GetTenantData(req["TenantCode"].ToString()), DBHelper.DatabaseType.local);
                     LocalRepository repo = new LocalRepository(cs.SetContext(req["TenantCode"]));
 
                     // Prefix tolerates a null value and sends an empty string in its place.

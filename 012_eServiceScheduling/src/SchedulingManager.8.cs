@@ -370,7 +370,7 @@ namespace eService.Scheduling
                 }
                 tenantHelper = new TenantHelper();
                 TenantData tenant = tenantHelper.GetTenantData(req.TenantCode);
-                DBHelper dbh = new DBHelper(tenant, DBHelper.DatabaseType.EXTERNAL);
+                DBHelper dbh = new DBHelper(tenant, DBHelper.DatabaseType.eservicetech);
                 List<DbParameter> param = new List<DbParameter>() {
                         dbh.GetParameter(DBParameter.CompanyName, req.Company),
                         dbh.GetParameter(DBParameter.ServiceOrder, req.SONo),

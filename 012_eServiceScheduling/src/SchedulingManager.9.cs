@@ -39,7 +39,7 @@ namespace eService.Scheduling
 
                 tenantHelper = new TenantHelper();
                 TenantData tenantData = tenantHelper.GetTenantData(req.TenantCode);
-                DBHelper dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.ERPDatabase);
+                DBHelper dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.eservicetech);
 
                 DataTable dtStartStop = new DataTable("StartStop");
                 dtStartStop.Columns.Add("Result", typeof(int));
@@ -71,7 +71,7 @@ namespace eService.Scheduling
                 {
                     // The helper is replaced, so the parameters below are built for the
                     // intermediate database rather than the ERP one.
-                    dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.Intermediate);
+                    dbHelper = new DBHelper(tenantData, DBHelper.DatabaseType.ERP);
                     // get timelog and stop order data
                     prm = new List<DbParameter>
                         {

@@ -2,7 +2,6 @@ using eService.Data.Common;
 using eService.Logging;
 using eService.Model;
 using eService.Scheduling;
-using eService.Service;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

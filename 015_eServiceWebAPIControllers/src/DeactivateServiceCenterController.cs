@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http.Headers;
 using eService.Data;
-using eService.Data.Core;
-using eService.Data.Model;
 using eService.Model;
 using eService.Model.Master;
 using Microsoft.AspNetCore.Mvc;
@@ -54,7 +52,7 @@ namespace eService.WebAPI.Controllers
                 }
                 List = _Manager.GetMappedEmployeeList(reqDictionary);
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -94,7 +92,7 @@ namespace eService.WebAPI.Controllers
                 result = _Manager.DeactivateServiceCenter(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {

@@ -55,7 +55,7 @@ namespace eService.WebAPI.Controllers
                 }
                 EmployeeCalendarSetupList = _employeeCalendarManager.getAllEmployeeLeaves(reqDictionary);
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -94,7 +94,7 @@ namespace eService.WebAPI.Controllers
                 result = _employeeCalendarManager.Delete(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["ModifiedBy"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["ModifiedBy"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -132,7 +132,7 @@ namespace eService.WebAPI.Controllers
                 result = _employeeCalendarManager.Save(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -176,7 +176,7 @@ namespace eService.WebAPI.Controllers
                 result = _employeeCalendarManager.Update(objEmployeeCalendarSetup);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(objEmployeeCalendarSetup.TenantData, objEmployeeCalendarSetup.ModifiedBy, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(objEmployeeCalendarSetup.TenantData, objEmployeeCalendarSetup.ModifiedBy, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace eService.WebAPI.Controllers
                 result = _employeeCalendarManager.CheckDuplicateLeave(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -255,7 +255,7 @@ namespace eService.WebAPI.Controllers
                 result = _employeeCalendarManager.Edit(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {
@@ -294,7 +294,7 @@ namespace eService.WebAPI.Controllers
                 sList = _employeeCalendarManager.GetLeaveType(reqDictionary);
 
                 if (isEnableLogging)
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, methodOutput: "");
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, otherInfo: "");
             }
             catch (Exception ex)
             {

@@ -1,4 +1,3 @@
-using eService.ErrorHandling.ExceptionHandling;
 using eService.Logging;
 using eService.Master;
 using eService.Model;

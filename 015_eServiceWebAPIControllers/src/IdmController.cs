@@ -1,5 +1,4 @@
 using eService.DocumentManagement;
-using eService.ErrorHandling.ExceptionHandling;
 using eService.Logging;
 using eService.Model;
 using eService.Model.Common;

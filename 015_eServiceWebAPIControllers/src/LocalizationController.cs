@@ -1,6 +1,4 @@
 using eService.Model.Master;
-using eService.Service;
-using eService.WebApi.ActionResult;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -10,7 +8,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using eService.Model.Common;
-using eService.Model.Logging;
 using eService.Master;
 using eService.Logging;
 using Microsoft.Extensions.Caching.Distributed;

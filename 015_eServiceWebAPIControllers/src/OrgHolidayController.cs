@@ -4,7 +4,6 @@ using eService.Master;
 using eService.Model.Common;
 using eService.Model.Master;
 using eService.WebAPI;
-using eService.WebAPI.ActionFilters;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;

@@ -20,7 +20,7 @@ namespace eService.Data.Common
             TenantData tenant = new TenantData();
             string connStr = TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString;
             DbContextOptionsBuilder<LocalDbContext> optionsBuilder = new DbContextOptionsBuilder<LocalDbContext>();
-            optionsBuilder.UseSqlServer(connStr);
+            optionsBuilder.UseMySql(connStr, new MariaDbServerVersion(new Version(10, 11)));
             LocalDbContext appDbContext = new LocalDbContext(optionsBuilder.Options);
         }
         /// <summary>
@@ -33,7 +33,7 @@ namespace eService.Data.Common
             TenantData tenant = new TenantData();
             string connStr = TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString;
             DbContextOptionsBuilder<LocalDbContext> optionsBuilder = new DbContextOptionsBuilder<LocalDbContext>();
-            optionsBuilder.UseSqlServer(connStr);
+            optionsBuilder.UseMySql(connStr, new MariaDbServerVersion(new Version(10, 11)));
             LocalDbContext appDbContext = new LocalDbContext(optionsBuilder.Options);
             try
             {

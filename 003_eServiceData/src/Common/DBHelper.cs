@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
+using MySqlConnector;
 using eService.Data.ERP;
 using eService.Data.Local;
 using eService.Data.Local.Models;
@@ -12,7 +12,7 @@ namespace eService.Data.Common
 {
     /// <summary>
     /// Runs commands against one tenant database chosen by connection string. Each call opens its
-    /// own SqlConnection.
+    /// own MySqlConnection.
     /// </summary>
     public class DBHelper
     {
@@ -36,6 +36,11 @@ namespace eService.Data.Common
         public DBHelper(string connectionString)
         {
             ConnectionString = connectionString;
+        }
+
+        /// <summary>A helper for the tenant's ERP database.</summary>
+        public DBHelper(TenantData tenant) : this(tenant, DatabaseType.ERP)
+        {
         }
 
         /// <summary>
@@ -99,9 +104,9 @@ namespace eService.Data.Common
         /// Returns an already opened connection; the caller owns it and must dispose it or hand it
         /// to a reader that closes it.
         /// </summary>
-        SqlConnection GetConnection()
+        MySqlConnection GetConnection()
         {
-            SqlConnection connection = new SqlConnection(this.ConnectionString);
+            MySqlConnection connection = new MySqlConnection(this.ConnectionString);
 
             if (connection.State != ConnectionState.Open)
             {
@@ -115,7 +120,12 @@ namespace eService.Data.Common
         public DbCommand GetCommand(DbConnection connection, string commandText, CommandType commandType)
         {
             DbCommand dbCommand = null;
-            dbCommand = new SqlCommand(commandText, connection as SqlConnection);
+            // Procedure names come as "[owner].[name]"; MariaDB quotes names with backticks.
+            if (commandType == CommandType.StoredProcedure)
+            {
+                commandText = commandText.Replace('[', '`').Replace(']', '`');
+            }
+            dbCommand = new MySqlCommand(commandText, connection as MySqlConnection);
             dbCommand.CommandType = commandType;
             return dbCommand;
         }
@@ -124,34 +134,34 @@ namespace eService.Data.Common
         /// A null value is sent as DBNull so the parameter is still passed to the procedure instead
         /// of being left out.
         /// </summary>
-        public SqlParameter GetParameter(string parameter, object value)
+        public MySqlParameter GetParameter(string parameter, object value)
         {
-            SqlParameter parameterObject = null;
+            MySqlParameter parameterObject = null;
             if (value == null)
             {
-                parameterObject = new SqlParameter(parameter, System.DBNull.Value);
+                parameterObject = new MySqlParameter(parameter, System.DBNull.Value);
             }
             else
             {
-                parameterObject = new SqlParameter(parameter, value);
+                parameterObject = new MySqlParameter(parameter, value);
             }
             parameterObject.Direction = ParameterDirection.Input;
             return parameterObject;
         }
         /// <summary>
-        /// Character types get size -1, which SqlClient treats as max length, so output strings are
+        /// Character types get size -1, which the client treats as max length, so output strings are
         /// not cut to a default size.
         /// </summary>
-        public SqlParameter GetParameterOut(string parameter, SqlDbType type, object value = null, ParameterDirection parameterDirection = ParameterDirection.InputOutput)
+        public MySqlParameter GetParameterOut(string parameter, MySqlDbType type, object value = null, ParameterDirection parameterDirection = ParameterDirection.InputOutput)
         {
-            SqlParameter parameterObject;
-            parameterObject = new SqlParameter(parameter, type);
+            MySqlParameter parameterObject;
+            parameterObject = new MySqlParameter(parameter, type);
             switch (type)
             {
-                case SqlDbType.VarChar:
-                case SqlDbType.NVarChar:
-                case SqlDbType.Text:
-                case SqlDbType.NText:
+                case MySqlDbType.VarChar:
+                case MySqlDbType.VarString:
+                case MySqlDbType.Text:
+                case MySqlDbType.LongText:
                     {
                         //Set max length
                         parameterObject.Size = -1;
@@ -170,8 +180,8 @@ namespace eService.Data.Common
         }
 
         /// <summary>
-        /// Returns the rows-affected count from SqlClient, or -1 where the command reports none.
-        /// This call and ExecuteScalar leave CommandTimeout unset, so they use the SqlCommand
+        /// Returns the rows-affected count from the client, or -1 where the command reports none.
+        /// This call and ExecuteScalar leave CommandTimeout unset, so they use the command's
         /// default instead of the tenant timeout.
         /// </summary>
         public int ExecuteNonQuery(string procedureName, List<DbParameter> parameters, CommandType commandType = CommandType.StoredProcedure)
@@ -179,7 +189,7 @@ namespace eService.Data.Common
             int resultId = -1;
             try
             {
-                using (SqlConnection connection = GetConnection())
+                using (MySqlConnection connection = GetConnection())
                 { 
                     DbCommand dbCommand = GetCommand(connection, procedureName, commandType);
                     // A null or empty list runs the command with no parameters. A parameter object

@@ -44,7 +44,7 @@ namespace eService.Data.Staging
                 tenantModel = TenantHelper.Instance.GetTenantData(tenantCode);
                 string connection = tenantModel.eServicePlusConnString;
                 DbContextOptionsBuilder<eServiceStagingContext> dbContext = new DbContextOptionsBuilder<eServiceStagingContext>();
-                dbContext.UseSqlServer(connection);
+                dbContext.UseMySql(connection, new MariaDbServerVersion(new Version(10, 11)));
                 eServiceStagingContext _dbContext = new eServiceStagingContext(dbContext.Options);
                 _context = _dbContext;
                 try

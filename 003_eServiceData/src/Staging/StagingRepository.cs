@@ -4,7 +4,6 @@ using eService.Logging;
 using eService.Model.Common;
 using Microsoft.EntityFrameworkCore;
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -52,7 +51,7 @@ namespace eService.Data.Staging
                 DbContextOptionsBuilder<eServiceStagingContext> builder = new DbContextOptionsBuilder<eServiceStagingContext>();
                 // The connection string comes from the tenant lookup, so an unknown tenant code
                 // fails here and the exception reaches the caller through the outer rethrow.
-                builder.UseSqlServer(TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString);
+                builder.UseMySql(TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString, new MariaDbServerVersion(new Version(10, 11)));
                 Local.LocalRepository _localRepository;
                 eServiceStagingContext dbcontext = new eServiceStagingContext(builder.Options);
                 _context = dbcontext;

@@ -14,7 +14,6 @@ namespace AspNetCore
     using eService.Web;
     using eService.Model.Common;
     using eService.Web.Common;
-    using eService.Model.WorkOrder;
 
     /// <summary>
     /// Renders a ColumnCustomizeGrid as the customise-grid modal: a segment tab and a work-order

@@ -53,7 +53,7 @@ namespace eService.Core
                 tenantHelper = new TenantHelper();
                 // Each call opens a connection from the tenant's data, so results always come from
                 // that tenant's schema.
-                DBHelper dbConn = new(tenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.MySQL);
+                DBHelper dbConn = new(tenantHelper.GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<Company> lstCompany = new();
                 //----Start----Added for fetching data from tenant schema database
                 using (DbDataReader dr = dbConn.GetDataReader(DBProperty.GetCompanyList, null, CommandType.StoredProcedure))
@@ -120,7 +120,7 @@ namespace eService.Core
                 }
                 //---End--Added for NLog Logging   
                 tenantHelper = new TenantHelper();
-                DBHelper dbConn = new(tenantHelper.GetTenantData(reqDictionary["TenantCode"]), DBHelper.DatabaseType.MySQL);
+                DBHelper dbConn = new(tenantHelper.GetTenantData(reqDictionary["TenantCode"]), DBHelper.DatabaseType.ERP);
                 List<ServiceCenter> lstServicecenter = new();
                 List<DbParameter> parameters = new()
                 {

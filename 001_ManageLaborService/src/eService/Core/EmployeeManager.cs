@@ -72,7 +72,7 @@ namespace eService.Core
                 }
 
                 List<EmployeeMain> technicianTimesheet = new List<EmployeeMain>();
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>
                 {
                     db.GetParameter(ERP.DBParameter.Company, company),
@@ -169,7 +169,7 @@ namespace eService.Core
                     LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 List<EmployeeDetails> EmployeeDetailsData = new List<EmployeeDetails>();
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(request["TenantCode"]), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(request["TenantCode"]), DBHelper.DatabaseType.ERP);
                 string ServiceCenterList = "";
                 // Only service centres assigned to the current user are sent, joined with commas.
                 // When the user has none, an empty string is passed.
@@ -248,7 +248,7 @@ namespace eService.Core
                 }
 
                 List<EmployeeDetails> EmployeeDetailsData = new List<EmployeeDetails>();
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>
                 {
                     db.GetParameter(ERP.DBParameter.Company, compName),
@@ -314,7 +314,7 @@ namespace eService.Core
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
                     LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
-                var db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.SqlServer);
+                var db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 var sp_param = new List<System.Data.Common.DbParameter>
                         {
                              db.GetParameter(ERP.DBParameter.Company, reqDictionary["DefCompany"].ToString()),
@@ -378,7 +378,7 @@ namespace eService.Core
                   LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 List<EmployeeSkills> _empSkills = new List<EmployeeSkills> { };
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>
                 {
                     db.GetParameter(ERP.DBParameter.Company, company),
@@ -437,7 +437,7 @@ namespace eService.Core
                   LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 List<EmployeeSkills> _empSkills = new List<EmployeeSkills> { };
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>();
 
                 // This procedure takes the company under the CompanyName parameter, not Company.
@@ -513,7 +513,7 @@ namespace eService.Core
                 // logged and rethrown.
                 var currentDateCompanyFormat = DateTime.ParseExact(fromDate, curFormat.Value, null).ToString("MM/dd/yyyy");
                 List<EmpAssignmentBase> assignmentDetails = new List<EmpAssignmentBase>();
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>
                 {
                     db.GetParameter(ERP.DBParameter.Company, company),
@@ -585,7 +585,7 @@ namespace eService.Core
                     LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 string empcode = reqDictionary["TechnicianCode"].ToString();
-                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.SqlServer);
+                DBHelper db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> spParam = new List<System.Data.Common.DbParameter>
                         {
                             db.GetParameter(ERP.DBParameter.Company, reqDictionary["Company"].ToString()),
@@ -782,7 +782,7 @@ namespace eService.Core
                 List<ActualExecution> lstactualExecution = new List<ActualExecution>();
                 // Actual execution and timesheets are read from the PostgreSQL store, while the
                 // employee master lookups use SQL Server.
-                DBHelper db = new DBHelper(tenantData, DBHelper.DatabaseType.PostgreSQL);
+                DBHelper db = new DBHelper(tenantData, DBHelper.DatabaseType.eservicetech);
                 var parameters = new List<System.Data.Common.DbParameter>
                 {
                             db.GetParameter("@CompanyName", req.Company),
@@ -918,7 +918,7 @@ namespace eService.Core
                     tenantData = new TenantHelper().GetTenantData(req.TenantCode);
                 }
                 List<TechnicianTimesheet> lstTechnician = new List<TechnicianTimesheet>();
-                DBHelper db = new DBHelper(tenantData, DBHelper.DatabaseType.PostgreSQL);
+                DBHelper db = new DBHelper(tenantData, DBHelper.DatabaseType.eservicetech);
                 var parameters = new List<System.Data.Common.DbParameter>
                 {
                             db.GetParameter("@CompanyName", req.Company),
@@ -1141,7 +1141,7 @@ namespace eService.Core
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
                     LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
-                var db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.SqlServer);
+                var db = new DBHelper(new TenantHelper().GetTenantData(reqDictionary["TenantCode"].ToString()), DBHelper.DatabaseType.ERP);
                 var sp_param = new List<System.Data.Common.DbParameter>
                         {
                              db.GetParameter(ERP.DBParameter.Company, reqDictionary["Company"].ToString()),

@@ -2,7 +2,6 @@ using eService.Common;
 using eService.Data;
 using eService.Data.Common;
 using eService.Data.ERP;
-using eService.Data.Trans;
 using eService.Logging;
 using eService.Model.Common;
 using eService.Model.Master;

@@ -8,8 +8,6 @@ namespace eService.Web.Controllers
     using eService.Logging;
     using eService.Model.Common;
     using eService.Web.Common;
-    using ClosedXML.Excel;
-    using eService.Model.Common.SchedulingSlate;
 
     public partial class SchedulingSlateController : Controller
     {

@@ -1,0 +1,7 @@
+namespace eService.Data.Local.Models
+{
+    public class MstEdition
+    {
+        public int EditionId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace eService.Data.Local.Models
+{
+    public class MstNotifFunctionalPoint
+    {
+        public int FunctionalPointId { get; set; }
+        public short ModuleId { get; set; }
+    }
+}
