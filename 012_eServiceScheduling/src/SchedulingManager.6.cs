@@ -5,7 +5,7 @@ using System.Text;
 using System.Reflection;
 using System.Data.Common;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 
 using eService.Data.Common;
 using eService.Data.Local;
@@ -333,7 +333,7 @@ namespace eService.Scheduling
 
                 List<Equipment> equipments = new List<Equipment>();
 
-                SqlConnection con = new SqlConnection("");
+                MySqlConnection con = new MySqlConnection(dbHelper.ConnectionString);
                 // The connection was just created, so it is always closed here and is always
                 // opened.
                 if ((con.State.Equals(ConnectionState.Closed)))
@@ -341,12 +341,12 @@ namespace eService.Scheduling
                     con.Open();
                 }
 
-                SqlCommand command = new SqlCommand("eServicePlus_GetOtherEquipmentLocation", con);
+                MySqlCommand command = new MySqlCommand("eServicePlus_GetOtherEquipmentLocation", con);
 
                 command.CommandType = CommandType.StoredProcedure;
-                command.Parameters.Add("@CenterPos", SqlDbType.VarChar);
+                command.Parameters.Add("@CenterPos", MySqlDbType.VarChar);
                 command.Parameters["@CenterPos"].Value = req["CenterPos"].ToString();
-                command.Parameters.Add("@Distance", SqlDbType.VarChar);
+                command.Parameters.Add("@Distance", MySqlDbType.VarChar);
                 command.Parameters["@Distance"].Value = req["Distance"].ToString();
 
                 // CloseConnection closes the connection when the reader is disposed. The
