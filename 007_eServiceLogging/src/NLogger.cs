@@ -78,6 +78,8 @@ namespace eService.Logging
                 dbLogger.SetProperty("exceptionDetails", exceptionDetails);
                 dbLogger.SetProperty("otherExceptionDetails", otherExceptionDetails);
                 dbLogger.SetProperty("otherInfo", otherInfo);
+                // The database target of nlog.config writes each entry to this tenant's NLog database.
+                dbLogger.SetProperty("nlogConnectionString", localDbConnString.GetValueOrDefault("nlogconnectionstring_" + tenantCode, string.Empty));
             }
             catch (Exception ex)
             {
@@ -214,7 +216,7 @@ namespace eService.Logging
             }
         }
         /// <summary>
-        /// Returns the tenant's logging connection string and, as a side effect, caches the
+        /// Returns the tenant's logging connection string and, as a side effect, caches it and the
         /// application connection string in localDbConnString. The key vault is tried first.
         /// Otherwise the tenant lookup procedure runs against the connection string in NLog's
         /// global context "tenantconnectionString". Returns "" when neither source yields a row.
@@ -274,6 +276,10 @@ namespace eService.Logging
                                 dbConnection.Close();
                         }
                     }
+                }
+                if (!string.IsNullOrEmpty(_userConnectionString))
+                {
+                    localDbConnString.TryAdd("nlogconnectionstring_" + tenantCode, _userConnectionString);
                 }
                 return _userConnectionString;
             }

@@ -51,6 +51,9 @@ new DefaultConfig(app.Services.GetRequiredService<IOptions<DefaultSetting>>());
 new NLogger(app.Services.GetRequiredService<IDistributedCache>());
 GlobalDiagnosticsContext.Set("tenantconnectionString", DefaultConfig.GetConnectionString());
 GlobalDiagnosticsContext.Set("product", setting.Product);
+// MariaDB qualifies a procedure by database, not by owner: these two run in the database of their connection.
+LoggingConstants.FETCH_TENANTDATA = "eService_GetTenantData";
+LoggingConstants.GET_USRTRACEANDCONFIGDATA = "eServicePlus_UserTraceAndConfigData";
 
 app.UseAuthentication();
 app.UseAuthorization();

@@ -142,10 +142,11 @@ namespace MELNELIN.KeyVaultDLL
                 keyVaultUrl, clientId, clientSecret, tenantId, isActive, user);
         }
 
-        /// <summary>Stores new settings, replacing any there were; returns the rows written.</summary>
+        /// <summary>Stores new settings in place of any there were; returns the rows written.</summary>
         public int SetKeyVaultConfig(string keyVaultUrl, string clientId, string clientSecret, string tenantId, string user, bool isActive)
         {
-            return Write("REPLACE INTO KeyVaultConfig (TenantCode, Product, KeyVaultURL, ClientID, ClientSecret, TenantID, IsActive, CreatedBy, CreatedOn) VALUES (@TenantCode, @Product, @KeyVaultURL, @ClientID, @ClientSecret, @TenantID, @IsActive, @User, UTC_TIMESTAMP())",
+            Write("DELETE FROM KeyVaultConfig WHERE TenantCode = @TenantCode AND Product = @Product", null, null, null, null, false, null);
+            return Write("INSERT INTO KeyVaultConfig (TenantCode, Product, KeyVaultURL, ClientID, ClientSecret, TenantID, IsActive, CreatedBy, CreatedOn) VALUES (@TenantCode, @Product, @KeyVaultURL, @ClientID, @ClientSecret, @TenantID, @IsActive, @User, UTC_TIMESTAMP())",
                 keyVaultUrl, clientId, clientSecret, tenantId, isActive, user);
         }
 

@@ -22,6 +22,7 @@ namespace eService.Data.Local
             modelBuilder.Entity<MstAzureConfiguration>().HasKey(e => e.AzureAdid);
             modelBuilder.Entity<MstAzureServiceConfiguration>().HasKey(e => e.ServiceId);
             modelBuilder.Entity<MstCompanyAndServiceCenterDetail>().HasKey(e => e.CompanyAndServiceCenterDetailId);
+            modelBuilder.Entity<MstCompanyConfig>().HasKey(e => e.CompanyId);
             modelBuilder.Entity<MstCssixberiaDistributor>().HasKey(e => e.IxberiaDistributorId);
             modelBuilder.Entity<MstCustomError>().HasKey(e => e.ErrorId);
             modelBuilder.Entity<MstDeviceType>().HasKey(e => e.DeviceId);
