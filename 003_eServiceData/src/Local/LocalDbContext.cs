@@ -24,6 +24,7 @@ namespace eService.Data.Local
             modelBuilder.Entity<MstCompanyAndServiceCenterDetail>().HasKey(e => e.CompanyAndServiceCenterDetailId);
             modelBuilder.Entity<MstCompanyConfig>().HasKey(e => e.CompanyId);
             modelBuilder.Entity<MstCssixberiaDistributor>().HasKey(e => e.IxberiaDistributorId);
+            modelBuilder.Entity<MstCulture>().HasKey(e => e.CultureId);
             modelBuilder.Entity<MstCustomError>().HasKey(e => e.ErrorId);
             modelBuilder.Entity<MstDeviceType>().HasKey(e => e.DeviceId);
             modelBuilder.Entity<MstEdition>().HasKey(e => e.EditionId);
