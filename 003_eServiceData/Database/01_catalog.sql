@@ -51,7 +51,19 @@ CREATE TABLE KeyVaultSecret (
     PRIMARY KEY (TenantCode, Product, Name)
 );
 
+-- Claims of a directory user, given to the login (UserManager.GetAzureAdResp).
+CREATE TABLE UserClaim (
+    UserName varchar(256) NOT NULL,
+    Type varchar(256) NOT NULL,
+    Value varchar(1000) NOT NULL
+);
+
 DELIMITER //
+CREATE PROCEDURE eService_GetUserClaims(IN UserName varchar(256))
+BEGIN
+    SELECT c.Type, c.Value FROM UserClaim c WHERE c.UserName = UserName;
+END //
+
 CREATE PROCEDURE eService_GetTenantData(IN TenantCode varchar(20))
 BEGIN
     SELECT t.TenantCode, t.TenantDesc, t.eServicePlusConnString, t.eServicePlusNLogConnString, t.ERPConnString,

@@ -112,6 +112,21 @@ CREATE TABLE `MstCssixberiaDistributor` (
     CONSTRAINT `PK_MstCssixberiaDistributor` PRIMARY KEY (`IxberiaDistributorId`)
 );
 
+CREATE TABLE `MstCulture` (
+    `CultureId` int NOT NULL AUTO_INCREMENT,
+    `CultureCode` longtext NULL,
+    `CultureDesc` longtext NULL,
+    `GMapCultureCode` longtext NULL,
+    `ErpcultureCode` longtext NULL,
+    `ErpDataLang` longtext NULL,
+    `IsActive` tinyint(1) NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
+    CONSTRAINT `PK_MstCulture` PRIMARY KEY (`CultureId`)
+);
+
 CREATE TABLE `MstCustomError` (
     `ErrorId` int NOT NULL AUTO_INCREMENT,
     `ErrorCode` int NOT NULL,
@@ -128,6 +143,7 @@ CREATE TABLE `MstDeviceType` (
 
 CREATE TABLE `MstEdition` (
     `EditionId` int NOT NULL AUTO_INCREMENT,
+    `EditionName` longtext NULL,
     CONSTRAINT `PK_MstEdition` PRIMARY KEY (`EditionId`)
 );
 
@@ -516,7 +532,15 @@ CREATE TABLE `TrnPushNotification` (
 CREATE TABLE `TrnSessionLog` (
     `SessionLogId` int NOT NULL AUTO_INCREMENT,
     `UserName` longtext NULL,
+    `CookieHash` int NOT NULL,
     `Reason` longtext NULL,
+    `LoginIPAddr` longtext NULL,
+    `LoginHostName` longtext NULL,
+    `BrowserDetails` longtext NULL,
+    `LogoutIPAddr` longtext NULL,
+    `LogoutHostName` longtext NULL,
+    `LoginOn` datetime(6) NOT NULL,
+    `LogoutOn` datetime(6) NULL,
     CONSTRAINT `PK_TrnSessionLog` PRIMARY KEY (`SessionLogId`)
 );
 

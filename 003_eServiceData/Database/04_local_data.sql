@@ -25,7 +25,16 @@ INSERT INTO MstApplicationConfiguration (Company, ServiceCenter, `Key`, `Value`,
 ('all', 'all', 'Version', '1.0', 'string', 'Version of the scripts and styles', 'Login', '1.0', 1, 1, 1, 0, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'CacheTimeOut', '20', 'int', 'Minutes the session stays', 'Login', '20', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'OTPExpireMins', '10', 'int', 'Minutes an OTP stays valid', 'Login', '10', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
-('all', 'all', 'ForgotLinkExpHrs', '24', 'int', 'Hours a password reset link stays valid', 'Login', '24', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP());
+('all', 'all', 'ForgotLinkExpHrs', '24', 'int', 'Hours a password reset link stays valid', 'Login', '24', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'OTPEmailTemplate', '<p>Your one-time password is ###OTP###. It is valid for ###OTPExpireMins### minutes.</p>', 'string', 'Mail text of a one-time password', 'Login', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'AdminEmailId', 'admin@eservice.local', 'string', 'Sender of the mails', 'SMTP', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'IsSMTPModernAuth', 'false', 'bool', 'Send mail through Microsoft Graph instead of SMTP', 'SMTP', 'false', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'UseEToolsJob', 'false', 'bool', 'Queue mail and SMS for the eTools job', 'SMTP', 'false', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'SMTPServer', '127.0.0.1', 'string', 'SMTP server', 'SMTP', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'SMTPPort', '2525', 'int', 'SMTP port', 'SMTP', '25', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'IsSSL', 'false', 'bool', 'SMTP over SSL', 'SMTP', 'false', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'SMTPAuthUser', '', 'string', 'SMTP user', 'SMTP', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'SMTPAuthPwd', '', 'string', 'SMTP password', 'SMTP', '', 1, 1, 1, 1, 0, 1, 'setup', UTC_TIMESTAMP());
 
 INSERT INTO MstModule (ModuleId, ModuleName, IsAuthorizedApp) VALUES (1, 'eService', 1), (2, 'Technician', 1);
 
@@ -40,3 +49,31 @@ INSERT INTO MstUser (UserId, UserName, Password, Email, EmployeeCode, Culture, D
 INSERT INTO MstLocalization (Culture, ResourceKey, ResourceValue) VALUES
 ('en-US', '_LNMaster.Company', 'Company'), ('en-US', '_LNCompany.EmployeeShiftType', 'Shift type'),
 ('en-US', '_LNCompany.EmployeeShiftHrs', 'Shift hours');
+
+INSERT INTO MstCulture (CultureCode, CultureDesc, GMapCultureCode, ErpcultureCode, ErpDataLang, IsActive, CreatedBy, CreatedOn) VALUES
+('en-US', 'English', 'en', 'en', 'en', 1, 'setup', UTC_TIMESTAMP()), ('de-DE', 'Deutsch', 'de', 'de', 'de', 1, 'setup', UTC_TIMESTAMP());
+
+INSERT INTO MstMenu (MenuId, MenuCode, MenuDescription, Url, ImageUrl, ParentId, ModuleId, SortOrder, IsActive, DefaultPage) VALUES
+(1, 'SCHSLATE', 'Scheduling slate', '/SchedulingSlate/Index', NULL, NULL, 1, 1, 1, 1),
+(2, 'ADMIN', 'Administration', NULL, NULL, NULL, 1, 2, 1, 0),
+(3, 'MEDIASETUP', 'Media setup', '/Admin/AppConfig/MediaSetup', NULL, 2, 1, 3, 1, 0),
+(4, 'SMTPSETUP', 'SMTP setup', '/Admin/AppConfig/SMTPSetUp', NULL, 2, 1, 4, 1, 0),
+(5, 'ROLES', 'Roles', '/Admin/Role/Index', NULL, 2, 1, 5, 1, 0);
+
+INSERT INTO MstEnumData (`Key`, `Value`, DisplayValue, DisplayOrder, StepValue, StartRange, EndRange, IsActive) VALUES
+('MaxImageSelectionForUpload', '10', '10', 1, 1, 1, 20, 1),
+('MaxDocSelectionForUpload', '10', '10', 2, 1, 1, 20, 1),
+('MaxSizeOfImage', '5', '5 MB', 3, 1, 1, 50, 1),
+('MaxSizeOfDocument', '10', '10 MB', 4, 1, 1, 50, 1);
+
+-- A super user who signs in with a one-time password mailed to him.
+INSERT INTO MstUser (UserId, UserName, Password, Email, Culture, TimeZone, IsActive, IsDelete, IsADUser, IsAzureADuser, IsSuperAdmin, MobileView,
+    DeletedDate, CreatedBy, CreatedOn) VALUES
+(2, 'otpadmin', NULL, 'otpadmin@eservice.local', 'en-US', 'UTC', 1, 0, 0, 0, 1, 0, '1900-01-01', 'setup', UTC_TIMESTAMP());
+INSERT INTO MstOTPUserDetails (UserName, Email, Phone, OTP, OTPCreatedOn, IsActive, CreatedBy, CreatedOn) VALUES
+('otpadmin', 'XiIEIVXeUwovT9FPZCwqrJbJtiiOSkPKw3c1N7XV7Sc=', NULL, NULL, UTC_TIMESTAMP(), 1, 'setup', UTC_TIMESTAMP());
+
+-- The mail that carries the link to set a new password (functional point 3 of module 1, to the user).
+INSERT INTO TrnNotifTemplateSetup (ModuleId, Company, ServiceCenter, Culture, Type, Subject, Body, FunctionalPointId, DeviceId, SendToId,
+    IsDefault, IsSummarized, IsDelete) VALUES
+(1, 'all', 'all', 'en-US', 'email', 'Set your password', '<p>Dear <%UserName%>, set your password here: <a href="<%Link%>"><%Link%></a></p>', 3, 0, 1, 1, 0, 0);

@@ -16,6 +16,9 @@ namespace eService.Tests
     {
         public const string Tenant = "T1";
 
+        /// <summary>Requests keep the property names as written (the API reads them as dictionary keys).</summary>
+        public static readonly JsonSerializerOptions AsWritten = new JsonSerializerOptions();
+
         public HttpClient Client => client ??= CreateClient();
         private HttpClient client;
 
@@ -28,9 +31,25 @@ namespace eService.Tests
 
         public async Task<JsonElement> Post(string path, object body)
         {
-            HttpResponseMessage response = await Client.PostAsJsonAsync(path, body);
+            HttpResponseMessage response = await Client.PostAsJsonAsync(path, body, AsWritten);
             response.EnsureSuccessStatusCode();
             return await response.Content.ReadFromJsonAsync<JsonElement>();
+        }
+
+        /// <summary>A client that carries the token of the seeded super admin.</summary>
+        public async Task<HttpClient> SignedIn()
+        {
+            JsonElement user = await Post("api/User/ValidateUser", new { UserName = "admin", Password = "Admin@123", TenantCode = Tenant });
+            HttpClient signedIn = CreateClient();
+            signedIn.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", user.GetProperty("jwtToken").GetString());
+            return signedIn;
+        }
+
+        /// <summary>The texts of the mails the SMTP stand-in received after the given time.</summary>
+        public static IEnumerable<string> MailsSince(DateTime since)
+        {
+            string maildir = Path.Combine(Environment.GetEnvironmentVariable("ESERVICE_MAILDIR") ?? "/tmp/eservice-mail", "new");
+            return Directory.GetFiles(maildir).Where(file => File.GetLastWriteTimeUtc(file) >= since).Select(File.ReadAllText);
         }
 
         public static string ConnectionString(string database) =>

@@ -259,6 +259,11 @@ namespace eService.Data.Local
         #endregion
 
         #region Lookups
+        public IEnumerable<MstEmployee> GetOne(string tenantCode, string currentUser, Expression<Func<MstEmployee, bool>> filter)
+        {
+            return _context.Set<MstEmployee>().AsNoTracking().Where(filter).ToList();
+        }
+
         public List<EmployeeDetails> GetEmployeeDetails(string tenantCode, string employeeCode, string company, string currentUser)
         {
             return _context.Set<MstEmployee>().AsNoTracking().Where(x => x.EmployeeCode == employeeCode && x.Company == company)

@@ -16,6 +16,8 @@ namespace eService.Common
         public const string ApplicationName = "eService";
         /// <summary>ServiceName of the Azure AD service setup that sends mail.</summary>
         public const string DefaultSMTPService = "SMTP";
+        /// <summary>ServiceName of the Azure AD service setup that signs users in.</summary>
+        public const string DefaultAzureADService = "AzureAD";
         // Notification type, vendor and priority of a mail put on the eTools queue.
         public const string NotificationType = "EMAIL";
         public const string Vendor = "SMTP";

@@ -6,7 +6,7 @@ namespace eService.Common
     /// <summary>
     /// Reversible encryption of stored secrets (connection string, passwords, OTP values, client
     /// keys). AES with a fixed key and IV, so the same text always gives the same cipher text:
-    /// callers find rows by comparing cipher texts.
+    /// callers find rows by comparing cipher texts. Empty text stays empty; null is refused.
     /// </summary>
     public class Cryptography
     {
@@ -15,7 +15,7 @@ namespace eService.Common
 
         public string Encrypt(string plainText)
         {
-            if (string.IsNullOrEmpty(plainText)) return plainText;
+            if (plainText.Length == 0) return plainText;
             using Aes aes = Aes.Create();
             aes.Key = Key;
             return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), IV));
@@ -23,7 +23,7 @@ namespace eService.Common
 
         public string Decrypt(string cipherText)
         {
-            if (string.IsNullOrEmpty(cipherText)) return cipherText;
+            if (cipherText.Length == 0) return cipherText;
             using Aes aes = Aes.Create();
             aes.Key = Key;
             return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(cipherText), IV));

@@ -10,22 +10,21 @@ using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using Microsoft.IdentityModel.Tokens;
-using fentaZo.Data.Local.Models;
-using fentaZo.Data.Local;
-using fentaZo.Logging;
-using fentaZo.Model.Common;
+using eService.Data.Local.Models;
+using eService.Data.Local;
+using eService.Logging;
+using eService.Model.Common;
 using System.Security.Cryptography.X509Certificates;
 using System.IdentityModel.Tokens.Jwt;
-using fentaZo.Model.Master;
-using fentaZo.Common;
+using eService.Model.Master;
+using eService.Common;
 using System.Security.Claims;
-using fentaZo.Data.Common;
+using eService.Data.Common;
 using System.Linq.Expressions;
 using System.Web;
-using fentaZo.Model.Base;
 
 
-namespace fentaZo.Master
+namespace eService.Master
 {
     public partial class UserManager
     {
@@ -160,7 +159,7 @@ namespace fentaZo.Master
                             mstUser = null;
                         }
                     }
-                    else if (mstUser.Password != encodedPassword && login.OTP == null)
+                    else if (mstUser.Password != encodedPassword && string.IsNullOrEmpty(login.OTP))
                     {
                         mstUser = null;
                     }
@@ -336,7 +335,7 @@ namespace fentaZo.Master
                     {
                         tokenExist.JwtToken = userToken.JwtToken;
                         tokenExist.CreatedDate = userToken.CreatedDate;
-                        _repoTrnUserToken.Update(tokenExist, userToken.UserTokenId, user.TenantCode, user.UserName);
+                        _repoTrnUserToken.Update(tokenExist, tokenExist.UserTokenId, user.TenantCode, user.UserName);
                     }
                     else
                     {
