@@ -18,6 +18,17 @@ namespace eService.Tests
         }
 
         [Fact]
+        public async Task TheLoginPageGetsOnlyTheSettingsItNeeds()
+        {
+            JsonElement settings = await api.Post("api/AppConfig/GetAppConfigOnLogin", new Dictionary<string, string> { ["TenantCode"] = "T1", ["CurrentUser"] = "" });
+            List<string> keys = settings.EnumerateArray().Select(s => s.GetProperty("key").GetString()).ToList();
+            Assert.Contains("CacheTimeOut", keys);
+            Assert.Contains("EnableADAuthentication", keys);
+            Assert.DoesNotContain("SMTPAuthPwd", keys);
+            Assert.Equal(10, keys.Count);
+        }
+
+        [Fact]
         public async Task AFailingRequestLogsItsExceptionOnlyWhenTheSwitchIsOn()
         {
             long Logged() => Convert.ToInt64(Api.Scalar("eservice_t1", "SELECT COUNT(*) FROM NLog WHERE Type = 'exception' AND CallingMethod = 'CompanyConfigController.GetCompanyConfig'"));
