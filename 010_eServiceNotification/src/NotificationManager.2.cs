@@ -30,7 +30,7 @@ namespace eService.Notification
         /// <param name="soNo">Service Order Number</param>
         public void SendNotifications(string soNo, string empCode, string tenantCode, string company, string serviceCenter, int fuctionalPointId, short moduleId,
                                        string erpLanguage, List<EmpAssignment> empAssignment, string empTimezone, string currentUser, PendingNotifiSendRequest notifReq = null,
-                                        string notifType = "", string userCulture = "")
+                                        string notifType = "", string userCulture = "", string rootPath = "")
         {
             try
             {

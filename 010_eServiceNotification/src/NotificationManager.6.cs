@@ -18,13 +18,6 @@ namespace eService.Notification
 {
     public partial class NotificationManager
     {
-        /// <summary>
-        /// This field is shared by both methods in this file. The catch blocks rebuild it only when
-        /// it is empty, so they may log a value that an earlier call set.
-        /// </summary>
-        private string methodInput = "";
-        private string source = "Notification.PushNotification.";
-
         #region "Push Notifications"
 
         public void SendAndroidPushNotif(string mobileDeviceToken, string empCode, string company, string serviceCenter, string soNo, string type, string startDate, string endDate, string tenantCode, bool UseFCM,

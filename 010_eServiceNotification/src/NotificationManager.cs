@@ -23,7 +23,6 @@ using eService.Data.Common;
 using eService.Data.Local.Models;
 
 
-using NotificationSendRequest = eService.Model.Common.NotificationSendRequest;
 using eService.Logging;
 
 namespace eService.Notification

@@ -194,6 +194,10 @@ namespace eService.Data.ERP
         {
             get { return "@NotificationTO"; }
         }
+        public static string NotificationCC
+        {
+            get { return "@NotificationCC"; }
+        }
         public static string NotificationType
         {
             get { return "@NotificationType"; }

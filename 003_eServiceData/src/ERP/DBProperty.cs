@@ -1481,6 +1481,23 @@ namespace eService.Data.ERP
             }
         }
 
+        public static string eServiceTech_GetPushIOSFCMValue
+        {
+            get
+            {
+                if (dBProvider.Equals("System.Data.SqlClient"))
+                {
+                    return "[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]";
+                }
+
+                if (dBProvider.Equals("IBM.Data.DB2"))
+                {
+                    return ("[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]").ToUpper();
+                }
+
+                return "[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]";
+            }
+        }
         public static string eServiceTech_CheckTaskStarted
         {
             get
