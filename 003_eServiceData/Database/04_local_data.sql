@@ -34,7 +34,16 @@ INSERT INTO MstApplicationConfiguration (Company, ServiceCenter, `Key`, `Value`,
 ('all', 'all', 'SMTPPort', '2525', 'int', 'SMTP port', 'SMTP', '25', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'IsSSL', 'false', 'bool', 'SMTP over SSL', 'SMTP', 'false', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'SMTPAuthUser', '', 'string', 'SMTP user', 'SMTP', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
-('all', 'all', 'SMTPAuthPwd', '', 'string', 'SMTP password', 'SMTP', '', 1, 1, 1, 1, 0, 1, 'setup', UTC_TIMESTAMP());
+('all', 'all', 'SMTPAuthPwd', '', 'string', 'SMTP password', 'SMTP', '', 1, 1, 1, 1, 0, 1, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'SMSGatewayUrl', 'http://127.0.0.1:5090/sms', 'string', 'SMS gateway', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'PushNotifURL', 'http://127.0.0.1:5090/fcm/send', 'string', 'Push service (FCM)', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'APNCertificateHostname', 'http://127.0.0.1:5090', 'string', 'Push service (APNs) host', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'APNp8key', 'MIGHAgEAMBMGByqGSM49AgEGCCqGSM49AwEHBG0wawIBAQQgMH1b6tHZTuchti47fXhWfwlDxlvxcv/P4aFRZhzH+eOhRANCAAS8RA0tNabne52vEIgB9O11kzZQvZ294AOUNLOUwVNQXvNlYGdEAlNFm+cwpLqxzX6VkV7GDKAT3EgMoGjOBpnF', 'string', 'APNs signing key (.p8, stand-in key)', 'Notification', '', 1, 1, 0, 0, 0, 1, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'APNp8keyid', 'KEYID00001', 'string', 'APNs key id', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'APNTeamid', 'TEAMID0001', 'string', 'APNs team id', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'APNBundleid', 'com.eservice.technician', 'string', 'APNs app bundle', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'BDEServiceUrl', 'http://127.0.0.1:5090/bde', 'string', 'Labour-booking (BDE) service', 'Scheduling', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
+('all', 'all', 'eServiceTechService', 'http://127.0.0.1:5090', 'string', 'eServiceTech services base address', 'Scheduling', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP());
 
 INSERT INTO MstModule (ModuleId, ModuleName, IsAuthorizedApp) VALUES (1, 'eService', 1), (2, 'Technician', 1);
 

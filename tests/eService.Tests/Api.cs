@@ -52,6 +52,13 @@ namespace eService.Tests
             return Directory.GetFiles(maildir).Where(file => File.GetLastWriteTimeUtc(file) >= since).Select(File.ReadAllText);
         }
 
+        /// <summary>The requests (one JSON object each) the outside-services stand-in received after the given time.</summary>
+        public static IEnumerable<JsonElement> ExternalRequestsSince(DateTime since)
+        {
+            string log = Path.Combine(Environment.GetEnvironmentVariable("ESERVICE_EXTERNAL_DIR") ?? "/tmp/eservice-external", "requests.log");
+            return File.Exists(log) ? File.ReadAllLines(log).Select(line => JsonSerializer.Deserialize<JsonElement>(line)).Where(request => request.GetProperty("time").GetDateTime() >= since) : Enumerable.Empty<JsonElement>();
+        }
+
         public static string ConnectionString(string database) =>
             $"Server=127.0.0.1;Port=3306;Database={database};User ID=eservice;Password=eservice";
 

@@ -1,0 +1,55 @@
+// Stand-in for the outside HTTP services the program calls: the SMS gateway, push (FCM, APNs),
+// the labour-booking (BDE) service, and the services the later files add. It listens on
+// 127.0.0.1:5090 (the tenant's settings point there) and appends every request it is sent, as one
+// JSON line, to requests.log in $ESERVICE_EXTERNAL_DIR (default /tmp/eservice-external).
+using System.Text.Json;
+
+WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
+builder.WebHost.UseUrls("http://127.0.0.1:5090");
+WebApplication app = builder.Build();
+string directory = Environment.GetEnvironmentVariable("ESERVICE_EXTERNAL_DIR") ?? "/tmp/eservice-external";
+Directory.CreateDirectory(directory);
+object logLock = new object();
+
+app.Use(async (context, next) =>
+{
+    context.Request.EnableBuffering();
+    string body = await new StreamReader(context.Request.Body).ReadToEndAsync();
+    context.Request.Body.Position = 0;
+    string line = JsonSerializer.Serialize(new
+    {
+        time = DateTime.UtcNow,
+        method = context.Request.Method,
+        path = context.Request.Path.Value,
+        query = context.Request.QueryString.Value,
+        headers = context.Request.Headers.Where(h => h.Key.StartsWith("apns-") || h.Key is "Authorization" or "Sender" or "Content-Type").ToDictionary(h => h.Key, h => h.Value.ToString()),
+        body
+    });
+    lock (logLock)
+    {
+        File.AppendAllText(Path.Combine(directory, "requests.log"), line + Environment.NewLine);
+    }
+    await next();
+});
+
+// SMS gateway: every number of the message is reported sent.
+app.MapPost("/sms", (JsonElement request) => new
+{
+    URLMESSAGES = "1 message accepted",
+    messageStatus = request.GetProperty("to").EnumerateArray().Select(number => new { receiverNumber = number.GetString(), message = "Sent" })
+});
+
+// Push through FCM's HTTP interface: one result per target.
+app.MapPost("/fcm/send", () => new { multicast_id = DateTime.UtcNow.Ticks, success = 1, failure = 0, results = new[] { new { message_id = Guid.NewGuid().ToString() } } });
+
+// APNs: the notification for one device is accepted.
+app.MapPost("/3/device/{token}", (HttpContext context) =>
+{
+    context.Response.Headers["apns-id"] = Guid.NewGuid().ToString();
+    return Results.Ok();
+});
+
+// Labour booking (BDE): the XML of labour lines is accepted.
+app.MapPost("/bde", () => Results.Text("OK"));
+
+app.Run();
