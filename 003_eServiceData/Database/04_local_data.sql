@@ -43,7 +43,7 @@ INSERT INTO MstApplicationConfiguration (Company, ServiceCenter, `Key`, `Value`,
 ('all', 'all', 'APNTeamid', 'TEAMID0001', 'string', 'APNs team id', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'APNBundleid', 'com.eservice.technician', 'string', 'APNs app bundle', 'Notification', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'BDEServiceUrl', 'http://127.0.0.1:5090/bde', 'string', 'Labour-booking (BDE) service', 'Scheduling', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
-('all', 'all', 'eServiceTechService', 'http://127.0.0.1:5090', 'string', 'eServiceTech services base address', 'Scheduling', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP());
+('all', 'all', 'eServiceTechService', 'https://127.0.0.1:5091', 'string', 'eServiceTech services base address', 'Scheduling', '', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP());
 
 INSERT INTO MstModule (ModuleId, ModuleName, IsAuthorizedApp) VALUES (1, 'eService', 1), (2, 'Technician', 1);
 

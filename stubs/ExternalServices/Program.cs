@@ -1,11 +1,21 @@
 // Stand-in for the outside HTTP services the program calls: the SMS gateway, push (FCM, APNs),
-// the labour-booking (BDE) service, and the services the later files add. It listens on
-// 127.0.0.1:5090 (the tenant's settings point there) and appends every request it is sent, as one
-// JSON line, to requests.log in $ESERVICE_EXTERNAL_DIR (default /tmp/eservice-external).
+// the labour-booking (BDE) service, eServiceTech's SOAP services (EServiceTech.cs). It listens on
+// http://127.0.0.1:5090 and, for the clients that want TLS, https://127.0.0.1:5091 with the
+// certificate in $ESERVICE_EXTERNAL_CERT (external.sh makes it and has this machine trust it); the
+// tenant's settings point there. It appends every request it is sent, as one JSON line, to
+// requests.log in $ESERVICE_EXTERNAL_DIR (default /tmp/eservice-external).
 using System.Text.Json;
 
 WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
-builder.WebHost.UseUrls("http://127.0.0.1:5090");
+builder.WebHost.ConfigureKestrel(kestrel =>
+{
+    kestrel.Listen(System.Net.IPAddress.Loopback, 5090);
+    string certificate = Environment.GetEnvironmentVariable("ESERVICE_EXTERNAL_CERT");
+    if (!string.IsNullOrEmpty(certificate))
+    {
+        kestrel.Listen(System.Net.IPAddress.Loopback, 5091, listen => listen.UseHttps(certificate));
+    }
+});
 WebApplication app = builder.Build();
 string directory = Environment.GetEnvironmentVariable("ESERVICE_EXTERNAL_DIR") ?? "/tmp/eservice-external";
 Directory.CreateDirectory(directory);
@@ -51,5 +61,7 @@ app.MapPost("/3/device/{token}", (HttpContext context) =>
 
 // Labour booking (BDE): the XML of labour lines is accepted.
 app.MapPost("/bde", () => Results.Text("OK"));
+
+app.MapEServiceTech(Environment.GetEnvironmentVariable("ESERVICE_ERP_CONNECTION") ?? "Server=127.0.0.1;Port=3306;Database=eservice_erp;User ID=eservice;Password=eservice");
 
 app.Run();

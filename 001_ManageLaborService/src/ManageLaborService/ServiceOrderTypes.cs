@@ -1,4 +1,4 @@
-// Enums and data contracts referenced by the ServiceOrder client but missing from its generated files; members only as far as the code uses them.
+// Enums and data contracts referenced by the ServiceOrder client but missing from its generated files; members only as far as the code uses them; the enums' member names are the stand-in's own.
 namespace ManageLaborService
 {
     
@@ -6,18 +6,39 @@ namespace ManageLaborService
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Xml.Serialization.XmlTypeAttribute(TypeName="LaborTimeRecord.LaborStatus", Namespace="http://schemas.datacontract.org/2004/07/pribeVik.ServiceTechManager.DataContracts")]
     public enum LaborTimeRecordLaborStatus {
+        
+        /// <remarks/>
+        Started,
+        
+        /// <remarks/>
+        Stopped,
+        
+        /// <remarks/>
+        Approved,
     }
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/pribeVik.ServiceTechManager.DataContracts")]
     public enum OrderStatus {
+        
+        /// <remarks/>
+        Open,
+        
+        /// <remarks/>
+        Closed,
     }
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/pribeVik.ServiceTechManager.DataContracts")]
     public enum OrderCreationAction {
+        
+        /// <remarks/>
+        Create,
+        
+        /// <remarks/>
+        Update,
     }
     
     /// <remarks/>

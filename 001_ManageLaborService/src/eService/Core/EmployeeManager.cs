@@ -871,7 +871,7 @@ namespace eService.Core
                     technicianStoryline = JsonConvert.DeserializeObject<TechnicianStoryline>(serializedData);
                     if (technicianStoryline.GetLaborTimeRecordsWithStartedTasksResult != null)
                     {
-                            technicianStoryline.GetLaborTimeRecordsWithStartedTasksResult.OrderBy(a => Convert.ToDateTime(a.startTime));
+                            technicianStoryline.GetLaborTimeRecordsWithStartedTasksResult = technicianStoryline.GetLaborTimeRecordsWithStartedTasksResult.OrderBy(a => Convert.ToDateTime(a.startTime)).ToList();
                     }
                 }
                 if (isLogEnabled)
