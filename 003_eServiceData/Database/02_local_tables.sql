@@ -170,6 +170,10 @@ CREATE TABLE `MstEmployeeCalendar` (
     `TDFirstHalf` tinyint(1) NOT NULL,
     `TDSecHalf` tinyint(1) NOT NULL,
     `IsDelete` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_MstEmployeeCalendar` PRIMARY KEY (`EmployeeCalendarId`)
 );
 
@@ -178,6 +182,7 @@ CREATE TABLE `MstEmployeeImage` (
     `Company` longtext NULL,
     `ServiceCenter` longtext NULL,
     `EmployeeCode` longtext NULL,
+    `Image` longblob NULL,
     `IsActive` tinyint(1) NOT NULL,
     `ModifiedBy` longtext NULL,
     `ModifiedOn` datetime(6) NULL,
@@ -318,6 +323,25 @@ CREATE TABLE `MstRoleMenu` (
     `RoleMenuDescription` longtext NULL,
     `ParentId` int NOT NULL,
     CONSTRAINT `PK_MstRoleMenu` PRIMARY KEY (`RoleMenuId`)
+);
+
+CREATE TABLE `MstTravelSetup` (
+    `TravelSetupId` int NOT NULL AUTO_INCREMENT,
+    `Company` longtext NULL,
+    `CaptureTravelHours` tinyint(1) NOT NULL,
+    `DefaultAddress` longtext NULL,
+    `WeatherUnit` longtext NULL,
+    `TravelTaskCode` longtext NULL,
+    `TravelTimeRecordType` longtext NULL,
+    `CaptureTravelDistance` tinyint(1) NOT NULL,
+    `DistanceUnit` longtext NULL,
+    `CostComponent` longtext NULL,
+    `TravelDistanceRecordType` longtext NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
+    CONSTRAINT `PK_MstTravelSetup` PRIMARY KEY (`TravelSetupId`)
 );
 
 CREATE TABLE `MstUser` (

@@ -31,7 +31,7 @@ namespace eService.WebAPI.Controllers
         }
 
         [HttpPost]
-        [Route("SaveTravelSetup")]
+        [Route("SaveTravelSetup/{tenantCode}")]
         public int SaveTravelSetup([FromBody] TravelSetup travelSetup, [FromRoute] string tenantCode)
         {
             int result;

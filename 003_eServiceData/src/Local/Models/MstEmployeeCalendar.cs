@@ -14,5 +14,9 @@ namespace eService.Data.Local.Models
         public bool TDFirstHalf { get; set; }
         public bool TDSecHalf { get; set; }
         public bool IsDelete { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime CreatedOn { get; set; }
+        public string ModifiedBy { get; set; }
+        public DateTime? ModifiedOn { get; set; }
     }
 }
