@@ -131,6 +131,28 @@ namespace eService.Data.Common
         }
 
         /// <summary>
+        /// A SQL Server procedure gives the parameters a caller leaves out their defaults, but a
+        /// MariaDB procedure must get all of them: the ones left out are sent as NULL, and the
+        /// procedure applies its default.
+        /// </summary>
+        void AddOmittedParameters(DbCommand dbCommand)
+        {
+            if (dbCommand.CommandType != CommandType.StoredProcedure)
+            {
+                return;
+            }
+            MySqlCommand declared = new MySqlCommand(dbCommand.CommandText, dbCommand.Connection as MySqlConnection) { CommandType = CommandType.StoredProcedure };
+            MySqlCommandBuilder.DeriveParameters(declared);
+            foreach (MySqlParameter parameter in declared.Parameters)
+            {
+                if (parameter.Direction == ParameterDirection.Input && !dbCommand.Parameters.Contains(parameter.ParameterName))
+                {
+                    dbCommand.Parameters.Add(GetParameter(parameter.ParameterName, null));
+                }
+            }
+        }
+
+        /// <summary>
         /// A null value is sent as DBNull so the parameter is still passed to the procedure instead
         /// of being left out.
         /// </summary>
@@ -198,6 +220,7 @@ namespace eService.Data.Common
                     {
                         dbCommand.Parameters.AddRange(parameters.ToArray());
                     }
+                    AddOmittedParameters(dbCommand);
                     resultId = dbCommand.ExecuteNonQuery();
                 }
             }catch(Exception)
@@ -218,6 +241,7 @@ namespace eService.Data.Common
                     {
                         dbCommand.Parameters.AddRange(parameters.ToArray());
                     }
+                    AddOmittedParameters(dbCommand);
                     resultId = dbCommand.ExecuteScalar();
                 }
             }
@@ -243,6 +267,7 @@ namespace eService.Data.Common
                 {
                     dbCommand.Parameters.AddRange(parameters.ToArray());
                 }
+                AddOmittedParameters(dbCommand);
                 dataReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
               
             }
@@ -270,6 +295,7 @@ namespace eService.Data.Common
                 {
                     dbCommand.Parameters.AddRange(parameters.ToArray());
                 }
+                AddOmittedParameters(dbCommand);
                 dataReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
                 dt.Tables.Add("Table1");
                 dt.Tables[0].Load(dataReader);

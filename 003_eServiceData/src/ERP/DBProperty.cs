@@ -1576,5 +1576,37 @@ namespace eService.Data.ERP
                 return "[" + dBOwner + "].[eServicePlus_GetRecentOrdersReport_" + sPSuffix + "]";
             }
         }
+
+        public static string IsEnableExecutingSC
+        {
+            get
+            {
+                if (dBProvider.Equals("System.Data.SqlClient"))
+                {
+                    return "[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]";
+                }
+                else if (dBProvider.Equals("IBM.Data.DB2"))
+                {
+                    return ("[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]").ToUpper();
+                }
+                return "[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]";
+            }
+        }
+
+        public static string eServiceTech_GetPushIOSFCMValue
+        {
+            get
+            {
+                if (dBProvider.Equals("System.Data.SqlClient"))
+                {
+                    return "[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]";
+                }
+                else if (dBProvider.Equals("IBM.Data.DB2"))
+                {
+                    return ("[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]").ToUpper();
+                }
+                return "[" + dBOwner + "].[eServiceTech_GetPushIOSFCMValue_" + sPeTechSuffix + "]";
+            }
+        }
     }
 }
