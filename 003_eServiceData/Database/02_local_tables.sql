@@ -80,6 +80,31 @@ CREATE TABLE `MstAzureServiceConfiguration` (
     CONSTRAINT `PK_MstAzureServiceConfiguration` PRIMARY KEY (`ServiceId`)
 );
 
+CREATE TABLE `MstColumnMaster` (
+    `ColumnId` int NOT NULL AUTO_INCREMENT,
+    `ColumnName` longtext NULL,
+    `ColumnOrder` int NOT NULL,
+    `DefaultFlag` tinyint(1) NOT NULL,
+    `IsMandate` tinyint(1) NOT NULL,
+    `Module` int NOT NULL,
+    `Type` longtext NULL,
+    `SubType` longtext NULL,
+    CONSTRAINT `PK_MstColumnMaster` PRIMARY KEY (`ColumnId`)
+);
+
+CREATE TABLE `MstColumnUserCustomize` (
+    `ColumnCustomizeId` int NOT NULL AUTO_INCREMENT,
+    `ColumnId` int NOT NULL,
+    `UserName` longtext NULL,
+    `ColumnOrder` int NOT NULL,
+    `IsVisible` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
+    CONSTRAINT `PK_MstColumnUserCustomize` PRIMARY KEY (`ColumnCustomizeId`)
+);
+
 CREATE TABLE `MstCompanyAndServiceCenterDetail` (
     `CompanyAndServiceCenterDetailId` int NOT NULL AUTO_INCREMENT,
     `UserId` int NOT NULL,
@@ -109,6 +134,16 @@ CREATE TABLE `MstCompanyConfig` (
 
 CREATE TABLE `MstCssixberiaDistributor` (
     `IxberiaDistributorId` int NOT NULL AUTO_INCREMENT,
+    `Distributor` longtext NULL,
+    `DistributorId` longtext NULL,
+    `DistributorPassword` longtext NULL,
+    `Cssurl` longtext NULL,
+    `CallbackUrl` longtext NULL,
+    `IsDeleted` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_MstCssixberiaDistributor` PRIMARY KEY (`IxberiaDistributorId`)
 );
 
@@ -292,6 +327,12 @@ CREATE TABLE `MstRole` (
     `RoleDescription` longtext NULL,
     `IsActive` tinyint(1) NOT NULL,
     `ModuleId` int NULL,
+    `IsSysRole` tinyint(1) NULL,
+    `IsDelete` tinyint(1) NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_MstRole` PRIMARY KEY (`RoleId`)
 );
 
@@ -317,6 +358,14 @@ CREATE TABLE `MstRoleMenu` (
     `RoleMenuCode` longtext NULL,
     `RoleMenuDescription` longtext NULL,
     `ParentId` int NOT NULL,
+    `ModuleId` int NULL,
+    `SortOrder` int NULL,
+    `View` tinyint(1) NULL,
+    `New` tinyint(1) NULL,
+    `Edit` tinyint(1) NULL,
+    `Delete` tinyint(1) NULL,
+    `Authorize` tinyint(1) NULL,
+    `EETeVAAccess` tinyint(1) NULL,
     CONSTRAINT `PK_MstRoleMenu` PRIMARY KEY (`RoleMenuId`)
 );
 

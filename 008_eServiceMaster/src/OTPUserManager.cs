@@ -210,6 +210,7 @@ namespace eService.Master
                             newOTPUsers.CreatedBy = username;
                             newOTPUsers.CreatedOn = DateTime.UtcNow;
                             _repoOTPUserDetails.Insert(newOTPUsers, tenantCode, username);
+                            inserted++;
                         }
                     }
 

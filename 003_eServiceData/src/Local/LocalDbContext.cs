@@ -21,6 +21,8 @@ namespace eService.Data.Local
             modelBuilder.Entity<MstAuthorizedAppsUser>().HasKey(e => e.AppUserId);
             modelBuilder.Entity<MstAzureConfiguration>().HasKey(e => e.AzureAdid);
             modelBuilder.Entity<MstAzureServiceConfiguration>().HasKey(e => e.ServiceId);
+            modelBuilder.Entity<MstColumnMaster>().HasKey(e => e.ColumnId);
+            modelBuilder.Entity<MstColumnUserCustomize>().HasKey(e => e.ColumnCustomizeId);
             modelBuilder.Entity<MstCompanyAndServiceCenterDetail>().HasKey(e => e.CompanyAndServiceCenterDetailId);
             modelBuilder.Entity<MstCompanyConfig>().HasKey(e => e.CompanyId);
             modelBuilder.Entity<MstCssixberiaDistributor>().HasKey(e => e.IxberiaDistributorId);
