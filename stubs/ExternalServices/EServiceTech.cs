@@ -1,6 +1,7 @@
 // Stand-in for eServiceTech's SOAP services: AuthenticationService.svc issues an access token and
 // ServiceOrderService.svc gives a technician's labour records of a day, read from the plain table
-// LaborTimeRecord of the stand-in database eservice_erp (rows that tests and tries put there).
+// LaborTimeRecord of the stand-in database eservice_erp (stubs/erp/02_employees.sql; rows that
+// tests and tries put there).
 // The replies are written with the client's own contract types, so they read as the client expects.
 using System.Text;
 using System.Xml.Linq;
@@ -38,8 +39,9 @@ public static class EServiceTech
             using (MySqlConnection connection = new MySqlConnection(connectionString))
             {
                 connection.Open();
-                using MySqlCommand command = new MySqlCommand("SELECT LaborTimeRecordID, Company, ServiceCenter, ServiceOrderNo, ServiceOrderSegmentNo, TaskCode, Description, StartTime, EndTime, Duration, IsStarted, LaborRecordStatus " +
-                    "FROM LaborTimeRecord WHERE EmployeeNo = @EmployeeNo AND Company = @Company AND DATE(StartTime) = DATE(@Day) ORDER BY StartTime", connection);
+                using MySqlCommand command = new MySqlCommand("SELECT RecordId, Company, ServCntr, ServiceOrderNo, ServiceOrderSegmentNo, Task, Description, StartTime, EndTime, " +
+                    "TIMESTAMPDIFF(MINUTE, StartTime, IFNULL(EndTime, StartTime)) / 60.0, IsStarted, LaborRecordStatus " +
+                    "FROM LaborTimeRecord WHERE Technician = @EmployeeNo AND Company = @Company AND DATE(StartTime) = DATE(@Day) ORDER BY StartTime", connection);
                 command.Parameters.AddWithValue("@EmployeeNo", Value(operation, "EmployeeNo"));
                 command.Parameters.AddWithValue("@Company", Value(operation, "company"));
                 command.Parameters.AddWithValue("@Day", DateTime.Parse(Value(operation, "entereddateTime")));
@@ -54,7 +56,7 @@ public static class EServiceTech
                         TaskCode = reader.GetString(5), Description = reader.GetString(6),
                         StartTime = reader.GetDateTime(7), StartTimeSpecified = true,
                         EndTime = reader.IsDBNull(8) ? default : reader.GetDateTime(8), EndTimeSpecified = !reader.IsDBNull(8),
-                        Duration = reader.GetDouble(9), DurationSpecified = true,
+                        Duration = Convert.ToDouble(reader.GetValue(9)), DurationSpecified = true,
                         IsStarted = reader.GetBoolean(10), IsStartedSpecified = true,
                         LaborRecordStatus = Enum.Parse<LaborTimeRecordLaborStatus>(reader.GetString(11)), LaborRecordStatusSpecified = true
                     });

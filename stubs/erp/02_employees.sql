@@ -72,7 +72,9 @@ CREATE TABLE EmployeeSkill (
     PRIMARY KEY (Company, EmpCode, SkillCode)
 );
 
--- eServiceTech: the times a technician booked on a task (clock, work, travel, break...).
+-- eServiceTech: the times a technician booked on a task (clock, work, travel, break...), with the
+-- order segment and state the storyline shows (read by the SOAP stand-in, stubs/ExternalServices);
+-- a started task has no end yet.
 CREATE TABLE LaborTimeRecord (
     RecordId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
     Company varchar(6) NOT NULL,
@@ -81,7 +83,12 @@ CREATE TABLE LaborTimeRecord (
     Shift varchar(10) NOT NULL DEFAULT '1',
     Task varchar(20) NOT NULL,
     StartTime datetime NOT NULL,
-    EndTime datetime NOT NULL
+    EndTime datetime NULL,
+    ServiceOrderNo varchar(20) NOT NULL DEFAULT '',
+    ServiceOrderSegmentNo varchar(10) NOT NULL DEFAULT '',
+    Description varchar(200) NOT NULL DEFAULT '',
+    IsStarted tinyint(1) NOT NULL DEFAULT 0,
+    LaborRecordStatus varchar(20) NOT NULL DEFAULT 'Stopped'
 );
 
 DELIMITER //
