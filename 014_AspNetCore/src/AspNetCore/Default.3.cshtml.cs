@@ -2,6 +2,7 @@
 namespace AspNetCore
 {
     #line hidden
+    using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using System;
     using System.Collections.Generic;

@@ -80,6 +80,7 @@ namespace eService.Web.Controllers
                 {
                     TempData["OTPErrorMsg"] = _glob.GetCultureValue("InvalidOTP");
                     ViewBag.OpenOTPBox = "true";
+                    ViewBag.Email = login.Email;
                 }
                 ViewBag.UserName = login.UserName;
                 return LoginPage(tenantCode);
@@ -144,7 +145,6 @@ namespace eService.Web.Controllers
         {
             List<ApplicationConfiguration> settings = GetLoginSettings(tenantCode);
             ViewBag.ShowPassword = settings.FirstOrDefault(x => x.Key == "ShowPassword")?.Value;
-            ViewBag.Version = settings.FirstOrDefault(x => x.Key == "Version")?.Value;
             ViewBag.OTPLoginEnabled = _config.Value.OTPLoginEnabled;
             ViewBag.OTPUserDomains = _config.Value.OTPUserDomains;
             ViewBag.OTPExpireMins = _config.Value.OTPExpireMins;

@@ -1,7 +1,10 @@
-// Copies the built files of the libraries the pages load from node_modules to wwwroot/lib, where
-// the layout links them (~/lib/<library>/...). npm ci and npm install run it (postinstall).
+// The files the pages load that are built, not kept: the libraries' built files, copied from
+// node_modules to wwwroot/lib (the layout links them as ~/lib/<library>/...), and the minified
+// form (.min.js) of the project's own scripts in wwwroot/js, which the views load outside
+// Development. npm ci and npm install run it (postinstall).
 const fs = require('fs');
 const path = require('path');
+const { minify } = require('terser');
 
 const files = {
     'jquery': { 'dist': '' },
@@ -18,3 +21,11 @@ for (const [library, paths] of Object.entries(files)) {
         fs.cpSync(path.join(__dirname, 'node_modules', library, from), path.join(__dirname, 'wwwroot', 'lib', library, to), { recursive: true });
     }
 }
+
+(async () => {
+    const scripts = path.join(__dirname, 'wwwroot', 'js');
+    for (const file of fs.readdirSync(scripts, { recursive: true }).filter(f => f.endsWith('.js') && !f.endsWith('.min.js'))) {
+        const result = await minify(fs.readFileSync(path.join(scripts, file), 'utf8'));
+        fs.writeFileSync(path.join(scripts, file.replace(/\.js$/, '.min.js')), result.code);
+    }
+})();
