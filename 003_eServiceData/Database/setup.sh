@@ -19,5 +19,7 @@ if [ "${1:-}" = reset ] || ! mariadb -e "USE eservice_catalog" >/dev/null 2>&1; 
   for script in "$here"/*.sql "$root"/stubs/erp/*.sql; do
     [ -e "$script" ] && mariadb < "$script"
   done
+  # A setting cannot hold a machine path: the eTools sync program is the stand-in of this checkout.
+  mariadb eservice_t1 -e "UPDATE MstApplicationConfiguration SET \`Value\` = '$root/stubs/eToolsSync.sh' WHERE \`Key\` = 'eToolsUtilPath'"
 fi
 echo "MariaDB ready on 127.0.0.1:3306"

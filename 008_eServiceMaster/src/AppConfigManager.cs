@@ -573,7 +573,7 @@ namespace eService.Master
                         }
                     };
                     var saveToSentItems = true;
-                    graphServiceClient.Users[fromEmail].SendMail.PostAsync(new SendMailPostRequestBody { Message = message, SaveToSentItems = saveToSentItems });
+                    graphServiceClient.Users[fromEmail].SendMail.PostAsync(new SendMailPostRequestBody { Message = message, SaveToSentItems = saveToSentItems }).GetAwaiter().GetResult();
                 }
                 else
                 {
@@ -650,8 +650,9 @@ namespace eService.Master
                 andpredicate = andpredicate.And(x => x.UserId == 0 && x.IsDelete == false);
                 var existLst = _repoCompSC.GetWithFilter(reqDictionary["TenantCode"], reqDictionary["CreatedBy"], andpredicate).ToList();
                 // A pair is new when no stored row has the same Company and ServiceCenter,
-                // compared exactly. Example: stored (A,S1) and incoming (A,S1),(A,S2) give (A,S2).
-                mstCompanyAndServiceCenterDetails = lst.Where(x => !existLst.Any(mapped => (mapped.Company == x.Company && mapped.ServiceCenter == x.ServiceCenter))).Select(x => new MstCompanyAndServiceCenterDetail { Company = x.Company, ServiceCenter = x.ServiceCenter }).ToList();
+                // compared exactly with the service centre HTML-decoded as it is stored. Example:
+                // stored (A,S1) and incoming (A,S1),(A,S2) give (A,S2).
+                mstCompanyAndServiceCenterDetails = lst.Where(x => !existLst.Any(mapped => (mapped.Company == x.Company && mapped.ServiceCenter == WebUtility.HtmlDecode(x.ServiceCenter)))).Select(x => new MstCompanyAndServiceCenterDetail { Company = x.Company, ServiceCenter = WebUtility.HtmlDecode(x.ServiceCenter) }).ToList();
                 // The stored list is replaced only when at least one new pair arrives. An incoming
                 // list that only drops pairs leaves the stored rows as they are.
                 if (mstCompanyAndServiceCenterDetails != null && mstCompanyAndServiceCenterDetails.Count > 0 && lst != null && lst.Count > 0)
@@ -1065,10 +1066,8 @@ namespace eService.Master
                     }
                     if (log)
                     {
-                        methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), appConfigs);
                         NLogger.AddLogDetails(appConfigs[0].TenantCode, appConfigs[0].CreatedBy, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
-                            LoggingConstants.MSG_METHOD_START, source,
-                            methodInput);
+                            LoggingConstants.MSG_METHOD_END, source);
                     }
                 }
             }

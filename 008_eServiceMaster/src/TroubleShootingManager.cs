@@ -231,14 +231,13 @@ namespace eService.Master
         {
             try
             {              
-                string _filepath ="C:\\eServicePlus\\LogTextFile.txt";
+                string _filepath = Path.Combine(Path.GetTempPath(), "eServicePlus", "LogTextFile.txt");
                 StreamWriter swrite = null;
-                // The directory is taken as everything before the last backslash, here
-                // "C:\\eServicePlus". It is created first so that opening the file cannot fail for
-                // a missing folder.
-                if (!Directory.Exists(_filepath.Substring(0, _filepath.LastIndexOf("\\"))))
+                // The directory, here "eServicePlus" in the temporary folder, is created first so
+                // that opening the file cannot fail for a missing folder.
+                if (!Directory.Exists(Path.GetDirectoryName(_filepath)))
                 {
-                    Directory.CreateDirectory(_filepath.Substring(0, _filepath.LastIndexOf("\\")));
+                    Directory.CreateDirectory(Path.GetDirectoryName(_filepath));
                 }
 
                 if (File.Exists(_filepath))

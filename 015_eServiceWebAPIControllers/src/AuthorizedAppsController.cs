@@ -50,7 +50,7 @@ using System.IO.Compression;
                 if (isTraceEnabled)
                 {
                     methodInput = NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new object[] { reqDictionary });
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
@@ -58,7 +58,7 @@ using System.IO.Compression;
 
                 if (isTraceEnabled)
                 {
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_END, source);
                 }
             }
@@ -71,7 +71,7 @@ using System.IO.Compression;
                         methodInput = NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new object[] { reqDictionary });
                     }
                     string reqObjectContent = NLogger.GetSerializedData(x);
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(x.Message), Convert.ToString(x.StackTrace), reqObjectContent);
                 }
                 throw;
@@ -93,7 +93,7 @@ using System.IO.Compression;
                 if (isTraceEnabled)
                 {
                     methodInput = NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new object[] { reqDictionary });
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
@@ -101,7 +101,7 @@ using System.IO.Compression;
 
                 if (isTraceEnabled)
                 {
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_END, source);
                 }
             }
@@ -114,7 +114,7 @@ using System.IO.Compression;
                         methodInput = NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new object[] { reqDictionary });
                     }
                     string reqObjectContent = NLogger.GetSerializedData(x);
-                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["UserId"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    NLogger.AddLogDetails(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"].ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(x.Message), Convert.ToString(x.StackTrace), reqObjectContent);
                 }
                 throw;

@@ -56,9 +56,10 @@ namespace eService.Core
                 // and rethrown by the catch block.
                 var eToolsUtilityPath = objLocalRepository.GetAppConfigDetails("eToolsUtilPath", tenantCode, currentUser);
 
-                // Accepts only a drive-letter or UNC path made of word characters and dots, with
-                // no spaces, so a malformed config value starts nothing.
-                Regex fileLocationValidateRegex = new Regex(@"^(?:[a-zA-Z]\:|\\\\[\w\.]+\\[\w.$]+)\\(?:[\w]+\\)*\w([\w.])+$");
+                // Accepts only a drive-letter, UNC or rooted Unix path (folders may also hold dots
+                // and hyphens there) made of word characters and dots, with no spaces, so a
+                // malformed config value starts nothing.
+                Regex fileLocationValidateRegex = new Regex(@"^(?:(?:[a-zA-Z]\:|\\\\[\w\.]+\\[\w.$]+)\\(?:[\w]+\\)*|/(?:[\w.-]+/)*)\w([\w.])+$");
 
                 string filePath = string.Empty;
                 if (fileLocationValidateRegex.IsMatch(eToolsUtilityPath.Value))

@@ -29,8 +29,10 @@ namespace eService.Common
         public enum PanelType { TechFilter }
         public enum FullDataSyncType { FullSync }
         public enum FullDatasyncSubType { ConfigSync }
-        public enum NotificationModule { CustomerRegistration = 1 }
-        public enum NotificationEvent { SfsFailed = 7 }
+        // The test mail's template: TestMail reads it as functional point CustomerRegistration of
+        // module SfsFailed (module 1, the one of every notification template).
+        public enum NotificationModule { CustomerRegistration = 7 }
+        public enum NotificationEvent { SfsFailed = 1 }
         /// <summary>Channels named in the setting NotifyBy.</summary>
         public enum NotifType { NONE, EMAIL, SMS, TAB }
         /// <summary>Recipients; the numbers are the SendToId of the notification setup.</summary>
