@@ -244,6 +244,8 @@ CREATE TABLE `MstModule` (
 CREATE TABLE `MstNotifFunctionalPoint` (
     `FunctionalPointId` int NOT NULL AUTO_INCREMENT,
     `ModuleId` smallint NOT NULL,
+    `FunctionalPointCode` longtext NULL,
+    `FunctionalPointDesc` longtext NULL,
     CONSTRAINT `PK_MstNotifFunctionalPoint` PRIMARY KEY (`FunctionalPointId`)
 );
 
@@ -318,6 +320,20 @@ CREATE TABLE `MstRoleMenu` (
     `RoleMenuDescription` longtext NULL,
     `ParentId` int NOT NULL,
     CONSTRAINT `PK_MstRoleMenu` PRIMARY KEY (`RoleMenuId`)
+);
+
+CREATE TABLE `MstTemplateAttribute` (
+    `TemplateAttributeId` int NOT NULL AUTO_INCREMENT,
+    `FunctionalPointId` int NOT NULL,
+    `Type` longtext NULL,
+    `IsSummarized` tinyint(1) NOT NULL,
+    `AttributeValue` longtext NULL,
+    `AttributeText` longtext NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
+    CONSTRAINT `PK_MstTemplateAttribute` PRIMARY KEY (`TemplateAttributeId`)
 );
 
 CREATE TABLE `MstUser` (
@@ -457,6 +473,11 @@ CREATE TABLE `TrnNotifSetup` (
     `SmsgenCc` longtext NULL,
     `IsDefault` tinyint(1) NOT NULL,
     `IsDelete` tinyint(1) NOT NULL,
+    `IsSystem` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_TrnNotifSetup` PRIMARY KEY (`NotifSetupId`)
 );
 
@@ -469,8 +490,14 @@ CREATE TABLE `TrnNotifSetupAdvanced` (
     `Sms` longtext NULL,
     `Smstime` longtext NULL,
     `Push` longtext NULL,
+    `PushTime` longtext NULL,
     `EmailIsSum` tinyint(1) NOT NULL,
     `SmsisSum` tinyint(1) NOT NULL,
+    `PushIsSum` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_TrnNotifSetupAdvanced` PRIMARY KEY (`NotifSetupAdvId`)
 );
 
@@ -489,6 +516,11 @@ CREATE TABLE `TrnNotifTemplateSetup` (
     `IsDefault` tinyint(1) NOT NULL,
     `IsSummarized` tinyint(1) NOT NULL,
     `IsDelete` tinyint(1) NOT NULL,
+    `IsSystem` tinyint(1) NOT NULL,
+    `CreatedBy` longtext NULL,
+    `CreatedOn` datetime(6) NOT NULL,
+    `ModifiedBy` longtext NULL,
+    `ModifiedOn` datetime(6) NULL,
     CONSTRAINT `PK_TrnNotifTemplateSetup` PRIMARY KEY (`TemplateSetupId`)
 );
 

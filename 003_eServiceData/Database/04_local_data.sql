@@ -84,5 +84,5 @@ INSERT INTO MstOTPUserDetails (UserName, Email, Phone, OTP, OTPCreatedOn, IsActi
 
 -- The mail that carries the link to set a new password (functional point 3 of module 1, to the user).
 INSERT INTO TrnNotifTemplateSetup (ModuleId, Company, ServiceCenter, Culture, Type, Subject, Body, FunctionalPointId, DeviceId, SendToId,
-    IsDefault, IsSummarized, IsDelete) VALUES
-(1, 'all', 'all', 'en-US', 'email', 'Set your password', '<p>Dear <%UserName%>, set your password here: <a href="<%Link%>"><%Link%></a></p>', 3, 0, 1, 1, 0, 0);
+    IsDefault, IsSummarized, IsDelete, IsSystem, CreatedBy, CreatedOn) VALUES
+(1, 'all', 'all', 'en-US', 'email', 'Set your password', '<p>Dear <%UserName%>, set your password here: <a href="<%Link%>"><%Link%></a></p>', 3, 0, 1, 1, 0, 0, 1, 'setup', UTC_TIMESTAMP());

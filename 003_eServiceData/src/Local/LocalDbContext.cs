@@ -43,6 +43,7 @@ namespace eService.Data.Local
             modelBuilder.Entity<MstRole>().HasKey(e => e.RoleId);
             modelBuilder.Entity<MstRoleAuthorization>().HasKey(e => e.RoleAuthorizationId);
             modelBuilder.Entity<MstRoleMenu>().HasKey(e => e.RoleMenuId);
+            modelBuilder.Entity<MstTemplateAttribute>().HasKey(e => e.TemplateAttributeId);
             modelBuilder.Entity<MstUser>().HasKey(e => e.UserId);
             modelBuilder.Entity<MstUserRole>().HasKey(e => e.UserRoleId);
             modelBuilder.Entity<MstUserWiseModuleTracing>().HasKey(e => e.UserWiseModuleTracingId);

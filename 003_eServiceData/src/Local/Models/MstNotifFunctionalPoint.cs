@@ -4,5 +4,7 @@ namespace eService.Data.Local.Models
     {
         public int FunctionalPointId { get; set; }
         public short ModuleId { get; set; }
+        public string FunctionalPointCode { get; set; }
+        public string FunctionalPointDesc { get; set; }
     }
 }

@@ -16,5 +16,10 @@ namespace eService.Data.Local.Models
         public bool IsDefault { get; set; }
         public bool IsSummarized { get; set; }
         public bool IsDelete { get; set; }
+        public bool IsSystem { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime CreatedOn { get; set; }
+        public string ModifiedBy { get; set; }
+        public DateTime? ModifiedOn { get; set; }
     }
 }
