@@ -23,14 +23,16 @@ namespace eService.Notification
     public partial class NotificationManager
     {
         /// <summary>
-        /// The culture the templates are taken in: the one asked for when the tenant offers it
-        /// as an active culture, else en-US.
+        /// The culture the templates are taken in: the active culture of the tenant that has this
+        /// code, or this ERP culture code (an employee's or customer's culture from the ERP), else
+        /// en-US.
         /// </summary>
         public string GetCulture(string culture, string tenantCode, string currentUser)
         {
-            bool offered = !string.IsNullOrEmpty(culture) && new GenericRepository<MstCulture>(null)
-                .GetWithFilter(tenantCode, currentUser, c => c.CultureCode == culture && c.IsActive != false).Any();
-            return offered ? culture : "en-US";
+            MstCulture offered = string.IsNullOrEmpty(culture) ? null : new GenericRepository<MstCulture>(null)
+                .GetWithFilter(tenantCode, currentUser, c => (c.CultureCode == culture || c.ErpcultureCode == culture) && c.IsActive != false)
+                .OrderBy(c => c.CultureCode == culture ? 0 : 1).FirstOrDefault();
+            return offered?.CultureCode ?? "en-US";
         }
 
         /// <summary>
@@ -99,8 +101,8 @@ namespace eService.Notification
         }
 
         /// <summary>
-        /// Sends each text to its numbers through the SMS gateway at the tenant's setting
-        /// SMSGatewayUrl; gives the gateway's status per number (and "SendSMS": "true").
+        /// Sends each text to its numbers (To and CCTo) through the SMS gateway at the tenant's
+        /// setting SMSGatewayUrl; gives the gateway's status per number (and "SendSMS": "true").
         /// </summary>
         public Dictionary<string, string> SendSMS(List<NotificationInfo> notifications, string tenantCode, string currentUser)
         {
@@ -109,7 +111,7 @@ namespace eService.Notification
             using HttpClient client = new HttpClient();
             foreach (NotificationInfo notification in notifications)
             {
-                string request = JsonConvert.SerializeObject(new { to = notification.To.Where(n => !string.IsNullOrWhiteSpace(n)).ToList(), message = notification.Body });
+                string request = JsonConvert.SerializeObject(new { to = notification.To.Concat(notification.CCTo ?? new List<string>()).Where(n => !string.IsNullOrWhiteSpace(n)).ToList(), message = notification.Body });
                 HttpResponseMessage response = client.PostAsync(url, new StringContent(request, Encoding.UTF8, "application/json")).Result;
                 response.EnsureSuccessStatusCode();
                 SMSResponse smsResponse = JsonConvert.DeserializeObject<SMSResponse>(response.Content.ReadAsStringAsync().Result);
