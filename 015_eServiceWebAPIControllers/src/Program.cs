@@ -19,6 +19,7 @@ IConfigurationSection settingSection = builder.Configuration.GetSection("Default
 DefaultSetting setting = settingSection.Get<DefaultSetting>();
 builder.Services.Configure<DefaultSetting>(settingSection);
 builder.Services.AddDistributedMemoryCache();
+builder.Services.AddHttpContextAccessor();
 
 // The repositories rebuild their context for the tenant of each call, so the injected ones carry no connection.
 builder.Services.AddDbContext<LocalDbContext>();
