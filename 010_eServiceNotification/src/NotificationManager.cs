@@ -325,7 +325,7 @@ namespace eService.Notification
                         repo.InsertPendNotifLog(notifReq.TenantCode, notifReq.AssignmentId, Convert.ToString(notifReq.UserId), sendDate, sendTo[0].EmailIsSum, sendTo[0].SendToId, Enumerators.SourceType.email.ToString(), currentUser);
                     }
                 }
-                else if (sendTo[0].Email.ToLower() == Enumerators.NotifSourceModeValue.Immediate.ToString().ToLower() && !string.IsNullOrEmpty(empDetails.EmployeeEmail))
+                else if (sendTo[0].Email.ToLower() == Enumerators.NotifSourceModeValue.Immediate.ToString().ToLower() && !string.IsNullOrEmpty(empEmail))
                 {
                     // In immediate mode the mail is built and sent at once, and no pending log row
                     // is written.
