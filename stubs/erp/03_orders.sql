@@ -41,6 +41,11 @@ CREATE TABLE ServiceOrderSegment (
     SegmentDate datetime NOT NULL,
     LaborDate datetime NULL,
     TransactionDate datetime NULL,
+    CustCulture varchar(10) NULL,
+    CustEmailId varchar(256) NULL,
+    CustMobile varchar(30) NULL,
+    WorksiteAddress varchar(200) NULL,
+    Complaint varchar(500) NULL,
     PRIMARY KEY (Company, SONo, SOSNo)
 );
 

@@ -75,8 +75,8 @@ namespace eService.Tests
         public async Task TheTestMailGoesThroughSmtpWithTheTemplateOfTheCompany()
         {
             string company = Unique("C");
-            Api.Scalar("eservice_t1", "INSERT INTO TrnNotifTemplateSetup (ModuleId, Company, ServiceCenter, Culture, Type, Subject, Body, FunctionalPointId, DeviceId, SendToId, IsDefault, IsSummarized, IsDelete) " +
-                "VALUES (1, @Company, 'SC1', 'en-US', 'email', @Subject, '<p>Hello <%Email%></p>', 7, 0, 1, 1, 0, 0)", ("@Company", company), ("@Subject", company + " mail of <%Email%>"));
+            Api.Scalar("eservice_t1", "INSERT INTO TrnNotifTemplateSetup (ModuleId, Company, ServiceCenter, Culture, Type, Subject, Body, FunctionalPointId, DeviceId, SendToId, IsDefault, IsSummarized, IsDelete, IsSystem, CreatedBy, CreatedOn) " +
+                "VALUES (1, @Company, 'SC1', 'en-US', 'email', @Subject, '<p>Hello <%Email%></p>', 7, 0, 1, 1, 0, 0, 0, 'test', UTC_TIMESTAMP())", ("@Company", company), ("@Subject", company + " mail of <%Email%>"));
             try
             {
                 DateTime since = DateTime.UtcNow.AddSeconds(-1);
