@@ -114,7 +114,7 @@ namespace eService.DocumentManagement
                 DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<System.Data.Common.DbParameter> parameters = new List<System.Data.Common.DbParameter>
                 {
-                    dbHelper.GetParameter(Company, company),
+                    dbHelper.GetParameter(eService.Data.ERP.DBParameter.Company, company),
                     dbHelper.GetParameter(ServiceOrder,serviceOrderNo),
                     dbHelper.GetParameter(ServiceSegment,segmentNo)
                 };
@@ -1009,7 +1009,7 @@ namespace eService.DocumentManagement
 
                     List<System.Data.Common.DbParameter> parameters = new List<System.Data.Common.DbParameter>
                     {
-                        dbHelper.GetParameter(Company, company),
+                        dbHelper.GetParameter(eService.Data.ERP.DBParameter.Company, company),
                         dbHelper.GetParameter(EntityType, "InforServiceOrderLine"),
                         dbHelper.GetParameter(MDS_Id1, serviceOrderNo),
                         dbHelper.GetParameter(MDS_Id2, segmentNo),
@@ -1385,7 +1385,7 @@ namespace eService.DocumentManagement
                     {
                         dbHelper.GetParameter(FileName, fileName), dbHelper.GetParameter(FilePath, filePath),
                         dbHelper.GetParameter(FileAttributeObj, fileAttribute), dbHelper.GetParameter(ApplicationName, AppEnums.ApplicationName.ToString()),
-                        dbHelper.GetParameter(TenantCode, tenantCode), dbHelper.GetParameter(UserId, currentUser), dbHelper.GetParameter(Company,company),
+                        dbHelper.GetParameter(TenantCode, tenantCode), dbHelper.GetParameter(UserId, currentUser), dbHelper.GetParameter(eService.Data.ERP.DBParameter.Company,company),
                         dbHelper.GetParameter(IsUploaded, false), dbHelper.GetParameter(Status, "open"), dbHelper.GetParameter(Attempt, "0"),dbHelper.GetParameter(CreatedDate,DateTime.UtcNow),
                         dbHelper.GetParameter(TransactionNo, serviceOrderNo + "-" + segmentNumber)
                     };

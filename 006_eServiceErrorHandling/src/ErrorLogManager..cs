@@ -158,6 +158,16 @@ namespace eService.ErrorHandling
         }
         #endregion
 
+        #region GetCustomError
+        /// <summary>
+        /// Stores the exception and gives the custom error the user is shown for it (see Add).
+        /// </summary>
+        public CustomError GetCustomError(ExceptionHandling exc)
+        {
+            return Add(exc);
+        }
+        #endregion
+
         #region GetErrorLogs
         /// <summary>
         /// GetErrorLogs usage is to get the list of error logs available in database.
@@ -372,6 +382,82 @@ namespace eService.ErrorHandling
                     }
                     string serializedException = NLogger.GetSerializedData(ex, exc.CreatedBy, "", "", "");
                     NLogger.AddLogDetails(exc.TenantCode, exc.CreatedBy, string.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, ".", MethodBase.GetCurrentMethod().Name), LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedException);
+                }
+                throw;
+            }
+        }
+        #endregion
+
+        #region GetErrorLogs by request
+        /// <summary>
+        /// The page PageIndex (from 1) of PageSize error logs that match SearchCriteria, sorted by
+        /// Sorting and SortOrder (see GetErrorLog above).
+        /// </summary>
+        public ErrorHandlingResponse GetErrorLog(ErrorHandlingRequest req)
+        {
+            return GetErrorLog(req.PageIndex, req.PageSize, req.Sorting, req.SortOrder, req.SearchCriteria);
+        }
+        #endregion
+
+        #region GetErrorLogsByLogId
+        /// <summary>
+        /// The error log of the id in the key LogId (keys TenantCode, CurrentUser); ErrorLogs stays
+        /// unset when there is none of that id.
+        /// </summary>
+        public ErrorHandlingResponse GetErrorLogsByLogId(Dictionary<string, string> dictionary)
+        {
+            return GetErrorLog(0, 0, null, null, new ExceptionHandling { ExceptionHandlingId = Convert.ToInt32(dictionary["LogId"]), TenantCode = dictionary["TenantCode"], CreatedBy = dictionary["CurrentUser"] });
+        }
+        #endregion
+
+        #region PurgeArchiveErrorLogs
+        /// <summary>
+        /// Deletes the error logs logged up to SearchCriteria.ToDate (and from FromDate on, when it is
+        /// given) and returns how many; without a ToDate none is deleted.
+        /// </summary>
+        public int PurgeArchiveErrorLogs(ErrorHandlingRequest req)
+        {
+            ExceptionHandling exc = req.SearchCriteria;
+            try
+            {
+                bool bIsNLogAllowed = NLogger.CheckEnableNLog(exc.TenantCode, "api") && NLogger.CheckUserTraceNLog(exc.TenantCode, exc.CurrentUser, LoggingConstants.CALL_FROM_ESCHTR);
+                if (bIsNLogAllowed)
+                {
+                    methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), req);
+                    NLogger.AddLogDetails(exc.TenantCode, exc.CurrentUser, string.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, ".", MethodBase.GetCurrentMethod().Name), LoggingConstants.MSG_METHOD_START, source, methodInput, "", "", "", "");
+                }
+
+                int purgedLogs = 0;
+                if (exc.ToDate != null)
+                {
+                    DateTime toDate = exc.ToDate.Value;
+                    var predicateFilter = PredicateBuilder.True<TrnExceptionHandling>().And(d => d.CreatedOn <= toDate);
+                    if (exc.FromDate != null)
+                    {
+                        DateTime fromDate = exc.FromDate.Value;
+                        predicateFilter = predicateFilter.And(d => d.CreatedOn >= fromDate);
+                    }
+                    List<TrnExceptionHandling> errors = _repoExc.GetWithFilter(exc.TenantCode, exc.CurrentUser, predicateFilter).ToList();
+                    _repoExc.DeleteRange(errors, exc.TenantCode);
+                    purgedLogs = errors.Count;
+                }
+
+                if (bIsNLogAllowed)
+                {
+                    NLogger.AddLogDetails(exc.TenantCode, exc.CurrentUser, string.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, ".", MethodBase.GetCurrentMethod().Name), LoggingConstants.MSG_METHOD_END, source, "", "", "", "", "");
+                }
+                return purgedLogs;
+            }
+            catch (Exception ex)
+            {
+                if (NLogger.CheckExceptionNLog(exc.TenantCode, "api"))
+                {
+                    if (methodInput == string.Empty)
+                    {
+                        methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), req);
+                    }
+                    string serializedException = NLogger.GetSerializedData(ex, exc.CurrentUser, "", "", "");
+                    NLogger.AddLogDetails(exc.TenantCode, exc.CurrentUser, string.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, ".", MethodBase.GetCurrentMethod().Name), LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedException);
                 }
                 throw;
             }

@@ -1,5 +1,6 @@
 // Stand-in for the outside HTTP services the program calls: the SMS gateway, push (FCM, APNs),
-// the labour-booking (BDE) service, eServiceTech's SOAP services (EServiceTech.cs). It listens on
+// the labour-booking (BDE) service, eServiceTech's SOAP services (EServiceTech.cs), Infor ION's token
+// service and IDM's items service (Idm.cs). It listens on
 // http://127.0.0.1:5090 and, for the clients that want TLS, https://127.0.0.1:5091 with the
 // certificate in $ESERVICE_EXTERNAL_CERT (external.sh makes it and has this machine trust it); the
 // tenant's settings point there. It appends every request it is sent, as one JSON line, to
@@ -62,6 +63,8 @@ app.MapPost("/3/device/{token}", (HttpContext context) =>
 // Labour booking (BDE): the XML of labour lines is accepted.
 app.MapPost("/bde", () => Results.Text("OK"));
 
-app.MapEServiceTech(Environment.GetEnvironmentVariable("ESERVICE_ERP_CONNECTION") ?? "Server=127.0.0.1;Port=3306;Database=eservice_erp;User ID=eservice;Password=eservice");
+string erpConnection = Environment.GetEnvironmentVariable("ESERVICE_ERP_CONNECTION") ?? "Server=127.0.0.1;Port=3306;Database=eservice_erp;User ID=eservice;Password=eservice";
+app.MapEServiceTech(erpConnection);
+app.MapIdm(erpConnection);
 
 app.Run();

@@ -222,6 +222,10 @@ namespace eService.Data.ERP
         {
             get { return "@PageSize"; }
         }
+        public static string PartCode
+        {
+            get { return "@PartCode"; }
+        }
         public static string PlannedFinishTime
         {
             get { return "@PlannedFinishTime"; }
@@ -385,6 +389,10 @@ namespace eService.Data.ERP
         public static string View
         {
             get { return "@View"; }
+        }
+        public static string WarehouseCode
+        {
+            get { return "@WarehouseCode"; }
         }
         public static string WhereClause
         {

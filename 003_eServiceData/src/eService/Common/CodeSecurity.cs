@@ -1,4 +1,5 @@
 using System.DirectoryServices;
+using System.IO;
 using System.Net;
 
 namespace eService.Common
@@ -6,6 +7,9 @@ namespace eService.Common
     /// <summary>Opens the directory (Active Directory over LDAP) and other protected resources.</summary>
     public class CodeSecurity
     {
+        /// <summary>The file or folder of the document share the file members work on.</summary>
+        public string FilePath { get; set; }
+
         /// <summary>The address CallWebRequest opens.</summary>
         public string HttpUrl { get; set; }
 
@@ -13,6 +17,32 @@ namespace eService.Common
         {
             return WebRequest.CreateHttp(HttpUrl);
         }
+
+        public bool DirectoryExists()
+        {
+            return Directory.Exists(LocalPath);
+        }
+
+        public DirectoryInfo DirectoryInformation()
+        {
+            return new DirectoryInfo(LocalPath);
+        }
+
+        public bool FilePathExits()
+        {
+            return File.Exists(LocalPath);
+        }
+
+        public byte[] ReadFileBytes()
+        {
+            return File.ReadAllBytes(LocalPath);
+        }
+
+        /// <summary>
+        /// FilePath with the separators of this machine: the callers join share paths with "\\"
+        /// (Windows). A relative path is taken from the working directory of the program.
+        /// </summary>
+        private string LocalPath => FilePath.Replace('\\', Path.DirectorySeparatorChar);
 
         /// <summary>The entry at the path, bound with the given account.</summary>
         public DirectoryEntry GetDirectoryEntry(LDAPParam ldapParam)
