@@ -27,7 +27,7 @@ namespace eService.Scheduling
         {
             try
             {
-                var checkNlogFlag = NLogger.CheckEnableNLog(request.TenantCode, NLoggerType.api.ToString()) &&
+                var checkNlogFlag = NLogger.CheckEnableNLog(request.TenantCode, NLogType.api.ToString()) &&
                                     NLogger.CheckUserTraceNLog(request.TenantCode, request.CreatedBy,
                                         LoggingConstants.CALL_FROM_ESCHTR);
                 if (checkNlogFlag)
@@ -449,7 +449,7 @@ namespace eService.Scheduling
             }
             catch (Exception ex)
             {
-                if (NLogger.CheckExceptionNLog(request.TenantCode, NLoggerType.api.ToString()))
+                if (NLogger.CheckExceptionNLog(request.TenantCode, NLogType.api.ToString()))
                 {
                     if (methodInput == string.Empty)
                     {
@@ -475,7 +475,7 @@ namespace eService.Scheduling
             DataSet shiftDataSet = null;
             try
             {
-                var checkNlogFlag = NLogger.CheckEnableNLog(tenantCode, NLoggerType.api.ToString()) &&
+                var checkNlogFlag = NLogger.CheckEnableNLog(tenantCode, NLogType.api.ToString()) &&
                                     NLogger.CheckUserTraceNLog(tenantCode, currentUser,
                                         LoggingConstants.CALL_FROM_ESCHTR);
                 if (checkNlogFlag)
@@ -509,7 +509,7 @@ namespace eService.Scheduling
             }
             catch (Exception ex)
             {
-                if (NLogger.CheckExceptionNLog(tenantCode, NLoggerType.api.ToString()))
+                if (NLogger.CheckExceptionNLog(tenantCode, NLogType.api.ToString()))
                 {
                     if (methodInput == string.Empty)
                     {

@@ -19,7 +19,7 @@ namespace eService.Scheduling
 {
     public partial class SchedulingManager
     {
-        private async Task InsertSchedulingUpdateAsync(InsertSOSReq req, ReqListProperty reqList, Dictionary<string, string> respAllowStartStop, string inputSource, LocalRepository objLocalRepo, EmpAssignment items)
+        private async Task InsertSchedulingUpdateAsync(InsertSOSReq req, InsertSOSReqList reqList, Dictionary<string, string> respAllowStartStop, string inputSource, LocalRepository objLocalRepo, EmpAssignment items)
         {
             if (!req.UpdateOccurence)
             {

@@ -394,7 +394,7 @@ namespace eService.Scheduling
         /// rethrowing. Callers must therefore tell null (failure) apart from an empty list (no
         /// rows).
         /// </summary>
-        public List<ActualExecution> GetAcutalExecutionFromServiceTech(TechRequest req, TenantData tenantData)
+        public List<ActualExecution> GetAcutalExecutionFromServiceTech(TechRequest req, TenantData tenantData = null)
         {
             try
             {

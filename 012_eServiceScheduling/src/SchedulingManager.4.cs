@@ -104,7 +104,7 @@ namespace eService.Scheduling
                         req2.EstHours = System.Math.Round(req2.EDate.Subtract(req2.SDate).TotalHours / 25, 2) * 25;
                     }
 
-                    AddAssigInListSmartSched(dbHelper, req2, assigList, req, empLeaveList, holidayList, isNextSlot, inputSource);
+                    //AddAssigInListSmartSched(dbHelper, req2, assigList, req, empLeaveList, holidayList, isNextSlot, inputSource);
                 }
 
                 // A next-slot request only computes allocations and never writes them. Otherwise

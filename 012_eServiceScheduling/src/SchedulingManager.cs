@@ -89,7 +89,7 @@ namespace eService.Scheduling
                 WriteLogFile(MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + " started");
                 // Tracing needs both the tenant-wide api switch and a per-user trace flag; the
                 // flag is evaluated once and reused for the start and end entries.
-                bool isEnableULog = NLogger.CheckEnableNLog(req.TenantCode, NLoggingType.api.ToString()) && NLogger.CheckUserTraceNLog(req.TenantCode, req.CurrentUser, LoggingConstants.CALL_FROM_ESCHTR);
+                bool isEnableULog = NLogger.CheckEnableNLog(req.TenantCode, NLogType.api.ToString()) && NLogger.CheckUserTraceNLog(req.TenantCode, req.CurrentUser, LoggingConstants.CALL_FROM_ESCHTR);
                 if (isEnableULog)
                 {
                     // Parameters are serialised only when tracing is on, since building this
@@ -123,7 +123,7 @@ namespace eService.Scheduling
             {
                 // Exception entries are gated separately from the trace switch, so failures can be
                 // recorded for a tenant even when per-user tracing is off.
-                if (NLogger.CheckExceptionNLog(req.TenantCode, NLoggingType.api.ToString()))
+                if (NLogger.CheckExceptionNLog(req.TenantCode, NLogType.api.ToString()))
                 {
                     // methodInput is a field, so an earlier call on this same instance may already
                     // have filled it; only when it is still empty are the parameters serialised
@@ -150,7 +150,7 @@ namespace eService.Scheduling
         {
             try
             {
-                bool isEnableULog = NLogger.CheckEnableNLog(req.TenantCode, NLoggingType.api.ToString()) && NLogger.CheckUserTraceNLog(req.TenantCode, req.CurrentUser, LoggingConstants.CALL_FROM_ESCHTR);
+                bool isEnableULog = NLogger.CheckEnableNLog(req.TenantCode, NLogType.api.ToString()) && NLogger.CheckUserTraceNLog(req.TenantCode, req.CurrentUser, LoggingConstants.CALL_FROM_ESCHTR);
                 if (isEnableULog)
                 {
                     methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), req, stagingManager);
@@ -179,7 +179,7 @@ namespace eService.Scheduling
             }
             catch (Exception ex)
             {
-                if (NLogger.CheckExceptionNLog(req.TenantCode, NLoggingType.api.ToString()))
+                if (NLogger.CheckExceptionNLog(req.TenantCode, NLogType.api.ToString()))
                 {
                     if (methodInput == string.Empty)
                     {

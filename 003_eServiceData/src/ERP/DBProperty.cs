@@ -1593,5 +1593,21 @@ namespace eService.Data.ERP
                 return "[" + dBOwner + "].[eServicePlus_GetRecentOrdersReport_" + sPSuffix + "]";
             }
         }
+
+        public static string IsEnableExecutingSC
+        {
+            get
+            {
+                if (dBProvider.Equals("System.Data.SqlClient"))
+                {
+                    return "[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]";
+                }
+                else if (dBProvider.Equals("IBM.Data.DB2"))
+                {
+                    return ("[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]").ToUpper();
+                }
+                return "[" + dBOwner + "].[eServicePlus_IsEnableExecutingSC_" + sPSuffix + "]";
+            }
+        }
     }
 }
