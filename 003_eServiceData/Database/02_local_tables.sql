@@ -713,6 +713,11 @@ CREATE TABLE `MstSegmentData` (
     `IsMonthlyOrder` tinyint(1) NOT NULL,
     `ServiceTypeCode` longtext NULL,
     `ServiceTypeDesc` longtext NULL,
+    `ProdCategoryCode` longtext NULL,
+    `ProdCategoryDesc` longtext NULL,
+    `HistEquipUnitNo` longtext NULL,
+    `ExeServCntr` longtext NULL,
+    `ExeServCntrDesc` longtext NULL,
     CONSTRAINT `PK_MstSegmentData` PRIMARY KEY (`SegmentDataId`)
 );
 

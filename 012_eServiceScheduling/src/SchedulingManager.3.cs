@@ -110,7 +110,7 @@ namespace eService.Scheduling
                                         SOSNo = Convert.ToInt32(dt["SOSNo"]),
                                         LineNo = Convert.ToInt32(dt["LineNo"]),
                                         ActHours = Convert.ToDouble(dt["ActHours"]),
-                                        EstHours = dt["ActHours"] == null || dt["ActHours"] == DBNull.Value ? 0 : Convert.ToDouble(dt["ActHours"]),
+                                        EstHours = dt["EstHours"] == null || dt["EstHours"] == DBNull.Value ? 0 : Convert.ToDouble(dt["EstHours"]),
                                         SDate = Convert.ToDateTime(dt["SDate"]),
                                         EDate = Convert.ToDateTime(dt["EDate"]),
                                         PrmsDate = dt["PrmsDate"] == null || dt["PrmsDate"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(dt["PrmsDate"]),

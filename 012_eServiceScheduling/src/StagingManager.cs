@@ -140,7 +140,9 @@ namespace eService.Scheduling
 
         /// <summary>
         /// The segments of the manual-allocation grid: order, segment and invoice-to customer of
-        /// every segment that matches the request's company, service centres and advanced search.
+        /// the segments whose order (and segment, "order-segment") and invoice-to customer contain
+        /// those of the request's advanced search; the repository gives only these three columns,
+        /// so they are all it can be filtered by.
         /// </summary>
         public List<ServiceOrderSegment> ManualAllocGetAllSOS(SORequest req)
         {
@@ -153,9 +155,13 @@ namespace eService.Scheduling
                     NLogger.AddLogDetails(req.TenantCode, req.CurrentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                LocalRepository localRepository = new LocalRepository(new ConnectionSetting().SetContext(req.TenantCode));
-                string format = localRepository.GetAppConfigDetails("ShortDateFormat", req.TenantCode, req.CurrentUser).Value;
-                List<ServiceOrderSegment> serviceOrderSegments = _repoSegData.GetManualAllocSOS(req.TenantCode, req.CurrentUser, GetFilter(req, format))
+                Expression<Func<MstSegmentDetails, bool>> filter = PredicateBuilder.True<MstSegmentDetails>();
+                if (req.AdvancedSearch != null)
+                {
+                    filter = AddOrderCriteria(filter, req.AdvancedSearch.SONo);
+                    filter = AddTextCriteria(filter, req.AdvancedSearch.InvCustName, s => s.InvToCustName);
+                }
+                List<ServiceOrderSegment> serviceOrderSegments = _repoSegData.GetManualAllocSOS(req.TenantCode, req.CurrentUser, filter)
                     .OrderBy(s => s.Sono).ThenBy(s => s.Sosno)
                     .Select(s => new ServiceOrderSegment
                     {
@@ -268,17 +274,7 @@ namespace eService.Scheduling
             {
                 return filter;
             }
-            if (!string.IsNullOrEmpty(advSearch.SONo))
-            {
-                string[] soArr = advSearch.SONo.TrimStart('-').Split('-');
-                string soNo = soArr[0].Trim().ToLower();
-                filter = filter.And(s => s.Sono.ToLower().Contains(soNo));
-                if (soArr.Length > 1 && soArr[1] != string.Empty)
-                {
-                    string sosNo = soArr[1].Trim();
-                    filter = filter.And(s => s.Sosno.ToString().Contains(sosNo));
-                }
-            }
+            filter = AddOrderCriteria(filter, advSearch.SONo);
             if (!string.IsNullOrEmpty(advSearch.SOStatus) && advSearch.SOStatus.ToLower() != "all")
             {
                 filter = filter.And(Contains(advSearch.SOStatus, s => s.Status));
@@ -314,6 +310,27 @@ namespace eService.Scheduling
             filter = AddTextCriteria(filter, advSearch.SOForeman, s => s.ForemanCode, s => s.ForemanName);
             filter = AddTextCriteria(filter, advSearch.SODesc, s => s.SegDesc);
             filter = AddTextCriteria(filter, advSearch.WorksiteAddress, s => s.AddressM);
+            return filter;
+        }
+
+        /// <summary>
+        /// Adds "the order contains the value's order" and, for an "order-segment" value (a leading
+        /// "-" dropped), "the segment contains its segment".
+        /// </summary>
+        private static Expression<Func<MstSegmentDetails, bool>> AddOrderCriteria(Expression<Func<MstSegmentDetails, bool>> filter, string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return filter;
+            }
+            string[] soArr = (value.StartsWith("-") ? value.Substring(1) : value).Split('-');
+            string soNo = soArr[0].Trim().ToLower();
+            filter = filter.And(s => s.Sono.ToLower().Contains(soNo));
+            if (soArr.Length > 1 && soArr[1] != string.Empty)
+            {
+                string sosNo = soArr[1].Trim();
+                filter = filter.And(s => s.Sosno.ToString().Contains(sosNo));
+            }
             return filter;
         }
 

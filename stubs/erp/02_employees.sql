@@ -121,12 +121,13 @@ BEGIN
     DROP TEMPORARY TABLE EmployeePage;
 END //
 
--- Type-ahead: at most MaxRecords employees whose code or name starts with Prefix; non-service
--- employees only when NonServiceEmp is 1/true.
+-- Type-ahead: at most MaxRecords employees (all without it) whose code or name starts with Prefix;
+-- non-service employees only when NonServiceEmp is 1/true.
 CREATE PROCEDURE eServicePlus_GetAllEmployee_V1(IN Company varchar(6), IN Prefix varchar(100), IN NonServiceEmp varchar(5),
     IN ServCntrList text, IN MaxRecords int)
 BEGIN
     DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE maxRows int DEFAULT IFNULL(MaxRecords, 2147483647);
     SELECT e.EmpCode, e.EmpName, e.EmailId AS EmpMail, e.NonServiceEmp AS NonSerEmp, e.ServCntr AS ServiceCenter
     FROM Employee e
     WHERE e.Company = Company
@@ -134,7 +135,7 @@ BEGIN
       AND (e.EmpCode LIKE CONCAT(IFNULL(Prefix, ''), '%') OR e.EmpName LIKE CONCAT(IFNULL(Prefix, ''), '%'))
       AND (e.NonServiceEmp = 0 OR NonServiceEmp IN ('1', 'true'))
     ORDER BY e.EmpName
-    LIMIT MaxRecords;
+    LIMIT maxRows;
 END //
 
 -- An employee with his foreman.

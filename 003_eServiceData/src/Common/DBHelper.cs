@@ -279,8 +279,9 @@ namespace eService.Data.Common
         }
 
         /// <summary>
-        /// Loads only the first result set into one table named "Table1". Closing the reader after
-        /// loading releases the connection through CloseConnection.
+        /// Loads every result set, the first into a table named "Table1", each next into a table
+        /// after it; loading the last one closes the reader, which releases the connection through
+        /// CloseConnection.
         /// </summary>
         public DataSet GetDataSet(string procedureName, List<DbParameter> parameters, CommandType commandType = CommandType.StoredProcedure)
         {
@@ -299,6 +300,7 @@ namespace eService.Data.Common
                 dataReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
                 dt.Tables.Add("Table1");
                 dt.Tables[0].Load(dataReader);
+                while (!dataReader.IsClosed) dt.Tables.Add().Load(dataReader);
             }
             catch (Exception)
             {

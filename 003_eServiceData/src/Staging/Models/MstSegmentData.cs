@@ -82,5 +82,10 @@ namespace eService.Data.Staging.Models
         public bool IsMonthlyOrder { get; set; }
         public string ServiceTypeCode { get; set; }
         public string ServiceTypeDesc { get; set; }
+        public string ProdCategoryCode { get; set; }
+        public string ProdCategoryDesc { get; set; }
+        public string HistEquipUnitNo { get; set; }
+        public string ExeServCntr { get; set; }
+        public string ExeServCntrDesc { get; set; }
     }
 }
