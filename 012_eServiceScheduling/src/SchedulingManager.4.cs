@@ -104,7 +104,7 @@ namespace eService.Scheduling
                         req2.EstHours = System.Math.Round(req2.EDate.Subtract(req2.SDate).TotalHours / 25, 2) * 25;
                     }
 
-                    //AddAssigInListSmartSched(dbHelper, req2, assigList, req, empLeaveList, holidayList, isNextSlot, inputSource);
+                    AddAssigInListSmartSched(dbHelper, req2, assigList, req, empLeaveList, holidayList, isNextSlot, inputSource);
                 }
 
                 // A next-slot request only computes allocations and never writes them. Otherwise
@@ -415,6 +415,117 @@ namespace eService.Scheduling
             // Returns an empty string when the list is null or empty, or when no item was
             // inserted.
             return soSNo.TrimEnd(',');
+        }
+
+        /// <summary>
+        /// Places one segment of the request in the technician's calendar from its start (req.SDate,
+        /// UTC): its hours (the estimate, else the default allocation duration) fill the free time of
+        /// his shift (the request's shift when allocating by shift, else the default allocation
+        /// hours), in his time zone, day after day around his assignments (assigList and the pieces
+        /// placed before in this request); each piece is added to empAssignmentInsert. A start in the
+        /// past moves to now with StartAtCurrTime "true", is kept when AllowPastTimeAlloc is "true",
+        /// and otherwise sets IsPastTimeAllocation and places nothing. A week off, holiday or leave
+        /// day is used when its AllocationOn* setting is "true", skipped when it is "false", and
+        /// otherwise ends the placing with its flag and HolidayType set for the confirmation.
+        /// </summary>
+        private void AddAssigInListSmartSched(DBHelper dbHelper, Model.Request.InsertSOSReq req, List<EmpAssignment> assigList, Model.Request.InsertSOSReqList reqList, List<EmployeeLeave> empLeaveList, List<OrgHoliday> holidayList, bool isNextSlot, string inputSource)
+        {
+            string timeZone = reqList.EmpTimezone;
+            currentExecutedDateTime = reqList.CurrentExecutedDateTime != default(DateTime) ? reqList.CurrentExecutedDateTime : DateTime.UtcNow;
+            DateTime now = UserTimezone.GetLocalDateTime(DateTime.UtcNow, timeZone);
+
+            TimeSpan shiftStart;
+            TimeSpan shiftLength;
+            if (reqList.AllocationByShift && reqList.ShiftEDTime > reqList.ShiftSDTime)
+            {
+                shiftStart = UserTimezone.GetLocalDateTime(reqList.ShiftSDTime, timeZone).TimeOfDay;
+                shiftLength = reqList.ShiftEDTime - reqList.ShiftSDTime;
+            }
+            else
+            {
+                shiftStart = TimeSpan.Parse(reqList.DefaultAllocationStartTime);
+                TimeSpan shiftEnd = TimeSpan.Parse(reqList.DefaultAllocationEndTime);
+                shiftLength = shiftEnd > shiftStart ? shiftEnd - shiftStart : shiftEnd.Add(TimeSpan.FromDays(1)) - shiftStart;
+            }
+
+            double remaining = req.EstHours > 0 ? req.EstHours : reqList.DefaultAllocationDuration;
+            DateTime start = UserTimezone.GetLocalDateTime(req.SDate, timeZone);
+            if (start < now)
+            {
+                if (string.Equals(reqList.StartAtCurrTime, "true", StringComparison.OrdinalIgnoreCase))
+                {
+                    start = now;
+                }
+                else if (!string.Equals(reqList.AllowPastTimeAlloc, "true", StringComparison.OrdinalIgnoreCase))
+                {
+                    IsPastTimeAllocation = true;
+                    return;
+                }
+            }
+
+            List<(DateTime From, DateTime To)> busy = assigList.Concat(empAssignmentInsert).Where(a => a.EmpCode == reqList.EmpCode)
+                .Select(a => (UserTimezone.GetLocalDateTime(a.SDate, timeZone), UserTimezone.GetLocalDateTime(a.EDate, timeZone))).ToList();
+            DateTime lastDay = start.AddDays(366);
+            while (remaining > 0 && start < lastDay)
+            {
+                // The first shift that ends after the start; a shift over midnight started the day before.
+                DateTime shiftFrom = start.Date.AddDays(-1).Add(shiftStart);
+                while (shiftFrom + shiftLength <= start)
+                {
+                    shiftFrom = shiftFrom.AddDays(1);
+                }
+                DateTime shiftTo = shiftFrom + shiftLength;
+                if (start < shiftFrom)
+                {
+                    start = shiftFrom;
+                }
+
+                DateTime day = shiftFrom.Date;
+                string dayType = (reqList.WeeklyOff ?? string.Empty).Contains(day.DayOfWeek.ToString()) ? "WeekOff"
+                    : holidayList.Any(h => day >= h.FromDate.Date && day <= h.ToDate.Date) ? "Holiday"
+                    : empLeaveList.Any(l => l.EmployeeCode == reqList.EmpCode && day >= l.LeaveFrom.Date && day <= l.LeaveTo.Date) ? "Leave" : null;
+                string dayAllowed = (dayType == "WeekOff" ? reqList.AllocationOnWeekOff : dayType == "Holiday" ? reqList.AllocationOnHoliday : reqList.AllocationOnEmpLeave)?.ToLower();
+                if (dayType != null && dayAllowed != "true")
+                {
+                    if (dayAllowed == "false")
+                    {
+                        start = shiftTo;
+                        continue;
+                    }
+                    AllocationOnWeekOff = AllocationOnWeekOff || dayType == "WeekOff";
+                    AllocationOnHoliday = AllocationOnHoliday || dayType == "Holiday";
+                    AllocationOnEmpLeave = AllocationOnEmpLeave || dayType == "Leave";
+                    HolidayType = dayType;
+                    return;
+                }
+
+                // An assignment at the start moves it to its end; otherwise the free time lasts
+                // until the next assignment or the end of the shift.
+                (DateTime From, DateTime To) taken = busy.Where(b => b.From <= start && b.To > start).OrderByDescending(b => b.To).FirstOrDefault();
+                if (taken != default)
+                {
+                    start = taken.To;
+                    continue;
+                }
+                DateTime freeTo = busy.Where(b => b.From > start && b.From < shiftTo).Select(b => b.From).DefaultIfEmpty(shiftTo).Min();
+                double hours = Math.Min(remaining, (freeTo - start).TotalHours);
+                DateTime end = start.AddHours(hours);
+                empAssignmentInsert.Add(new EmpAssignment
+                {
+                    SONo = req.SONo,
+                    SOSNo = req.SOSNo,
+                    LineNo = req.LineNo,
+                    EmpCode = reqList.EmpCode,
+                    ServCntr = reqList.ServCntr,
+                    SDate = UserTimezone.GetUtcTime(start, timeZone),
+                    EDate = UserTimezone.GetUtcTime(end, timeZone),
+                    ActHours = Math.Round(hours, 2),
+                    Source = inputSource
+                });
+                busy.Add((start, end));
+                remaining -= hours;
+                start = end;
+            }
         }
     }
 }
