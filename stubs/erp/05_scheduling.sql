@@ -2,9 +2,9 @@
 -- segment grid, the technicians with their assignments and actual work, the map views, the
 -- type-ahead lists, the company's labour-rate time unit and executing-centre flag, and the check
 -- whether a task was started. It adds the columns these read to the orders, segments,
--- assignments, employees, centres and booked times of 01_erp.sql, 02_employees.sql and
--- 03_orders.sql, and keeps the equipment and the company settings. Tables start empty; tests and
--- tries fill them. Centre and code lists come quoted or not ('SC1','SC2' or SC1,SC2); an empty
+-- assignments, employees and centres of 01_erp.sql, 02_employees.sql and 03_orders.sql (booked
+-- times are the LaborTimeRecord rows of 02_employees.sql), and keeps the equipment and the company
+-- settings. Tables start empty; tests and tries fill them. Centre and code lists come quoted or not ('SC1','SC2' or SC1,SC2); an empty
 -- centre list means all centres. Times are kept in UTC.
 USE eservice_erp;
 
@@ -64,12 +64,6 @@ ALTER TABLE ServiceCenter
     ADD COLUMN IF NOT EXISTS ZipCode varchar(15) NULL,
     ADD COLUMN IF NOT EXISTS Country varchar(50) NULL,
     ADD COLUMN IF NOT EXISTS Area varchar(30) NULL;
-
--- eServiceTech: the order and segment a booked time is for, and whether the ERP approved it.
-ALTER TABLE LaborTimeRecord
-    ADD COLUMN IF NOT EXISTS ServiceOrder varchar(20) NULL,
-    ADD COLUMN IF NOT EXISTS SOSegment int NULL,
-    ADD COLUMN IF NOT EXISTS Approved int NOT NULL DEFAULT 0;
 
 -- The units, with their last GPS position.
 CREATE TABLE Equipment (
@@ -231,16 +225,17 @@ BEGIN
     DROP TEMPORARY TABLE TechnicianPage;
 END //
 
--- eServiceTech: the work the technicians (of Technician when given) booked on orders at the
--- centres from the day of FromDate (for Days days when given) that the ERP has not approved yet,
--- beside the planned time of their assignment (the booked time itself without one).
+-- eServiceTech: the times the technicians (of Technician when given) booked on orders at the
+-- centres from the day of FromDate (for Days days when given) that are not approved yet (a task
+-- still running ends now), beside the planned time of their assignment (the booked time itself
+-- without one).
 CREATE PROCEDURE eServiceTech_GetServiceActualExecution_SP_V1(IN CompanyName varchar(6), IN FromDate datetime, IN ServCntrList text,
     IN Technician text, IN Days int, IN CallFrom varchar(20))
 BEGIN
     CALL ActualExecution(CompanyName, FromDate, ServCntrList, Technician, Days, 0);
 END //
 
--- The same work once the ERP approved it.
+-- The same times once they are approved.
 CREATE PROCEDURE eServiceTech_GetServiceApprovedActualExecution_SP_V1(IN CompanyName varchar(6), IN FromDate datetime, IN ServCntrList text)
 BEGIN
     CALL ActualExecution(CompanyName, FromDate, ServCntrList, NULL, NULL, 1);
@@ -250,11 +245,12 @@ CREATE PROCEDURE ActualExecution(IN CompanyName varchar(6), IN FromDate datetime
 BEGIN
     DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
     DECLARE techList text DEFAULT REPLACE(REPLACE(IFNULL(Technician, ''), '''', ''), ' ', '');
-    SELECT t.ServiceOrder, t.SOSegment, DATE(t.StartTime) AS TaskDate, t.Technician, t.StartTime AS TaskStartTime, t.EndTime AS TaskEndTime,
-           IFNULL(MIN(a.SDate), t.StartTime) AS TaskEstimatedStartTime, IFNULL(MAX(a.EDate), t.EndTime) AS TaskEstimatedEndTime
+    SELECT t.ServiceOrderNo AS ServiceOrder, t.ServiceOrderSegmentNo AS SOSegment, DATE(t.StartTime) AS TaskDate, t.Technician,
+           t.StartTime AS TaskStartTime, IFNULL(t.EndTime, UTC_TIMESTAMP()) AS TaskEndTime,
+           IFNULL(MIN(a.SDate), t.StartTime) AS TaskEstimatedStartTime, IFNULL(MAX(a.EDate), IFNULL(t.EndTime, UTC_TIMESTAMP())) AS TaskEstimatedEndTime
     FROM LaborTimeRecord t
-    LEFT JOIN Assignment a ON a.Company = t.Company AND a.SONo = t.ServiceOrder AND a.SOSNo = t.SOSegment AND a.EmpCode = t.Technician
-    WHERE t.Company = CompanyName AND t.ServiceOrder IS NOT NULL AND t.Approved = Approved
+    LEFT JOIN Assignment a ON a.Company = t.Company AND a.SONo = t.ServiceOrderNo AND a.SOSNo = t.ServiceOrderSegmentNo AND a.EmpCode = t.Technician
+    WHERE t.Company = CompanyName AND t.ServiceOrderNo <> '' AND (t.LaborRecordStatus = 'Approved') = (Approved = 1)
       AND (list = '' OR FIND_IN_SET(t.ServCntr, list) > 0)
       AND (techList = '' OR FIND_IN_SET(t.Technician, techList) > 0)
       AND t.StartTime >= DATE(FromDate) AND (IFNULL(Days, 0) <= 0 OR t.StartTime < DATE(FromDate) + INTERVAL Days DAY)
@@ -435,16 +431,14 @@ BEGIN
     SELECT c.IsEnableExecutingSC FROM CompanySetting c WHERE c.Company = Company;
 END //
 
--- eServiceTech: the number of the engineer's started assignments of the order's segment (of the
--- line when one is given).
+-- eServiceTech: the number of tasks the engineer started on the order's segment.
 CREATE PROCEDURE eServiceTech_CheckTaskStarted_V1(IN CompanyName varchar(6), IN ServiceOrder varchar(20), IN ServiceSegment int,
     IN LineNumber int, IN OldServiceEngineer varchar(20), IN NewServiceEngineer varchar(20), IN PlannedStartTime datetime,
     IN PlannedFinishTime datetime, IN AssignmentDuration decimal(10,2))
 BEGIN
-    SELECT COUNT(*) FROM Assignment a
-    WHERE a.Company = CompanyName AND a.SONo = ServiceOrder AND a.SOSNo = ServiceSegment
-      AND (IFNULL(LineNumber, 0) = 0 OR a.LineNo = LineNumber)
-      AND a.EmpCode = OldServiceEngineer AND a.Started = 1;
+    SELECT COUNT(*) FROM LaborTimeRecord t
+    WHERE t.Company = CompanyName AND t.ServiceOrderNo = ServiceOrder AND t.ServiceOrderSegmentNo = ServiceSegment
+      AND t.Technician = OldServiceEngineer AND t.IsStarted = 1;
 END //
 
 DELIMITER ;
