@@ -110,7 +110,7 @@ namespace eService.Scheduling
                                         SOSNo = Convert.ToInt32(dt["SOSNo"]),
                                         LineNo = Convert.ToInt32(dt["LineNo"]),
                                         ActHours = Convert.ToDouble(dt["ActHours"]),
-                                        EstHours = dt["ActHours"] == null || dt["ActHours"] == DBNull.Value ? 0 : Convert.ToDouble(dt["ActHours"]),
+                                        EstHours = dt["EstHours"] == null || dt["EstHours"] == DBNull.Value ? 0 : Convert.ToDouble(dt["EstHours"]),
                                         SDate = Convert.ToDateTime(dt["SDate"]),
                                         EDate = Convert.ToDateTime(dt["EDate"]),
                                         PrmsDate = dt["PrmsDate"] == null || dt["PrmsDate"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(dt["PrmsDate"]),
@@ -394,7 +394,7 @@ namespace eService.Scheduling
         /// rethrowing. Callers must therefore tell null (failure) apart from an empty list (no
         /// rows).
         /// </summary>
-        public List<ActualExecution> GetAcutalExecutionFromServiceTech(TechRequest req, TenantData tenantData)
+        public List<ActualExecution> GetAcutalExecutionFromServiceTech(TechRequest req, TenantData tenantData = null)
         {
             try
             {

@@ -2,7 +2,7 @@
 -- IDM keeps (the IDM REST stand-in, stubs/ExternalServices/Idm.cs, writes them on upload), the
 -- count of a segment's items by kind (eServicePlus_GetDocumentCount, read over the tenant's XI
 -- database), eTools' queue of files to upload to IDM later (eJob_SaveFile), and the unit and model
--- of a segment (eServicePlus_GetServiceOrderSegmentDetails, when no other file made it).
+-- of a segment (eServicePlus_GetServiceOrderSegmentDetails, in 06_notifications.sql).
 USE eservice_erp;
 
 -- An item: its file (Content) and, in IdmItemAttr, its attributes (MDS_EntityType,
