@@ -13,7 +13,8 @@ const files = {
     'moment': { 'min/moment.min.js': 'moment.min.js' },
     'daterangepicker': { 'daterangepicker.js': 'daterangepicker.js', 'daterangepicker.css': 'daterangepicker.css' },
     'jquery-ui': { '../jquery-ui-dist/jquery-ui.min.js': 'jquery-ui.min.js', '../jquery-ui-dist/jquery-ui.min.css': 'jquery-ui.min.css', '../jquery-ui-dist/images': 'images' },
-    'jquery.scrollbar': { 'jquery.scrollbar.min.js': 'jquery.scrollbar.min.js', 'jquery.scrollbar.css': 'jquery.scrollbar.css' }
+    'jquery.scrollbar': { 'jquery.scrollbar.min.js': 'jquery.scrollbar.min.js', 'jquery.scrollbar.css': 'jquery.scrollbar.css' },
+    'daypilot': { '../@daypilot/daypilot-lite-javascript/daypilot-javascript.min.js': 'daypilot-javascript.min.js' }
 };
 
 for (const [library, paths] of Object.entries(files)) {

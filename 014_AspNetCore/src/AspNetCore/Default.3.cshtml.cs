@@ -150,10 +150,9 @@ WriteAttributeValue("", 2960, glob.GetCultureValue("SelectDate"), 2960, 35, fals
         // same code.
         foreach (var item in Model.Select(a => new { TechCode = a.Technician, TechName = a.TechnicianName, Shift = a.Shift }).ToList().Distinct())
         {
-            // The total sums every row of the technician whatever its Task, while the events below
-            // show only "clk" rows. Hours and minutes are added as ticks, so minutes carry into
-            // hours.
-            TimeSpan totalhours = new TimeSpan(Model.Where(a => a.Technician == item.TechCode).ToList().Select(a => new TimeSpan
+            // The total sums the technician's "clk" rows, the ones the events below show. Hours and
+            // minutes are added as ticks, so minutes carry into hours.
+            TimeSpan totalhours = new TimeSpan(Model.Where(a => a.Technician == item.TechCode && a.Task.ToLower() == "clk").ToList().Select(a => new TimeSpan
                 (a.Hours, a.Minutes, 0)).Sum(a => a.Ticks));
 
             #line default

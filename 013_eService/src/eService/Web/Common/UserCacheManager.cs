@@ -1,9 +1,11 @@
+using eService.Model.Common;
 using eService.Model.Master;
 using eService.Web.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -61,6 +63,93 @@ namespace eService.Web.Common
         public string GetAppSettingByKey(string key, string company)
         {
             return GetAppSettingsFromCache().Where(x => x.Key == key).OrderBy(x => x.Company == company ? 0 : 1).FirstOrDefault()?.Value;
+        }
+        /// <summary>
+        /// The service centres of the company that the session's user may work for
+        /// (api/ComServCentr/GetServiceCentersByUser), with their descriptions. The other four
+        /// arguments are "" at the one call and are not read.
+        /// </summary>
+        public List<ServiceCenter> GetUserCompanyServiceCenter(string company, string tenantCode, string userName, string userId, string callFrom)
+        {
+            User user = GetSessionUser();
+            Dictionary<string, string> request = new Dictionary<string, string>
+            {
+                { "TenantCode", user.TenantCode },
+                { "CurrentUser", user.UserName },
+                { "UserId", user.UserId.ToString() },
+                { "Company", company }
+            };
+            return JsonConvert.DeserializeObject<List<ServiceCenter>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/ComServCentr/GetServiceCentersByUser", "", "", ""));
+        }
+
+        /// <summary>
+        /// The shifts of the service centres of the request (api/Employee/GetServiceCenterShiftTimings;
+        /// keys TenantCode, Company, SCList, CurrentUser). company is the request's Company.
+        /// </summary>
+        public List<Shifts> GetServiceCenterShiftTimings(string company, Dictionary<string, string> request)
+        {
+            return JsonConvert.DeserializeObject<List<Shifts>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Employee/GetServiceCenterShiftTimings", "", "", ""));
+        }
+
+        /// <summary>
+        /// The employees of the company's service centres of scList (quoted and comma-separated:
+        /// 'SC1','SC2') from api/Employee/GetAllEmployees, kept in the distributed cache under
+        /// "Employees" + tenant, company and list once the API has given them.
+        /// </summary>
+        public List<Technician> GetEmployeeFromCache(string company, string scList, string tenantCode)
+        {
+            string cacheKey = "Employees" + tenantCode + company + scList;
+            string employees = _distributedCache.GetString(cacheKey);
+            if (employees == null)
+            {
+                Dictionary<string, string> request = new Dictionary<string, string>
+                {
+                    { "TenantCode", tenantCode },
+                    { "CurrentUser", GetSessionUser().UserName },
+                    { "Company", company },
+                    // The API puts the list in quotes itself.
+                    { "ServiceCenterList", (scList ?? string.Empty).Trim('\'') },
+                    { "PageNumber", "0" },
+                    { "PageSize", "0" },
+                    { "Filter", string.Empty },
+                    { "Sorting", string.Empty }
+                };
+                employees = new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Employee/GetAllEmployees", "", "", "");
+                _distributedCache.SetString(cacheKey, employees);
+            }
+            return JsonConvert.DeserializeObject<List<EmployeeMain>>(employees).Select(e => new Technician
+            {
+                TechnicianCode = e.EmployeeCode,
+                TechnicianName = e.EmployeeName,
+                ServiceCenterCode = e.ServiceCenter
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The foremen of the session user's service centres of the company
+        /// (api/Scheduling/GetAutoCompleteDetailsERP for "foreman", all of them); request gives
+        /// TenantCode and CurrentUser. company is the request's Company.
+        /// </summary>
+        public List<Technician> GetAdvForemanList(string company, Dictionary<string, string> request)
+        {
+            Dictionary<string, string> foremanRequest = new Dictionary<string, string>
+            {
+                { "TenantCode", request["TenantCode"] },
+                { "CurrentUser", request["CurrentUser"] },
+                { "Company", company },
+                { "Prefix", string.Empty },
+                { "AutoCompFor", "foreman" },
+                { "FetchAll", "true" }
+            };
+            List<List<string>> foremen = JsonConvert.DeserializeObject<List<List<string>>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(foremanRequest), "api/Scheduling/GetAutoCompleteDetailsERP", "", "", ""));
+            // Each entry is the code, "name (code)" and the foreman's service centre.
+            return foremen.Select(f => new Technician { ForemanCode = f[0], ForemanName = f[1], ServiceCenterCode = f.Count > 2 ? f[2] : null }).ToList();
+        }
+
+        /// <summary>The signed-in user of the session.</summary>
+        private User GetSessionUser()
+        {
+            return JsonConvert.DeserializeObject<User>(_httpContextAccessor.HttpContext.Session.GetString("User"));
         }
     }
 }
