@@ -1,0 +1,132 @@
+using System.Net;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+
+namespace eService.Tests
+{
+    /// <summary>
+    /// The web's scheduling slate for the signed-in admin: the technician filter and its sort ribbon,
+    /// a technician's timesheet, the customise-grid dialog and the executing service centre
+    /// information of an allocation. The ERP rows are a centre of their own (ErpRows), made one of
+    /// admin's centres while a test runs.
+    /// </summary>
+    public class SlateTests : IClassFixture<WebSite>
+    {
+        private readonly WebSite site;
+        public SlateTests(WebSite site) => this.site = site;
+
+        private static Task<HttpResponseMessage> Post(HttpClient browser, string path, Dictionary<string, string> form) =>
+            browser.PostAsync(path, new FormUrlEncodedContent(form));
+
+        private async Task<HttpClient> SignedIn()
+        {
+            HttpClient browser = site.Browser();
+            HttpResponseMessage signIn = await Post(browser, "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "Admin@123", ["txtCustCode"] = "T1" });
+            Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
+            return browser;
+        }
+
+        /// <summary>The ERP rows' centre as one of admin's in company 100, for the life of the rows.</summary>
+        private sealed class AdminCentre : IDisposable
+        {
+            public readonly ErpRows Erp = new ErpRows();
+
+            public AdminCentre() => Api.Scalar("eservice_t1", @"INSERT INTO MstCompanyAndServiceCenterDetail (UserId, Company, ServiceCenter, DefaultCompany, DefaultServiceCenter, IsDelete, CreatedBy, CreatedOn)
+                VALUES (1, '100', @C, '100', 'SC1', 0, 'test', UTC_TIMESTAMP())", ("@C", Erp.Centre));
+
+            public void Dispose()
+            {
+                Api.Scalar("eservice_t1", "DELETE FROM MstCompanyAndServiceCenterDetail WHERE ServiceCenter = @C", ("@C", Erp.Centre));
+                Erp.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task TheFilterOffersSkillsShiftsTechniciansAndForemenAndTheRibbonShowsWhatItApplies()
+        {
+            using AdminCentre centre = new AdminCentre();
+            ErpRows erp = centre.Erp;
+            HttpClient browser = await SignedIn();
+
+            string page = await browser.GetStringAsync("/SchedulingSlate/Index");
+            Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Skill}\" /> {erp.Skill} - Hydraulics", page);
+            Assert.Contains("<input type=\"checkbox\" value=\"1\" /> 1 (07:00 - 16:00)", page);
+            Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Tech}\" /> Tom Tech ({erp.Tech})", page);
+            Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Foreman}\" /> Fred Foreman ({erp.Foreman})", page);
+            Assert.Matches("id=\"btnRibbonSort\" data-sort=\"EmployeeName ASC\"", page);
+
+            HttpResponseMessage applied = await Post(browser, "/SchedulingSlate/ApplyTechFilter", new() { ["TechSkills"] = $"'{erp.Skill}'", ["TechSortData"] = "EmployeeCode DESC" });
+            string ribbon = Regex.Replace(await applied.Content.ReadAsStringAsync(), @"\s+", " ");
+            Assert.Contains("Employee code <i class=\"fa fa-sort-amount-desc\"></i> Descending", ribbon);
+            Assert.Contains($"Skills: {erp.Skill}", ribbon);
+
+            JsonElement technicians = JsonDocument.Parse(await (await Post(browser, "/SchedulingSlate/GetTechnicians", new())).Content.ReadAsStringAsync()).RootElement;
+            Assert.Equal(new[] { erp.Tech }, technicians.EnumerateArray().Select(t => t.GetProperty("id").GetString()).Where(id => id.StartsWith(erp.Centre)));
+            // The panel shows the applied filter again.
+            Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Skill}\" checked=\"checked\" />", await browser.GetStringAsync("/SchedulingSlate/Index"));
+        }
+
+        [Fact]
+        public async Task TheTimesheetShowsTheClockedDaysOfTheTechnician()
+        {
+            using AdminCentre centre = new AdminCentre();
+            ErpRows erp = centre.Erp;
+            erp.Exec("INSERT INTO LaborTimeRecord (Company, ServCntr, Technician, Task, StartTime, EndTime) VALUES ('100', @C, CONCAT(@C, 'E1'), 'work', '2026-03-02 08:00', '2026-03-02 10:00')");
+            HttpClient browser = await SignedIn();
+
+            HttpResponseMessage timesheet = await Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = $"Tom Tech ({erp.Tech})", ["fromDate"] = "03/02/2026", ["toDate"] = "03/08/2026" });
+            string html = await timesheet.Content.ReadAsStringAsync();
+            // One day clocked 07:00-15:30; the work booked within it is not added to the total.
+            Assert.Contains($"tech_dp.AddDayPilotResources('{erp.Tech}', 'Tom Tech', '1', '/images/technician_icon.svg', '8:30'", html);
+            Assert.Contains($"tech_dp.AddTimeSheetEvent('{erp.Tech}', new DayPilot.Date(\"2026-03-02T00:00:00\"), new DayPilot.Date(\"2026-03-02T00:00:00\"), '08:30'", html);
+            Assert.Contains("dpTimesheet.days = 7;", html);
+
+            string empty = await (await Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = "" })).Content.ReadAsStringAsync();
+            Assert.Contains("No record found.", empty);
+            Assert.DoesNotContain("tech_dp.AddTimeSheetEvent", empty);
+        }
+
+        [Fact]
+        public async Task TheCustomisedColumnsAreKeptAndResetToTheDefault()
+        {
+            HttpClient browser = await SignedIn();
+            int Id(string name) => Convert.ToInt32(Api.Scalar("eservice_t1", "SELECT ColumnId FROM MstColumnMaster WHERE ColumnName = @N AND Type = 'eSlate'", ("@N", name)));
+            static string List(string html, string id) => string.Join(",", Regex.Matches(Regex.Match(html, $"<ul id=\"{id}\">(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value, "id=\"(\\d+)\"").Select(m => m.Groups[1].Value));
+            async Task<string> Dialog(string reset) => await (await Post(browser, "/SchedulingSlate/LoadCustomizeGrid", new() { ["resetToDefault"] = reset })).Content.ReadAsStringAsync();
+            string priority = Id("Priority").ToString(), status = Id("SegmentStatus").ToString(), order = Id("ServiceOrder").ToString(), customer = Id("Customer").ToString();
+            try
+            {
+                HttpResponseMessage saved = await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new()
+                {
+                    ["lstSegmentShow"] = $"{order},{priority},{status}", ["lstSegmentHidden"] = customer, ["resetToDefault"] = ""
+                });
+                Assert.Equal("4", await saved.Content.ReadAsStringAsync());
+                string arranged = await Dialog("");
+                Assert.Equal($"{order},{priority},{status}", List(arranged, "lstSegmentShow"));
+                Assert.StartsWith(customer, List(arranged, "lstSegmentHidden"));
+
+                Assert.Equal($"{order},{customer},{status}", List(await Dialog("true"), "lstSegmentShow"));
+                await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
+                Assert.Equal($"{order},{customer},{status}", List(await Dialog(""), "lstSegmentShow"));
+            }
+            finally
+            {
+                await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
+            }
+        }
+
+        [Fact]
+        public async Task TheExecutingCentreInformationTellsWhichSegmentsWentToTheTechnician()
+        {
+            HttpClient browser = await SignedIn();
+            string request = JsonSerializer.Serialize(new
+            {
+                EmpCode = "E1", ServCntr = "SC1", ServCntrDesc = "North centre", CallFrom = "",
+                InsertSOSReqLst = new[] { new { SONo = "SO1", SOSNo = 1, ExeServCntr = "SC2", ExeServCntrDesc = "South centre" }, new { SONo = "SO1", SOSNo = 2, ExeServCntr = "", ExeServCntrDesc = "" } }
+            });
+            string html = Regex.Replace(await (await Post(browser, "/SchedulingSlate/GetExecutingSCInfo", new() { ["insertSOSReqList"] = request })).Content.ReadAsStringAsync(), @"\s+", " ");
+            Assert.Matches("<td> SO1 - 2 </td> <td> </td> <td>E1</td> <td>North centre \\(SC1\\)</td> <td>Yes</td>", html);
+            Assert.Matches("<td> SO1 - 1 </td> <td>South centre \\(SC2\\)</td> <td>E1</td> <td>North centre \\(SC1\\)</td> <td>No</td>", html);
+        }
+    }
+}
