@@ -57,5 +57,88 @@ var app_comm = {
     // The tooltips of the elements that ask for one (data-toggle="tooltip").
     ShowTooltip: function () {
         $('[data-toggle="tooltip"]').tooltip();
+    },
+
+    // Shows the rows (.form-check) of the list whose text holds the text searched for, in any case.
+    SearchInDivList: function (listId, text) {
+        var search = $.trim(text || '').toLowerCase();
+        $('#' + listId + ' .form-check').each(function () {
+            $(this).toggle($(this).text().toLowerCase().indexOf(search) > -1);
+        });
+    },
+
+    // Shows the items (li) of the list whose text holds the text searched for, in any case.
+    SearchInLiList: function (listId, selectAllId, text) {
+        var search = $.trim(text || '').toLowerCase();
+        $('#' + listId + ' li').each(function () {
+            $(this).toggle($(this).text().toLowerCase().indexOf(search) > -1);
+        });
+    },
+
+    // The select-all box of the service-centre picker: checks every centre shown (each reported
+    // to the page's FillDefaultCompanySC); unchecked, the page is told that all centres of the
+    // chosen company are to go.
+    ChkAllSC: function (selectAll) {
+        if (selectAll.checked) {
+            $('#serCen .form-check:visible input:checkbox:not(:checked)').each(function () {
+                $(this).prop('checked', true);
+                this.onclick();
+            });
+        }
+        else {
+            FillDefaultCompanySC('selectAllSC', selectAll.value, $('#choose_Comp li.selected').prop('id'), selectAll);
+        }
+    },
+
+    // A select-all box of a list: checks or unchecks every box of the name that is shown.
+    ChkAllList: function (selectAll, name, selectAllId) {
+        $('input:checkbox[name="' + name + '"]').filter(function () { return $(this).closest('li, .form-check').is(':visible'); })
+            .prop('checked', selectAll.checked);
+    },
+
+    // A box of a list with a select-all box: the select-all box changes every box shown; any other
+    // box checks the select-all box when all are checked.
+    UpdateChkbxList: function (checkbox, name, selectAllId, mode) {
+        var $boxes = $(checkbox).closest('ul, .serviceCenterList').find('input:checkbox').not('#' + selectAllId);
+        if (checkbox.id === selectAllId) {
+            $boxes.filter(function () { return $(this).closest('li, .form-check').is(':visible'); }).prop('checked', checkbox.checked);
+        }
+        else {
+            $('#' + selectAllId).prop('checked', $boxes.length > 0 && $boxes.not(':checked').length === 0);
+        }
+    },
+
+    // Checks the select-all box of the list when every box of the list is checked.
+    UpdateSelectAll: function (listId, selectAllId) {
+        var $boxes = $('#' + listId + ' input:checkbox');
+        if ($boxes.length > 0) {
+            $('#' + selectAllId).prop('checked', $boxes.not(':checked').length === 0);
+        }
+    },
+
+    // Orders the rows (.form-check) of the list by their text.
+    SortDivList: function (listId, selectAllId) {
+        var $list = $('#' + listId);
+        $list.children('.form-check').sort(function (a, b) {
+            return $.trim($(a).text()).localeCompare($.trim($(b).text()));
+        }).appendTo($list);
+    },
+
+    // The count of chosen centres (companySC: {Company, ServiceCenter}) beside each company of the
+    // company list.
+    ConfigCount: function (companySC) {
+        $('#choose_Comp li').each(function () {
+            var company = this.id;
+            $(this).find('.count').text(companySC.filter(function (x) { return x.Company === company; }).length);
+        });
     }
+};
+
+// The placeholder of a text box is hidden while the box has the focus.
+$.fn.togglePlaceholder = function () {
+    return this.each(function () {
+        var $input = $(this), placeholder = $input.attr('placeholder');
+        $input.on('focus', function () { $input.attr('placeholder', ''); })
+            .on('blur', function () { $input.attr('placeholder', placeholder); });
+    });
 };

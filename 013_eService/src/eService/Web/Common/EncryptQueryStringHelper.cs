@@ -23,6 +23,20 @@ namespace eService.Web.Common
         }
 
         /// <summary>
+        /// The route values a q value of CreateQueryString carries (a list page's search, sort and
+        /// page); none for an empty q.
+        /// </summary>
+        public RouteValueDictionary ReadQueryString(string q)
+        {
+            if (string.IsNullOrEmpty(q))
+            {
+                return new RouteValueDictionary();
+            }
+            string queryString = new Cryptography().Decrypt(q.Replace('-', '+').Replace('_', '/'));
+            return ToRouteValueDictionary(HttpUtility.ParseQueryString(queryString));
+        }
+
+        /// <summary>
         /// The named values of a parsed query string as route values; a part without a name (text
         /// without '=') has no place in them and is left out.
         /// </summary>

@@ -47,6 +47,34 @@ namespace eService.Web.Common
             return JsonConvert.DeserializeObject<List<ApplicationConfiguration>>(settings);
         }
 
+        /// <summary>
+        /// What the signed-in user may do on the page of the role menu (RoleMenuCode): the rights
+        /// that any of his roles grants there (api/Role/RoleAuthorization); none when no role
+        /// grants the menu.
+        /// </summary>
+        public RoleAuthorization GetUserMenuRights(string roleMenuCode)
+        {
+            ISession session = _httpContextAccessor.HttpContext.Session;
+            User user = JsonConvert.DeserializeObject<User>(session.GetString("User"));
+            Dictionary<string, string> request = new Dictionary<string, string>
+            {
+                { "TenantCode", session.GetString("TenantCode") ?? _config.Value.TenantCode },
+                { "CurrentUser", user.UserName },
+                { "UserId", user.UserId.ToString() }
+            };
+            List<RoleAuthorization> grants = JsonConvert.DeserializeObject<List<RoleAuthorization>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/RoleAuthorization", "", "", ""))
+                .Where(x => x.RoleMenuCode == roleMenuCode).ToList();
+            return new RoleAuthorization
+            {
+                RoleMenuCode = roleMenuCode,
+                View = grants.Any(x => x.View),
+                New = grants.Any(x => x.New),
+                Edit = grants.Any(x => x.Edit),
+                Delete = grants.Any(x => x.Delete),
+                Authorize = grants.Any(x => x.Authorize)
+            };
+        }
+
         /// <summary>The value of the setting; null when the tenant has no such key.</summary>
         public string GetAppSettingByKey(string key)
         {
