@@ -420,32 +420,45 @@ namespace eService.Scheduling
         /// <summary>
         /// Places one segment of the request in the technician's calendar from its start (req.SDate,
         /// UTC): its hours (the estimate, else the default allocation duration) fill the free time of
-        /// his shift (the request's shift when allocating by shift, else the default allocation
-        /// hours), in his time zone, day after day around his assignments (assigList and the pieces
-        /// placed before in this request); each piece is added to empAssignmentInsert. A start in the
-        /// past moves to now with StartAtCurrTime "true", is kept when AllowPastTimeAlloc is "true",
-        /// and otherwise sets IsPastTimeAllocation and places nothing. A week off, holiday or leave
-        /// day is used when its AllocationOn* setting is "true", skipped when it is "false", and
-        /// otherwise ends the placing with its flag and HolidayType set for the confirmation.
+        /// his shifts, in his time zone, day after day around his assignments (assigList, without the
+        /// line being placed, and the pieces placed before in this request); each piece is added to
+        /// empAssignmentInsert. A day's shift is its entry in the request's Shift list ('~'-joined
+        /// HH:mm-HH:mm, the days in WeekDate; 00:00-00:00 has no working hours), else the time of day
+        /// of ShiftSDTime to ShiftEDTime when allocating by shift, else the default allocation hours;
+        /// an end before the start runs into the next day. A start before the executed time
+        /// (CurrentExecutedDateTime, else now, kept in currentExecutedDateTime for the confirmation)
+        /// moves to it with StartAtCurrTime "true", is kept when AllowPastTimeAlloc is "true", and
+        /// otherwise sets IsPastTimeAllocation and places nothing. A week off, holiday or leave day is
+        /// used (its shift, else the default allocation hours) when its AllocationOn* setting is
+        /// "true", skipped when it is "false", and otherwise ends the placing with its flag and
+        /// HolidayType (WeekOff, Holiday or Leave) set for the confirmation.
         /// </summary>
         private void AddAssigInListSmartSched(DBHelper dbHelper, Model.Request.InsertSOSReq req, List<EmpAssignment> assigList, Model.Request.InsertSOSReqList reqList, List<EmployeeLeave> empLeaveList, List<OrgHoliday> holidayList, bool isNextSlot, string inputSource)
         {
             string timeZone = reqList.EmpTimezone;
             currentExecutedDateTime = reqList.CurrentExecutedDateTime != default(DateTime) ? reqList.CurrentExecutedDateTime : DateTime.UtcNow;
-            DateTime now = UserTimezone.GetLocalDateTime(DateTime.UtcNow, timeZone);
+            DateTime now = UserTimezone.GetLocalDateTime(currentExecutedDateTime, timeZone);
 
-            TimeSpan shiftStart;
-            TimeSpan shiftLength;
+            // The shift of each listed day, by its date.
+            Dictionary<DateTime, string> dayShifts = new Dictionary<DateTime, string>();
+            if (reqList.AllocationByShift && !string.IsNullOrEmpty(reqList.Shift) && !string.IsNullOrEmpty(reqList.WeekDate))
+            {
+                string[] shifts = reqList.Shift.Split('~');
+                string[] dates = reqList.WeekDate.Split('~');
+                for (int d = 0; d < dates.Length && d < shifts.Length; d++)
+                {
+                    if (DateTime.TryParseExact(dates[d], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime date) && shifts[d].Contains('-'))
+                    {
+                        dayShifts[date] = shifts[d];
+                    }
+                }
+            }
+            string defaultHours = reqList.DefaultAllocationStartTime + "-" + reqList.DefaultAllocationEndTime;
+            string otherDayHours = defaultHours;
             if (reqList.AllocationByShift && reqList.ShiftEDTime > reqList.ShiftSDTime)
             {
-                shiftStart = UserTimezone.GetLocalDateTime(reqList.ShiftSDTime, timeZone).TimeOfDay;
-                shiftLength = reqList.ShiftEDTime - reqList.ShiftSDTime;
-            }
-            else
-            {
-                shiftStart = TimeSpan.Parse(reqList.DefaultAllocationStartTime);
-                TimeSpan shiftEnd = TimeSpan.Parse(reqList.DefaultAllocationEndTime);
-                shiftLength = shiftEnd > shiftStart ? shiftEnd - shiftStart : shiftEnd.Add(TimeSpan.FromDays(1)) - shiftStart;
+                DateTime shiftFrom = UserTimezone.GetLocalDateTime(reqList.ShiftSDTime, timeZone);
+                otherDayHours = shiftFrom.ToString("HH:mm") + "-" + shiftFrom.Add(reqList.ShiftEDTime - reqList.ShiftSDTime).ToString("HH:mm");
             }
 
             double remaining = req.EstHours > 0 ? req.EstHours : reqList.DefaultAllocationDuration;
@@ -463,33 +476,41 @@ namespace eService.Scheduling
                 }
             }
 
-            List<(DateTime From, DateTime To)> busy = assigList.Concat(empAssignmentInsert).Where(a => a.EmpCode == reqList.EmpCode)
+            List<(DateTime From, DateTime To)> busy = assigList.Where(a => !(req.LineNo != 0 && a.SONo == req.SONo && a.SOSNo == req.SOSNo && a.LineNo == req.LineNo)).Concat(empAssignmentInsert)
+                .Where(a => a.EmpCode == reqList.EmpCode)
                 .Select(a => (UserTimezone.GetLocalDateTime(a.SDate, timeZone), UserTimezone.GetLocalDateTime(a.EDate, timeZone))).ToList();
-            DateTime lastDay = start.AddDays(366);
-            while (remaining > 0 && start < lastDay)
+            // A shift over midnight started the day before.
+            DateTime day = start.Date.AddDays(-1);
+            DateTime lastDay = start.Date.AddDays(366);
+            while (remaining > 0 && day < lastDay)
             {
-                // The first shift that ends after the start; a shift over midnight started the day before.
-                DateTime shiftFrom = start.Date.AddDays(-1).Add(shiftStart);
-                while (shiftFrom + shiftLength <= start)
-                {
-                    shiftFrom = shiftFrom.AddDays(1);
-                }
-                DateTime shiftTo = shiftFrom + shiftLength;
-                if (start < shiftFrom)
-                {
-                    start = shiftFrom;
-                }
-
-                DateTime day = shiftFrom.Date;
                 string dayType = (reqList.WeeklyOff ?? string.Empty).Contains(day.DayOfWeek.ToString()) ? "WeekOff"
                     : holidayList.Any(h => day >= h.FromDate.Date && day <= h.ToDate.Date) ? "Holiday"
                     : empLeaveList.Any(l => l.EmployeeCode == reqList.EmpCode && day >= l.LeaveFrom.Date && day <= l.LeaveTo.Date) ? "Leave" : null;
+                string hours = dayShifts.TryGetValue(day, out string listed) ? listed : otherDayHours;
+                if (hours == "00:00-00:00" && dayType != null)
+                {
+                    hours = defaultHours;
+                }
+                // Hours that are not given (or not HH:mm-HH:mm) make a day without working hours.
+                string[] shiftTimes = hours.Split('-');
+                TimeSpan shiftStart = TimeSpan.Zero;
+                TimeSpan shiftEnd = TimeSpan.Zero;
+                bool hasHours = shiftTimes.Length == 2 && TimeSpan.TryParse(shiftTimes[0], out shiftStart) && TimeSpan.TryParse(shiftTimes[1], out shiftEnd);
+                DateTime shiftFrom = day.Add(shiftStart);
+                DateTime shiftTo = !hasHours ? shiftFrom : shiftEnd > shiftStart ? day.Add(shiftEnd) : shiftEnd < shiftStart ? day.AddDays(1).Add(shiftEnd) : shiftFrom;
+                if (shiftTo <= start || shiftTo == shiftFrom)
+                {
+                    day = day.AddDays(1);
+                    continue;
+                }
+
                 string dayAllowed = (dayType == "WeekOff" ? reqList.AllocationOnWeekOff : dayType == "Holiday" ? reqList.AllocationOnHoliday : reqList.AllocationOnEmpLeave)?.ToLower();
                 if (dayType != null && dayAllowed != "true")
                 {
                     if (dayAllowed == "false")
                     {
-                        start = shiftTo;
+                        day = day.AddDays(1);
                         continue;
                     }
                     AllocationOnWeekOff = AllocationOnWeekOff || dayType == "WeekOff";
@@ -499,32 +520,40 @@ namespace eService.Scheduling
                     return;
                 }
 
-                // An assignment at the start moves it to its end; otherwise the free time lasts
-                // until the next assignment or the end of the shift.
-                (DateTime From, DateTime To) taken = busy.Where(b => b.From <= start && b.To > start).OrderByDescending(b => b.To).FirstOrDefault();
-                if (taken != default)
+                // The shift's free time from the start: an assignment at the start moves it to its
+                // end; otherwise it lasts until the next assignment or the end of the shift.
+                if (start < shiftFrom)
                 {
-                    start = taken.To;
-                    continue;
+                    start = shiftFrom;
                 }
-                DateTime freeTo = busy.Where(b => b.From > start && b.From < shiftTo).Select(b => b.From).DefaultIfEmpty(shiftTo).Min();
-                double hours = Math.Min(remaining, (freeTo - start).TotalHours);
-                DateTime end = start.AddHours(hours);
-                empAssignmentInsert.Add(new EmpAssignment
+                while (remaining > 0 && start < shiftTo)
                 {
-                    SONo = req.SONo,
-                    SOSNo = req.SOSNo,
-                    LineNo = req.LineNo,
-                    EmpCode = reqList.EmpCode,
-                    ServCntr = reqList.ServCntr,
-                    SDate = UserTimezone.GetUtcTime(start, timeZone),
-                    EDate = UserTimezone.GetUtcTime(end, timeZone),
-                    ActHours = Math.Round(hours, 2),
-                    Source = inputSource
-                });
-                busy.Add((start, end));
-                remaining -= hours;
-                start = end;
+                    (DateTime From, DateTime To) taken = busy.Where(b => b.From <= start && b.To > start).OrderByDescending(b => b.To).FirstOrDefault();
+                    if (taken != default)
+                    {
+                        start = taken.To;
+                        continue;
+                    }
+                    DateTime freeTo = busy.Where(b => b.From > start && b.From < shiftTo).Select(b => b.From).DefaultIfEmpty(shiftTo).Min();
+                    double pieceHours = Math.Min(remaining, (freeTo - start).TotalHours);
+                    DateTime end = start.AddHours(pieceHours);
+                    empAssignmentInsert.Add(new EmpAssignment
+                    {
+                        SONo = req.SONo,
+                        SOSNo = req.SOSNo,
+                        LineNo = req.LineNo,
+                        EmpCode = reqList.EmpCode,
+                        ServCntr = req.ServCntr ?? reqList.ServCntr,
+                        SDate = UserTimezone.GetUtcTime(start, timeZone),
+                        EDate = UserTimezone.GetUtcTime(end, timeZone),
+                        ActHours = Math.Round(pieceHours, 2),
+                        Source = inputSource
+                    });
+                    busy.Add((start, end));
+                    remaining -= pieceHours;
+                    start = end;
+                }
+                day = day.AddDays(1);
             }
         }
     }

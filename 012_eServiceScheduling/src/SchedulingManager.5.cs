@@ -392,7 +392,7 @@ namespace eService.Scheduling
                                         bool isUpdateForemanHdr = Convert.ToBoolean(dataReader["IsUpdateForemanHdr"]);
 
                                         // update tech in erp in async action
-                                        Task.Run(async () => await UpdateTechForeman(req.Company, req.SONo, req.SOSNo, techCode, techName, isUpdateForemanHdr, req.TenantCode, req.CurrentUser));                                        
+                                        Task.Run(async () => await UpdateTechForemanAsync(req, techCode, techName, isUpdateForemanHdr));                                        
                                     }
                                 }
                             }
@@ -405,11 +405,12 @@ namespace eService.Scheduling
                             InsertSOSAssignmentInDatabase(empAssignArray, req.Company, req.ServCntr, req.CurrentUser, req.TenantCode, req.ERPLanguage, req.EmpTimezone, req.IsPendingNotification, req.CurrentUser, "", req.LineNo, reqList.UserCulture, reqList.rootPath);
                         }
 
-                        // The scheduled-hours push runs once, after the first row. Rows inserted
-                        // later in the loop are not included in that total.
+                        // The log entry, the scheduled-hours push and the notices run once, after
+                        // the first row. Rows inserted later in the loop are not included in that
+                        // total.
                         if (dataInserted > 0 && arListCount == 0)
                         {
-                            Task.Run(async () => await UpdateSchHours(req.Company, req.SONo, req.SOSNo, req.TenantCode, req.CurrentUser));
+                            Task.Run(async () => await InsertSchedulingUpdateAsync(req, reqList, respAllowStartStop, inputSource, objLocalRepo, items));
                         }
                         
                         arListCount++;
@@ -490,7 +491,7 @@ namespace eService.Scheduling
                             bool isUpdateForemanHdr = Convert.ToBoolean(dataReader["IsUpdateForemanHdr"]);                          
                             // Not awaited: ERP staging runs on the thread pool while this call
                             // returns.
-                            Task.Run(async () => await UpdateTechForeman(req.Company, req.SONo, req.SOSNo, techCode, techName, isUpdateForemanHdr, req.TenantCode, req.CurrentUser));
+                            Task.Run(async () => await Running9(req, techCode, techName, isUpdateForemanHdr));
                         }
                     }
 
@@ -505,10 +506,11 @@ namespace eService.Scheduling
                     }
                 }
             
-                // Hours are recalculated only when at least one row was removed.
+                // The removal is logged, hours are recalculated and the technician is told only when
+                // at least one row was removed.
                 if(dataDeleted > 0)
                 {
-                    Task.Run(async () => await UpdateSchHours(req.Company, req.SONo, req.SOSNo, req.TenantCode, req.CurrentUser));
+                    Task.Run(async () => await Running8(req, objLocalRepo, inputSource));
                 }                
 
                 if (addNLog)

@@ -24,10 +24,10 @@ namespace eService.WebAPI.Controllers
         private readonly IDistributedCache _distributedCache;
         private string methodInput = string.Empty;
         private string source = "API";
-        public AutoAssignController(AutoAssignManager autoAssignManager, IDistributedCache distributedCache)
+        public AutoAssignController(AutoAssignManager autoAssignManager, SchedulingManager schedulingManager, IDistributedCache distributedCache)
         {
             _autoAssignManager = autoAssignManager;
-            _schedulingManager = new SchedulingManager();
+            _schedulingManager = schedulingManager;
             _distributedCache = distributedCache;
             NLogger nLogger = new NLogger(_distributedCache);
         }
@@ -257,6 +257,7 @@ namespace eService.WebAPI.Controllers
                         SOSNo = result.SegmentNo,
                         SDate = result.PlannedStartTime,
                         EDate = result.PlannedEndTime,
+                        ActHours = result.PlannedEndTime.Subtract(result.PlannedStartTime).TotalHours,
                         UnitNo = result.UnitNo,
                         ServCntr = result.ServiceCenter,
                         PrmsDate = result.PromiseDate,
@@ -438,6 +439,7 @@ namespace eService.WebAPI.Controllers
                             employeecode = technicianallocations[i2].EmployeeNo,
                             employeename = technicianallocations[i2].EmployeeName,
                             freefrom = technicianallocations[i2].PlannedEndTime,
+                            freedate = technicianallocations[i2].PlannedStartDate,
                             freefor = freeofintermediateslot1,
                             isslotused = false
                         });

@@ -13,6 +13,12 @@ namespace eService.WebAPI.Controllers
         internal bool isslotused { get; set; }
     }
 
+    /// <summary>The step a proposed start is rounded up to.</summary>
+    internal enum NextRoundedFrequency
+    {
+        NEXTHOUR
+    }
+
     internal class TechnicianWorkload
     {
         internal string employeeno { get; set; }

@@ -129,9 +129,16 @@ namespace eService.Data.Local
             return _context.Set<TrnAssignmentLog>().AsNoTracking().Where(x => x.ServiceOrder == serviceOrder && x.SegmentNo == segmentNo).ToList();
         }
 
-        /// <summary>Adds the row; the returned entity carries its new id.</summary>
+        /// <summary>
+        /// Adds the row, stamped now when the caller left its creation time unset (the move, resize
+        /// and removal logs); the returned entity carries its new id.
+        /// </summary>
         public TrnAssignmentLog InsertAssignmentLog(TrnAssignmentLog log, string tenantCode, string currentUser)
         {
+            if (log.CreatedOn == default(DateTime))
+            {
+                log.CreatedOn = DateTime.UtcNow;
+            }
             _context.Add(log);
             _context.SaveChanges();
             return log;

@@ -5,8 +5,13 @@ namespace eService.Common
     /// </summary>
     public static class UserTimezone
     {
+        /// <summary>Without a time zone (the auto-assignment passes none) the time stays UTC.</summary>
         public static DateTime GetLocalDateTime(this DateTime utcDateTime, string timeZoneId)
         {
+            if (string.IsNullOrEmpty(timeZoneId))
+            {
+                return utcDateTime;
+            }
             return TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(utcDateTime, DateTimeKind.Unspecified), TimeZoneInfo.FindSystemTimeZoneById(timeZoneId));
         }
 

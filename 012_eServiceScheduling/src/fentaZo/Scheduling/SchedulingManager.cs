@@ -2,17 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using fentaZo.Model.Transaction;
-using fentaZo.Common;
-using fentaZo.Core;
-using fentaZo.Model.Common;
-using fentaZo.Model.Request;
-using fentaZo.Data.Local;
-using fentaZo.Data.Local.Models;
-using fentaZo.Data;
-using fentaZo.Notification;
+using eService.Model.Transaction;
+using eService.Common;
+using eService.Model.Common;
+using eService.Model.Request;
+using eService.Data.Local;
+using eService.Data.Local.Models;
+using eService.Notification;
 
-namespace fentaZo.Scheduling
+namespace eService.Scheduling
 {
     public partial class SchedulingManager
     {
@@ -20,41 +18,41 @@ namespace fentaZo.Scheduling
         /// Logs a "Dealloc" entry for the worker on this segment, either once from the request or
         /// once per matching recurring log, refreshes scheduled hours and may notify the worker.
         /// </summary>
-        async System.Threading.Tasks.Task Running8()
+        async System.Threading.Tasks.Task Running8(InsertSOSReq req, LocalRepository objLocalRepo, string inputSource)
         {
             TrnAssignmentLog objTrnAssignmentLog;
             // A single removal takes its dates and line from the request; the recurring path takes
             // them from each existing log instead.
-            if (rd.req.UpdateOccurence == false)
+            if (req.UpdateOccurence == false)
             {
                 objTrnAssignmentLog = new TrnAssignmentLog();
-                objTrnAssignmentLog.Company = rd.req.Company;
-                objTrnAssignmentLog.ServiceCenter = rd.req.ServCntr;
-                objTrnAssignmentLog.ServiceOrder = rd.req.SONo;
-                objTrnAssignmentLog.SegmentNo = rd.req.SOSNo;
-                objTrnAssignmentLog.LineNo = rd.req.LineNo;
-                objTrnAssignmentLog.EmployeeCode = rd.req.EmpCode;
+                objTrnAssignmentLog.Company = req.Company;
+                objTrnAssignmentLog.ServiceCenter = req.ServCntr;
+                objTrnAssignmentLog.ServiceOrder = req.SONo;
+                objTrnAssignmentLog.SegmentNo = req.SOSNo;
+                objTrnAssignmentLog.LineNo = req.LineNo;
+                objTrnAssignmentLog.EmployeeCode = req.EmpCode;
                 // A removal carries zero activity hours.
                 objTrnAssignmentLog.ActivityHours = 0;
-                objTrnAssignmentLog.AssignmentStartDate = rd.req.SDate;
-                objTrnAssignmentLog.AssignmentEndDate = rd.req.EDate;
+                objTrnAssignmentLog.AssignmentStartDate = req.SDate;
+                objTrnAssignmentLog.AssignmentEndDate = req.EDate;
                 objTrnAssignmentLog.Action = "Dealloc";
-                objTrnAssignmentLog.CreatedBy = rd.req.UserName;
-                objTrnAssignmentLog.UserTimeZone = rd.req.EmpTimezone;
+                objTrnAssignmentLog.CreatedBy = req.UserName;
+                objTrnAssignmentLog.UserTimeZone = req.EmpTimezone;
                 objTrnAssignmentLog.Source = inputSource;
 
                 var predicate = PredicateBuilder.True<TrnAssignmentLog>();
-                predicate = predicate.And(x => x.Company == rd.req.Company
-                   && x.ServiceCenter == rd.req.ServCntr
-                   && x.ServiceOrder == rd.req.SONo
-                   && x.SegmentNo == rd.req.SOSNo
-                   && x.LineNo == rd.req.LineNo
-                   && x.EmployeeCode == rd.req.EmpCode);
+                predicate = predicate.And(x => x.Company == req.Company
+                   && x.ServiceCenter == req.ServCntr
+                   && x.ServiceOrder == req.SONo
+                   && x.SegmentNo == req.SOSNo
+                   && x.LineNo == req.LineNo
+                   && x.EmployeeCode == req.EmpCode);
 
                 // The newest prior log for the same company, center, order, segment, line and
                 // worker becomes the parent, so the removal chains onto the last entry for that
                 // assignment.
-                var prevLog = rd.ra._repoAssignLog.GetWithFilter(rd.req.TenantCode, rd.req.CurrentUser, predicate).OrderByDescending(x => x.AssignmentLogId).FirstOrDefault();
+                var prevLog = _repoAssignLog.GetWithFilter(req.TenantCode, req.CurrentUser, predicate).OrderByDescending(x => x.AssignmentLogId).FirstOrDefault();
 
                 // With no prior log, ParentId 0 marks the removal as the first entry in its chain.
                 if (prevLog != null)
@@ -64,16 +62,16 @@ namespace fentaZo.Scheduling
 
                 // The log is inserted before hours are refreshed, so UpdateSchHours sees this
                 // removal.
-                objLocalRepo.InsertAssignmentLog(objTrnAssignmentLog, rd.req.TenantCode, rd.req.CurrentUser);
+                objLocalRepo.InsertAssignmentLog(objTrnAssignmentLog, req.TenantCode, req.CurrentUser);
 
-                await rd.ra.UpdateSchHours(rd.req.Company, rd.req.SONo, rd.req.SOSNo, rd.req.TenantCode, rd.req.CurrentUser);
+                await UpdateSchHours(req.Company, req.SONo, req.SOSNo, req.TenantCode, req.CurrentUser);
 
                 //Insert in Notification Queue
-                if (rd.req.IsPendingNotification.ToLower() == "false")
+                if (req.IsPendingNotification.ToLower() == "false")
                 {
                     // Only removals starting today or later, compared by UTC date, reach the
                     // worker; the comparison ignores the time of day.
-                    if (rd.req.SDate.Date >= DateTime.UtcNow.Date)
+                    if (req.SDate.Date >= DateTime.UtcNow.Date)
                     {
                         List<EmpAssignment> assignmentsList = new List<EmpAssignment>();
 
@@ -91,7 +89,7 @@ namespace fentaZo.Scheduling
 
                         // The key joins order and segment with "|".
                         objNotificationManager.SendNotifications(objTrnAssignmentLog.ServiceOrder + "|" + objTrnAssignmentLog.SegmentNo, objTrnAssignmentLog.EmployeeCode,
-                                                  rd.req.TenantCode, rd.req.Company, rd.req.ServCntr, 2, (short)1, rd.req.ERPLanguage, assignmentsList, rd.req.EmpTimezone, rd.req.CurrentUser, (PendingNotifiSendRequest)null, "", rd.req.UserCulture, rd.req.rootPath);
+                                                  req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsList, req.EmpTimezone, req.CurrentUser, (PendingNotifiSendRequest)null, "", req.UserCulture, req.rootPath);
                     }
                 }
 
@@ -99,12 +97,12 @@ namespace fentaZo.Scheduling
             }
             else
             {
-                var parentLogIds = objLocalRepo.GetTrnAssignmentLog(rd.req.SONo, rd.req.SOSNo, rd.req.TenantCode, rd.req.CurrentUser);
+                var parentLogIds = objLocalRepo.GetTrnAssignmentLog(req.SONo, req.SOSNo, req.TenantCode, req.CurrentUser);
 
                 List<EmpAssignment> assignmentsListC;
-                // Recurring path: keeps logs of this order, segment and worker; a null RecurList
-                // keeps every recurrence, otherwise only logs whose RecurId is in the list.
-                var objLogs = parentLogIds.Where(jn => (jn.ServiceOrder == rd.req.SONo && jn.SegmentNo == rd.req.SOSNo && jn.EmployeeCode == rd.req.EmpCode) && (rd.req.RecurList == null || rd.req.RecurList.Any(x => x.Recurrence.RecurId.Equals(jn.RecurId)))).ToList();
+                // Recurring path: keeps logs of this order, segment and worker of the recurrence
+                // the request removes (its RecurId, as DeallocateSOS passes it to the procedure).
+                var objLogs = parentLogIds.Where(jn => (jn.ServiceOrder == req.SONo && jn.SegmentNo == req.SOSNo && jn.EmployeeCode == req.EmpCode) && jn.RecurId == req.RecurId).ToList();
 
                 foreach (var log in objLogs)
                 {
@@ -123,8 +121,8 @@ namespace fentaZo.Scheduling
                     objTrnAssignmentLog.AssignmentStartDate = log.AssignmentStartDate;
                     objTrnAssignmentLog.AssignmentEndDate = log.AssignmentEndDate;
                     objTrnAssignmentLog.Action = "Dealloc";
-                    objTrnAssignmentLog.CreatedBy = rd.req.UserName;
-                    objTrnAssignmentLog.UserTimeZone = rd.req.EmpTimezone;
+                    objTrnAssignmentLog.CreatedBy = req.UserName;
+                    objTrnAssignmentLog.UserTimeZone = req.EmpTimezone;
                     // Each removal is chained to the log it undoes, and the recurrence fields are
                     // copied so the entry stays tied to the same occurrence.
                     objTrnAssignmentLog.ParentId = log.AssignmentLogId;
@@ -136,10 +134,10 @@ namespace fentaZo.Scheduling
                     objTrnAssignmentLog.RecurEndDate = log.RecurEndDate;
                     objTrnAssignmentLog.Source = inputSource;
 
-                    objLocalRepo.InsertAssignmentLog(objTrnAssignmentLog, rd.req.TenantCode, rd.req.CurrentUser);
+                    objLocalRepo.InsertAssignmentLog(objTrnAssignmentLog, req.TenantCode, req.CurrentUser);
 
                     // Hours are refreshed after every insert, so N matching logs give N refreshes.
-                    await rd.ra.UpdateSchHours(rd.req.Company, rd.req.SONo, rd.req.SOSNo, rd.req.TenantCode, rd.req.CurrentUser);
+                    await UpdateSchHours(req.Company, req.SONo, req.SOSNo, req.TenantCode, req.CurrentUser);
 
                     //Insert in Notification Queue
 
@@ -155,7 +153,7 @@ namespace fentaZo.Scheduling
 
                     // Notifications go out only when IsPendingNotification reads "false" in any
                     // letter case; any other value holds them back, and a null value throws.
-                    if (rd.req.IsPendingNotification.ToLower() == "false")
+                    if (req.IsPendingNotification.ToLower() == "false")
                     {
                         // Each occurrence is checked on its own start date, so past occurrences
                         // are logged and reschedule hours but send no notice.
@@ -163,8 +161,8 @@ namespace fentaZo.Scheduling
                         {
                             NotificationManager objNotificationManager = new NotificationManager();
 
-                            objNotificationManager.SendNotifications(objEmpAssignment.SONo + "|" + objEmpAssignment.SOSNo, rd.req.EmpCode,
-                                                    rd.req.TenantCode, rd.req.Company, rd.req.ServCntr, 2, (short)1, rd.req.ERPLanguage, assignmentsListC, rd.req.EmpTimezone, rd.req.CurrentUser, (PendingNotifiSendRequest)null, "", rd.req.UserCulture, rd.req.rootPath);
+                            objNotificationManager.SendNotifications(objEmpAssignment.SONo + "|" + objEmpAssignment.SOSNo, req.EmpCode,
+                                                    req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsListC, req.EmpTimezone, req.CurrentUser, (PendingNotifiSendRequest)null, "", req.UserCulture, req.rootPath);
                         }
                     }
 
@@ -178,9 +176,9 @@ namespace fentaZo.Scheduling
         /// Sets the segment's foreman to the given worker; isUpdateForemanHdr is passed through
         /// unchanged and the result of UpdateTechForeman is returned.
         /// </summary>
-        async Task<bool> Running9(string techCode, string techName, bool isUpdateForemanHdr)
+        async Task<bool> Running9(InsertSOSReq req, string techCode, string techName, bool isUpdateForemanHdr)
         {
-            return await rd.ra.UpdateTechForeman(rd.req.Company, rd.req.SONo, rd.req.SOSNo, techCode, techName, isUpdateForemanHdr, rd.req.TenantCode, rd.req.CurrentUser);
+            return await UpdateTechForeman(req.Company, req.SONo, req.SOSNo, techCode, techName, isUpdateForemanHdr, req.TenantCode, req.CurrentUser);
         }
 
     }
