@@ -422,10 +422,10 @@ namespace eService.Scheduling
         /// UTC): its hours (the estimate, else the default allocation duration) fill the free time of
         /// his shifts, in his time zone, day after day around his assignments (assigList, without the
         /// line being placed, and the pieces placed before in this request); each piece is added to
-        /// empAssignmentInsert. A day's shift is its entry in the request's Shift list ('~'-joined
-        /// HH:mm-HH:mm, the days in WeekDate; 00:00-00:00 has no working hours), else the time of day
-        /// of ShiftSDTime to ShiftEDTime when allocating by shift, else the default allocation hours;
-        /// an end before the start runs into the next day. A start before the executed time
+        /// empAssignmentInsert. Allocating by shift, a day's shift is its entry in the request's Shift
+        /// list ('~'-joined HH:mm-HH:mm, the days in WeekDate; 00:00-00:00 has no working hours), else
+        /// the time of day of ShiftSDTime to ShiftEDTime; otherwise it is the default allocation
+        /// hours. An end before the start runs into the next day. A start before the executed time
         /// (CurrentExecutedDateTime, else now, kept in currentExecutedDateTime for the confirmation)
         /// moves to it with StartAtCurrTime "true", is kept when AllowPastTimeAlloc is "true", and
         /// otherwise sets IsPastTimeAllocation and places nothing. A week off, holiday or leave day is
