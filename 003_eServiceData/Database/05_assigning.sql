@@ -7,7 +7,6 @@ INSERT INTO MstApplicationConfiguration (Company, ServiceCenter, `Key`, `Value`,
     ConfigurationType, Module, IsVisible, IsEditable, IsEETSettings, IsKeyVault, CreatedBy, CreatedOn) VALUES
 ('all', 'all', 'UpdateTechnicianInERP', 'true', 'bool', 'Make an assignment''s technician the technician (and foreman) of its segment', 'Scheduling', 'true', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'GetShiftsAndAssignDataForDaysAPI', '6', 'int', 'Days of shifts and assignments an assignment through the API reads ahead', 'Scheduling', '6', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
-('all', 'all', 'AllocationByShift', 'false', 'bool', 'Place assignments in the technicians'' shifts (else in the default allocation hours)', 'Scheduling', 'false', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'DefaultAllocationStartTime', '08:00', 'string', 'Start of the default allocation hours (HH:mm)', 'Scheduling', '08:00', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'DefaultAllocationEndTime', '17:00', 'string', 'End of the default allocation hours (HH:mm)', 'Scheduling', '17:00', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),
 ('all', 'all', 'DefaultAllocationDuration', '1', 'double', 'Hours of an assignment of a segment without an estimate', 'Scheduling', '1', 1, 1, 1, 1, 0, 0, 'setup', UTC_TIMESTAMP()),

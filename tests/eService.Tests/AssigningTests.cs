@@ -215,6 +215,9 @@ namespace eService.Tests
             ErpRows erp = rows.Erp;
             rows.Staging(erp.Order1, 1, 4);
             rows.Staging(erp.Order1, 2, 2, blocked: true);
+            // Tom works 08:00-17:00 every day of the weeks of yesterday and of the week after.
+            rows.Local(@"INSERT INTO EmployeeWeekShift SELECT '100', @E, UTC_DATE() - INTERVAL 1 DAY - INTERVAL WEEKDAY(UTC_DATE() - INTERVAL 1 DAY) DAY + INTERVAL n.Days DAY, 'Day',
+                '08:00-17:00~08:00-17:00~08:00-17:00~08:00-17:00~08:00-17:00~08:00-17:00~08:00-17:00', '' FROM (SELECT 0 AS Days UNION SELECT 7) n", ("@E", erp.Tech));
             JsonElement replies = await Post("api/Scheduling/InsertAssignments", new
             {
                 CompanyNo = "100", ServiceCenterCode = erp.Centre, WorkOrderNo = erp.Order1, Segments = new[] { "1", "2" }, TimeZone = "UTC", TechnicianCode = erp.Tech,
@@ -222,7 +225,7 @@ namespace eService.Tests
             });
             Assert.Equal(new[] { "2 Failure BLOCKED_ORDER_NOT_ALLOWED", "1 Success " }, replies.EnumerateArray().Select(r =>
                 r.GetProperty("segment").GetString() + " " + r.GetProperty("assignmentStatus").GetString() + " " + r.GetProperty("validationMessage").GetString()).Distinct());
-            // Four hours within the default hours 08:00-17:00 from now on, in one line or two.
+            // Four hours within his shift from now on, in one line or two.
             string[] booked = rows.Lines(erp.Order1).Where(l => !l.Contains("2026-03-02")).ToArray();
             Assert.Equal(4.0, booked.Sum(l => double.Parse(l.Split(' ')[^1], System.Globalization.CultureInfo.InvariantCulture)));
             Assert.All(booked, l => Assert.InRange(string.CompareOrdinal(l.Split(' ')[3].Split('-')[0], "08:00"), 0, int.MaxValue));
