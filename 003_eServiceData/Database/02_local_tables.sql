@@ -788,5 +788,6 @@ CREATE TABLE `MstLocalization` (
     `Culture` varchar(10) NOT NULL,
     `ResourceKey` varchar(200) NOT NULL,
     `ResourceValue` longtext NULL,
+    `IsForMobileWeb` tinyint(1) NOT NULL DEFAULT 0,
     CONSTRAINT `PK_MstLocalization` PRIMARY KEY (`LocalizationId`)
 );

@@ -1,10 +1,8 @@
 -- Languages and texts: the localization procedures that DBPropertyLocal names besides
--- GetLocalizationList (03_local_procedures.sql), the flag of the texts the mobile app uses, the
--- map languages offered for a new language (enum data "GMapLanguage") and the texts of the
--- seeded grid columns. Lists are passed as JSON arrays, texts in the order of their keys.
+-- GetLocalizationList (03_local_procedures.sql), the map languages offered for a new language (enum
+-- data "GMapLanguage") and the texts of the seeded grid columns. Lists are passed as JSON arrays,
+-- texts in the order of their keys.
 USE eservice_t1;
-
-ALTER TABLE MstLocalization ADD COLUMN IF NOT EXISTS IsForMobileWeb tinyint(1) NOT NULL DEFAULT 0;
 
 DELIMITER //
 

@@ -44,7 +44,7 @@ namespace eService.Notification
         {
             EmpAssignment assignment = empAssignment?.FirstOrDefault();
             string timeZone = string.IsNullOrEmpty(technicianTimeZone) ? empTimezone : technicianTimeZone;
-            string Local(DateTime date) => string.IsNullOrEmpty(timeZone) ? date.ToString("g") : date.GetLocalDateTime(timeZone).ToString("g");
+            string Local(DateTime date) => date.GetLocalDateTime(timeZone).ToString("g");
             return FillPlaceholders(mailStructure, segmentDetails, employeeName, new Dictionary<string, string>
             {
                 ["ForemanCode"] = foremanCode,

@@ -491,7 +491,7 @@ namespace eService.Scheduling
                             bool isUpdateForemanHdr = Convert.ToBoolean(dataReader["IsUpdateForemanHdr"]);                          
                             // Not awaited: ERP staging runs on the thread pool while this call
                             // returns.
-                            Task.Run(async () => await Running9(req, techCode, techName, isUpdateForemanHdr));
+                            Task.Run(async () => await UpdateTechForemanAsync(req, techCode, techName, isUpdateForemanHdr));
                         }
                     }
 

@@ -204,6 +204,15 @@ namespace eService.Scheduling
             await _stagingRepository.UpdateTechForemanInStaging(company, soNo, sosNo, techCode, techName, isUpdateForemanHdr, tenantCode, currentUser);
         }
 
+        /// <summary>The properties of the grid columns whose keys are not their property names.</summary>
+        private static readonly Dictionary<string, string> SortColumns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "SOS", "Sono" }, { "Customer", "CustCode" }, { "Equipment", "EquipDesc" }, { "Technician", "TechCode" },
+            { "Foreman", "ForemanCode" }, { "WorksiteAddr", "AddressM" }, { "InvToCustomer", "InvToCustCode" }, { "Component", "CompClass" },
+            { "Unit", "UnitNo" }, { "Job", "JobCode" }, { "Manuf", "Mfg" }, { "Allocated", "SchHours" }, { "ServiceType", "ServiceTypeCode" },
+            { "StartDate", "Sdate" }, { "EndDate", "Edate" }, { "InvCustCode", "InvToCustCode" }, { "InvCustName", "InvToCustName" }
+        };
+
         /// <summary>
         /// The sort of the grid column named by sortBy, with the column keys of the business system
         /// path (SchedulingManager.GetAllServiceOrderSegmentsFromERP); null (the repository's
@@ -229,14 +238,7 @@ namespace eService.Scheduling
                     sort = p => p.ActHours > p.EstHours;
                     break;
                 default:
-                    Dictionary<string, string> columns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-                    {
-                        { "SOS", "Sono" }, { "Customer", "CustCode" }, { "Equipment", "EquipDesc" }, { "Technician", "TechCode" },
-                        { "Foreman", "ForemanCode" }, { "WorksiteAddr", "AddressM" }, { "InvToCustomer", "InvToCustCode" }, { "Component", "CompClass" },
-                        { "Unit", "UnitNo" }, { "Job", "JobCode" }, { "Manuf", "Mfg" }, { "Allocated", "SchHours" }, { "ServiceType", "ServiceTypeCode" },
-                        { "StartDate", "Sdate" }, { "EndDate", "Edate" }, { "InvCustCode", "InvToCustCode" }, { "InvCustName", "InvToCustName" }
-                    };
-                    PropertyInfo property = typeof(MstSegmentDetails).GetProperty(columns.TryGetValue(sortBy, out string column) ? column : sortBy,
+                    PropertyInfo property = typeof(MstSegmentDetails).GetProperty(SortColumns.TryGetValue(sortBy, out string column) ? column : sortBy,
                         BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                     if (property == null)
                     {
@@ -344,8 +346,7 @@ namespace eService.Scheduling
             Expression<Func<MstSegmentDetails, bool>> criteria = Contains(value, columns[0]);
             foreach (Expression<Func<MstSegmentDetails, string>> column in columns.Skip(1))
             {
-                Expression<Func<MstSegmentDetails, bool>> other = Contains(value, column);
-                criteria = Expression.Lambda<Func<MstSegmentDetails, bool>>(Expression.OrElse(criteria.Body, Expression.Invoke(other, criteria.Parameters[0])), criteria.Parameters);
+                criteria = criteria.Or(Contains(value, column));
             }
             return filter.And(criteria);
         }
@@ -354,8 +355,13 @@ namespace eService.Scheduling
         private static Expression<Func<MstSegmentDetails, bool>> Contains(string value, Expression<Func<MstSegmentDetails, string>> column)
         {
             string text = value.Trim().ToLower();
-            Expression<Func<string, bool>> contains = c => c.ToLower().Contains(text);
-            return Expression.Lambda<Func<MstSegmentDetails, bool>>(Expression.Invoke(contains, column.Body), column.Parameters);
+            return On(column, c => c.ToLower().Contains(text));
+        }
+
+        /// <summary>The condition on the value of the column.</summary>
+        private static Expression<Func<MstSegmentDetails, bool>> On<TColumn>(Expression<Func<MstSegmentDetails, TColumn>> column, Expression<Func<TColumn, bool>> condition)
+        {
+            return Expression.Lambda<Func<MstSegmentDetails, bool>>(Expression.Invoke(condition, column.Body), column.Parameters);
         }
 
         /// <summary>
@@ -397,7 +403,7 @@ namespace eService.Scheduling
                 default:
                     return filter;
             }
-            return filter.And(Expression.Lambda<Func<MstSegmentDetails, bool>>(Expression.Invoke(criteria, column.Body), column.Parameters));
+            return filter.And(On(column, criteria));
         }
 
         /// <summary>
@@ -431,7 +437,7 @@ namespace eService.Scheduling
                 default:
                     return filter;
             }
-            return filter.And(Expression.Lambda<Func<MstSegmentDetails, bool>>(Expression.Invoke(criteria, column.Body), column.Parameters));
+            return filter.And(On(column, criteria));
         }
     }
 }

@@ -23,6 +23,11 @@ INSERT INTO ServiceCenter VALUES ('100', 'SC1', 'North centre'), ('100', 'SC2', 
 
 DELIMITER //
 
+-- A list of codes as the callers send it ('A','B', or ''A'',''B'', spaces allowed) as A,B for
+-- FIND_IN_SET; '' for none.
+CREATE FUNCTION PlainList(t text) RETURNS text DETERMINISTIC
+    RETURN REPLACE(REPLACE(IFNULL(t, ''), '''', ''), ' ', '') //
+
 -- The companies.
 CREATE PROCEDURE eServicePlus_GetCompanyList_V1()
 BEGIN
@@ -34,7 +39,7 @@ CREATE PROCEDURE eServicePlus_GetServiceCenterByCompany_V1(IN Company varchar(6)
 BEGIN
     SELECT s.ServCntr, s.ServCntrDesc FROM ServiceCenter s
     WHERE s.Company = Company
-      AND (ServCntrList IS NULL OR ServCntrList = '' OR FIND_IN_SET(s.ServCntr, REPLACE(REPLACE(ServCntrList, '''', ''), ' ', '')) > 0)
+      AND (ServCntrList IS NULL OR ServCntrList = '' OR FIND_IN_SET(s.ServCntr, PlainList(ServCntrList)) > 0)
     ORDER BY s.ServCntr;
 END //
 

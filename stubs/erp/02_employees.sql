@@ -100,7 +100,7 @@ CREATE PROCEDURE eServicePlus_Employee_GetAll_V1(IN Company varchar(6), IN ServC
     IN PageIndex int, IN PageSize int, IN Sorting varchar(200), IN SearchType varchar(20))
 BEGIN
     DECLARE total int;
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     DROP TEMPORARY TABLE IF EXISTS EmployeePage;
     CREATE TEMPORARY TABLE EmployeePage (TotalCount int NOT NULL DEFAULT 0)
         SELECT e.EmpCode AS EmployeeCode, e.EmpName AS EmployeeName, e.ServCntr AS ServiceCenter,
@@ -126,7 +126,7 @@ END //
 CREATE PROCEDURE eServicePlus_GetAllEmployee_V1(IN Company varchar(6), IN Prefix varchar(100), IN NonServiceEmp varchar(5),
     IN ServCntrList text, IN MaxRecords int)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     DECLARE maxRows int DEFAULT IFNULL(MaxRecords, 2147483647);
     SELECT e.EmpCode, e.EmpName, e.EmailId AS EmpMail, e.NonServiceEmp AS NonSerEmp, e.ServCntr AS ServiceCenter
     FROM Employee e
@@ -207,7 +207,7 @@ END //
 -- centre's description).
 CREATE PROCEDURE eServicePlus_GetServiceCenterShiftTimings_V1(IN Company varchar(6), IN ServCntr text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntr, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntr);
     SELECT s.ShiftID AS ShiftName, s.ShiftStart, s.ShiftEnd, s.ServCntr AS ServCntrCode, sc.ServCntrDesc AS ServiceCenter
     FROM Shift s
     LEFT JOIN ServiceCenter sc ON sc.Company = s.Company AND sc.ServCntr = s.ServCntr
@@ -220,8 +220,8 @@ END //
 CREATE PROCEDURE eServiceTech_GetTechnicianTimesheet_V1(IN CompanyName varchar(6), IN ServCntrlist text, IN Technician text,
     IN FromDate datetime, IN Days int)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrlist, ''), '''', ''), ' ', '');
-    DECLARE techList text DEFAULT REPLACE(REPLACE(IFNULL(Technician, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrlist);
+    DECLARE techList text DEFAULT PlainList(Technician);
     SELECT t.Technician, t.Shift, t.Task, DATE_FORMAT(DATE(t.StartTime), '%m/%d/%Y') AS StartDate,
            SUM(TIMESTAMPDIFF(MINUTE, t.StartTime, t.EndTime)) DIV 1440 AS Days,
            SUM(TIMESTAMPDIFF(MINUTE, t.StartTime, t.EndTime)) MOD 1440 DIV 60 AS Hours,

@@ -63,6 +63,12 @@ CREATE TABLE Assignment (
     PRIMARY KEY (Company, SONo, SOSNo, LineNo)
 );
 
+-- The span, the scheduled hours and the last line of each segment's assignments.
+CREATE VIEW SegmentAssignment AS
+    SELECT a.Company, a.SONo, a.SOSNo, MIN(a.SDate) AS SDate, MAX(a.EDate) AS EDate, SUM(a.SchHours) AS SchHours, MAX(a.LineNo) AS LastLineNo
+    FROM Assignment a
+    GROUP BY a.Company, a.SONo, a.SOSNo;
+
 CREATE TABLE Warranty (
     Company varchar(6) NOT NULL,
     UnitNo varchar(20) NOT NULL,
@@ -97,7 +103,7 @@ END //
 -- the technician and the start of each assignment (yyyy-MM-dd HH:mm, UTC).
 CREATE PROCEDURE eServicePlus_GetWorkorderSchedule_V1(IN Company varchar(6), IN ServCntrList text, IN UtcTime datetime)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT CONCAT(a.SONo, '/', a.SOSNo) AS WorkorderNo, sg.Status, DATE_FORMAT(a.SDate, '%Y-%m-%d %H:%i') AS AssignedOn,
            IFNULL(e.EmpName, a.EmpCode) AS TechnicianName
     FROM Assignment a

@@ -28,9 +28,9 @@ DELIMITER //
 CREATE PROCEDURE eServicePlus_GetTechnicianAssignmentReport_V1(IN Company varchar(6), IN ServCntrList text, IN FromDate datetime, IN ToDate datetime,
     IN Foreman text, IN StatusList text, IN DisplayMonthlyOrder varchar(5))
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
-    DECLARE foremen text DEFAULT REPLACE(REPLACE(IFNULL(Foreman, ''), '''', ''), ' ', '');
-    DECLARE statuses text DEFAULT REPLACE(REPLACE(IFNULL(StatusList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
+    DECLARE foremen text DEFAULT PlainList(Foreman);
+    DECLARE statuses text DEFAULT PlainList(StatusList);
     SELECT sg.ServCntr, sc.ServCntrDesc, a.EmpCode, e.EmpName, a.SONo, a.SOSNo, sg.ActHours, a.SchHours, sg.EstHours,
            a.SDate, a.EDate, so.PrmsDate, so.CustName, sg.Status AS SOSStatus, sg.ModelNo, sg.BOParts, sg.SerialNo, sg.SegDesc,
            so.CustPO, so.InvToCustName, sg.ExeServCntr, xc.ServCntrDesc AS ExeServCntrDesc
@@ -54,7 +54,7 @@ END //
 -- the technician's day and whether it overlaps another of his assignments.
 CREATE PROCEDURE eServicePlus_GetOverallocationReport_V1(IN Company varchar(6), IN ServCntrList text, IN FromDate datetime, IN ToDate datetime)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT sg.ServCntr, sc.ServCntrDesc, a.EmpCode, e.EmpName, a.SchHours, a.SDate,
            IFNULL((SELECT MOD(TIME_TO_SEC(TIMEDIFF(s.ShiftEnd, s.ShiftStart)) + 86400, 86400) / 3600 FROM Shift s
                    WHERE s.Company = e.Company AND s.ServCntr = e.ServCntr AND (s.ShiftID = e.ShiftID OR e.ShiftID IS NULL)
@@ -80,7 +80,7 @@ END //
 -- ReportType when it is given.
 CREATE PROCEDURE eServicePlus_GetTechnicianWorkReport_V1(IN Company varchar(6), IN ServCntrList text, IN FromDate datetime, IN ToDate datetime, IN ReportType varchar(30))
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT sg.ServCntr AS ServiceCenter, sc.ServCntrDesc, a.EmpCode AS EmployeeID, e.EmpName AS EmployeeName,
            a.SchHours AS ActivityHours, a.SDate AS StartDateTime, a.EDate AS EndDateTime, so.PrmsDate AS Promisedate,
            a.SONo, a.SOSNo, so.CustName AS CustomerName, sg.Status AS StatusCode, sg.SegmentType, a.LineNo,
@@ -106,8 +106,8 @@ END //
 CREATE PROCEDURE eServicePlus_GetAgingReport_V1(IN Company varchar(6), IN ServCntrList text, IN WhereClause text, IN OrderBy text,
     IN AgingBy varchar(30), IN OrderStatusCode text, IN DisplayMonthlyOrder varchar(5))
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
-    DECLARE statuses text DEFAULT REPLACE(REPLACE(IFNULL(OrderStatusCode, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
+    DECLARE statuses text DEFAULT PlainList(OrderStatusCode);
     DROP TEMPORARY TABLE IF EXISTS AgingRows;
     CREATE TEMPORARY TABLE AgingRows
         SELECT sg.ServCntr, sg.SONo AS SONO, sg.SOSNo AS SOSNO, so.CustName, sg.SegmentType, sg.UnitNo, sg.ModelNo, sg.SerialNo,
@@ -141,7 +141,7 @@ END //
 CREATE PROCEDURE eServicePlus_GetRecentOrdersReport_V1(IN Company varchar(6), IN ServCntrList text, IN FromDate datetime, IN ToDate datetime,
     IN CreatedBy varchar(100), IN DisplayMonthlyOrder varchar(5))
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT l.ServiceOrder, l.SegmentNo, sg.Status, l.AssignmentStartDate, l.AssignmentEndDate, l.ServiceCenter, l.Action,
            l.CreatedOn, l.EmployeeCode, sg.SerialNo, so.CustName, sg.ExeServCntr, xc.ServCntrDesc AS ExeServCntrDesc
     FROM AssignmentLog l

@@ -115,18 +115,16 @@ CREATE PROCEDURE eServicePlus_GetAllServiceOrderSegments_V1(IN CallFrom varchar(
     IN PageIndex int, IN PageSize int, IN SearchCriteria text, IN Sorting text, IN WorkProgress varchar(10), IN ShowOpenOrders varchar(10),
     IN ShowRelatedOrders varchar(10), IN LastSyncDate varchar(30), IN OrderStatusCode text, IN AllowIsBlocked varchar(10))
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     DROP TEMPORARY TABLE IF EXISTS SegmentGrid;
     CREATE TEMPORARY TABLE SegmentGrid
         SELECT sg.SONo, sg.SOSNo, sg.Status, sg.StatusCode,
-               IFNULL((SELECT MIN(a.SDate) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), sg.SegmentDate) AS SDate,
-               IFNULL((SELECT MAX(a.EDate) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), sg.SegmentDate) AS EDate,
+               IFNULL(sa.SDate, sg.SegmentDate) AS SDate, IFNULL(sa.EDate, sg.SegmentDate) AS EDate,
                sg.Priority, sg.CompClass, sg.CompDesc, sg.Manuf, sg.ManufDesc, sg.JobCode, sg.JobDesc, sg.EquipDesc,
                sg.ModelNo AS Model, sg.ModelDesc, sg.SerialNo, sg.UnitNo, so.PrmsDate, so.CustCode, so.CustName,
                so.InvToCustCode AS InvCustCode, so.InvToCustName AS InvCustName, sg.ServCntr, sc.ServCntrDesc,
                sg.ActHours, sg.EstHours,
-               IFNULL((SELECT SUM(a.SchHours) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), 0) AS SchHours,
-               IFNULL((SELECT MAX(a.LineNo) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), 0) AS `LineNo`,
+               IFNULL(sa.SchHours, 0) AS SchHours, IFNULL(sa.LastLineNo, 0) AS `LineNo`,
                IF(sg.BOParts = 'Yes', 1, 0) AS BOParts, sg.Percentage, sg.Warranty,
                IFNULL(sg.ServPlanning, CAST('1900-01-01' AS datetime)) AS ServPlanning,
                sg.IsBlockedCredit, sg.IsBlockedEstHdr, sg.IsBlockedEstSeg,
@@ -139,8 +137,9 @@ BEGIN
         JOIN ServiceOrder so ON so.Company = sg.Company AND so.SONo = sg.SONo
         LEFT JOIN ServiceCenter sc ON sc.Company = sg.Company AND sc.ServCntr = sg.ServCntr
         LEFT JOIN Employee f ON f.Company = sg.Company AND f.EmpCode = sg.ForemanCode
-        LEFT JOIN Employee t ON t.Company = sg.Company AND t.EmpCode = (SELECT a.EmpCode FROM Assignment a
-            WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo ORDER BY a.LineNo DESC LIMIT 1)
+        LEFT JOIN SegmentAssignment sa ON sa.Company = sg.Company AND sa.SONo = sg.SONo AND sa.SOSNo = sg.SOSNo
+        LEFT JOIN Assignment last ON last.Company = sg.Company AND last.SONo = sg.SONo AND last.SOSNo = sg.SOSNo AND last.LineNo = sa.LastLineNo
+        LEFT JOIN Employee t ON t.Company = sg.Company AND t.EmpCode = last.EmpCode
         WHERE sg.Company = Company
           AND (list = '' OR FIND_IN_SET(sg.ServCntr, list) > 0 OR FIND_IN_SET(sg.ExeServCntr, list) > 0);
     SET @gridFilter = IF(IFNULL(SearchCriteria, '') = '', '1 = 1', SqlServerText(SearchCriteria));
@@ -165,11 +164,11 @@ END //
 CREATE PROCEDURE FillTechnicianPage(IN Company varchar(6), IN ServCntrList text, IN PageIndex int, IN PageSize int, IN Technician text,
     IN Foreman text, IN Skills text, IN TechOrderBy varchar(50), IN Shifts text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
-    DECLARE techList text DEFAULT REPLACE(REPLACE(IFNULL(Technician, ''), '''', ''), ' ', '');
-    DECLARE foremen text DEFAULT REPLACE(REPLACE(IFNULL(Foreman, ''), '''', ''), ' ', '');
-    DECLARE skillList text DEFAULT REPLACE(REPLACE(IFNULL(Skills, ''), '''', ''), ' ', '');
-    DECLARE shiftList text DEFAULT REPLACE(REPLACE(IFNULL(Shifts, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
+    DECLARE techList text DEFAULT PlainList(Technician);
+    DECLARE foremen text DEFAULT PlainList(Foreman);
+    DECLARE skillList text DEFAULT PlainList(Skills);
+    DECLARE shiftList text DEFAULT PlainList(Shifts);
     DECLARE total int;
     DECLARE pageRows int DEFAULT IF(IFNULL(PageSize, 0) > 0, PageSize, 2147483647);
     DROP TEMPORARY TABLE IF EXISTS TechnicianPage;
@@ -243,8 +242,8 @@ END //
 
 CREATE PROCEDURE ActualExecution(IN CompanyName varchar(6), IN FromDate datetime, IN ServCntrList text, IN Technician text, IN Days int, IN Approved int)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
-    DECLARE techList text DEFAULT REPLACE(REPLACE(IFNULL(Technician, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
+    DECLARE techList text DEFAULT PlainList(Technician);
     SELECT t.ServiceOrderNo AS ServiceOrder, t.ServiceOrderSegmentNo AS SOSegment, DATE(t.StartTime) AS TaskDate, t.Technician,
            t.StartTime AS TaskStartTime, IFNULL(t.EndTime, UTC_TIMESTAMP()) AS TaskEndTime,
            IFNULL(MIN(a.SDate), t.StartTime) AS TaskEstimatedStartTime, IFNULL(MAX(a.EDate), IFNULL(t.EndTime, UTC_TIMESTAMP())) AS TaskEstimatedEndTime
@@ -261,15 +260,14 @@ END //
 -- The map: the segments of the list (SONo-SOSNo items) with their work site.
 CREATE PROCEDURE eServicePlus_GetSOSDetailsMapView_V1(IN Company varchar(6), IN SOSList text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(SOSList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(SOSList);
     SELECT so.CustCode, so.CustName, sg.SONo, sg.SOSNo, sg.Status,
-           IFNULL((SELECT SUM(a.SchHours) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), 0) AS SchHours,
-           IFNULL((SELECT MIN(a.SDate) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), sg.SegmentDate) AS SDate,
-           IFNULL((SELECT MAX(a.EDate) FROM Assignment a WHERE a.Company = sg.Company AND a.SONo = sg.SONo AND a.SOSNo = sg.SOSNo), sg.SegmentDate) AS EDate,
+           IFNULL(sa.SchHours, 0) AS SchHours, IFNULL(sa.SDate, sg.SegmentDate) AS SDate, IFNULL(sa.EDate, sg.SegmentDate) AS EDate,
            so.AddressM AS AAddress, so.ApartNo AS ApartmentNo, so.City, so.State, so.Country, IFNULL(NULLIF(so.CountyDesc, ''), so.County) AS CountyName,
            so.Area, so.Zipcode, sg.UnitNo
     FROM ServiceOrderSegment sg
     JOIN ServiceOrder so ON so.Company = sg.Company AND so.SONo = sg.SONo
+    LEFT JOIN SegmentAssignment sa ON sa.Company = sg.Company AND sa.SONo = sg.SONo AND sa.SOSNo = sg.SOSNo
     WHERE sg.Company = Company AND FIND_IN_SET(CONCAT(sg.SONo, '-', sg.SOSNo), list) > 0
     ORDER BY sg.SONo, sg.SOSNo;
 END //
@@ -278,7 +276,7 @@ END //
 -- technicians with their last position, foreman and centre.
 CREATE PROCEDURE eServicePlus_GetTechnicianDetailsMapView_V1(IN Company varchar(6), IN EmpList text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(EmpList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(EmpList);
     SELECT a.EmpCode, a.SONo, a.SOSNo, a.SDate, a.EDate, so.CustName, sg.Status
     FROM Assignment a
     JOIN ServiceOrderSegment sg ON sg.Company = a.Company AND sg.SONo = a.SONo AND sg.SOSNo = a.SOSNo
@@ -297,7 +295,7 @@ END //
 -- The map: the units of the list.
 CREATE PROCEDURE eServicePlus_GetEquipmentDetailsMapView_V1(IN Company varchar(6), IN UnitNoList text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(UnitNoList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(UnitNoList);
     SELECT q.UnitNo, q.Lat, q.`Long`, q.EquipAddr, q.SerialNo, q.Model, q.ModelDesc, q.CustomerCode, q.CustomerName, q.PhysicalStatus,
            q.MachineNo, IFNULL(DATE_FORMAT(q.GPSLastUpdate, '%Y-%m-%d %H:%i'), '') AS GPSLastUpdate
     FROM Equipment q
@@ -321,7 +319,7 @@ END //
 -- The map: the address of the centres of the list.
 CREATE PROCEDURE eServicePlus_GetServiceCenterAddress_V1(IN Company varchar(6), IN ServCntrList text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntrList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT s.ServCntr, s.ServCntrDesc, IFNULL(s.AAddress, '') AS AAddress, IFNULL(s.ApartmentNo, '') AS ApartmentNo,
            IFNULL(s.CountyName, '') AS CountyName, IFNULL(s.City, '') AS City, IFNULL(s.State, '') AS State,
            IFNULL(s.ZipCode, '') AS ZipCode, IFNULL(s.Country, '') AS Country, IFNULL(s.Area, '') AS Area
@@ -395,7 +393,7 @@ END //
 -- The foremen (employees who are foreman of another) of the centres of ServCntr.
 CREATE PROCEDURE eServicePlus_GetForemanForAutoComp_V1(IN Prefix varchar(100), IN Company varchar(6), IN ServCntr text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(ServCntr, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(ServCntr);
     SELECT DISTINCT f.EmpCode AS ForemanCode, f.EmpName AS ForemanName, f.ServCntr AS ForemanSC FROM Employee f
     WHERE f.Company = Company AND EXISTS (SELECT 1 FROM Employee e WHERE e.Company = f.Company AND e.ForemanCode = f.EmpCode)
       AND (list = '' OR FIND_IN_SET(f.ServCntr, list) > 0)

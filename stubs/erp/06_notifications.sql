@@ -101,7 +101,7 @@ BEGIN
            a.AssignmentStartDate, a.AssignmentEndDate, a.ActivityHours, a.Action, a.CreatedOn, a.NotifyDate, 0, a.ParentId
     FROM eservice_t1.TrnAssignmentLog a
     WHERE a.Company = Company AND a.NotifyDate IS NULL AND a.NotifIsDelete = 0
-      AND (ServCntrList IS NULL OR ServCntrList = '' OR FIND_IN_SET(a.ServiceCenter, REPLACE(REPLACE(ServCntrList, '''', ''), ' ', '')) > 0)
+      AND (ServCntrList IS NULL OR ServCntrList = '' OR FIND_IN_SET(a.ServiceCenter, PlainList(ServCntrList)) > 0)
       AND (SearchText IS NULL OR SearchText = '' OR a.ServiceOrder LIKE CONCAT('%', SearchText, '%') OR a.EmployeeCode LIKE CONCAT('%', SearchText, '%'))
     ORDER BY a.AssignmentLogId DESC;
     SELECT COUNT(*) INTO total FROM PendingNotificationPage;

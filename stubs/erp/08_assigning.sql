@@ -188,7 +188,7 @@ END //
 -- Auto-assignment: the last reported position of the units of the list (U1,U2).
 CREATE PROCEDURE eServicePlus_GetEquipmentLocation_V1(IN Company varchar(6), IN UnitNo text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(UnitNo, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(UnitNo);
     SELECT q.UnitNo AS UnitNumber, q.Lat AS Latitude, q.`Long` AS Logitude, q.EquipAddr AS EquipmentAddress, q.GPSLastUpdate AS ReportedOn
     FROM Equipment q
     WHERE q.Company = Company AND FIND_IN_SET(q.UnitNo, list) > 0
@@ -198,7 +198,7 @@ END //
 -- Auto-assignment: the last reported position of the technicians of the list ('E1','E2').
 CREATE PROCEDURE eServicePlus_GetEmployeeLocations_V1(IN CompanyName varchar(6), IN EmployeeList text)
 BEGIN
-    DECLARE list text DEFAULT REPLACE(REPLACE(IFNULL(EmployeeList, ''), '''', ''), ' ', '');
+    DECLARE list text DEFAULT PlainList(EmployeeList);
     SELECT e.EmpCode AS EmployeeCode, e.Lat AS Latitude, e.`Long` AS Longitude, e.LocationUpdatedOn AS ModifiedOn
     FROM Employee e
     WHERE e.Company = CompanyName AND FIND_IN_SET(e.EmpCode, list) > 0

@@ -11,6 +11,8 @@ namespace eService.Data.Common
     /// </summary>
     public class ConnectionSetting
     {
+        /// <summary>The MariaDB version the EF contexts of the local and staging tables are built for.</summary>
+        internal static readonly ServerVersion MariaDbVersion = new MariaDbServerVersion(new Version(10, 11));
 
         /// <summary>
         /// Builds a context and drops it; the method returns nothing and keeps no reference.
@@ -20,7 +22,7 @@ namespace eService.Data.Common
             TenantData tenant = new TenantData();
             string connStr = TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString;
             DbContextOptionsBuilder<LocalDbContext> optionsBuilder = new DbContextOptionsBuilder<LocalDbContext>();
-            optionsBuilder.UseMySql(connStr, new MariaDbServerVersion(new Version(10, 11)));
+            optionsBuilder.UseMySql(connStr, MariaDbVersion);
             LocalDbContext appDbContext = new LocalDbContext(optionsBuilder.Options);
         }
         /// <summary>
@@ -33,7 +35,7 @@ namespace eService.Data.Common
             TenantData tenant = new TenantData();
             string connStr = TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString;
             DbContextOptionsBuilder<LocalDbContext> optionsBuilder = new DbContextOptionsBuilder<LocalDbContext>();
-            optionsBuilder.UseMySql(connStr, new MariaDbServerVersion(new Version(10, 11)));
+            optionsBuilder.UseMySql(connStr, MariaDbVersion);
             LocalDbContext appDbContext = new LocalDbContext(optionsBuilder.Options);
             try
             {

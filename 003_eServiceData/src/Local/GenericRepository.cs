@@ -52,7 +52,7 @@ namespace eService.Data.Local
                 var _tenantConnectionString = TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString;
 
                 DbContextOptionsBuilder<LocalDbContext> _dbContextOptionsBuilder = new DbContextOptionsBuilder<LocalDbContext>();
-                _dbContextOptionsBuilder.UseMySql(_tenantConnectionString, new MariaDbServerVersion(new Version(10, 11)));
+                _dbContextOptionsBuilder.UseMySql(_tenantConnectionString, ConnectionSetting.MariaDbVersion);
 
                 var context = new LocalDbContext(_dbContextOptionsBuilder.Options);
 

@@ -238,17 +238,20 @@ namespace eService.Data.Local
         {
             List<MstCompanyAndServiceCenterDetail> mappings = _context.Set<MstCompanyAndServiceCenterDetail>().AsNoTracking().Where(x => !x.IsDelete).ToList();
             List<int> userIds = mappings.Where(x => x.Company == company && (serviceCenter == null || x.ServiceCenter == serviceCenter)).Select(x => x.UserId).Distinct().ToList();
-            return _context.Set<MstUser>().AsNoTracking().Where(x => userIds.Contains(x.UserId) && !x.IsDelete).ToList().Select(x => new EmployeeSCDetails
+            ILookup<int, MstCompanyAndServiceCenterDetail> mappingsByUser = mappings.ToLookup(x => x.UserId);
+            return _context.Set<MstUser>().AsNoTracking().Where(x => userIds.Contains(x.UserId) && !x.IsDelete)
+                .Select(x => new { User = x, EmployeeName = _context.Set<MstEmployee>().Where(e => e.EmployeeCode == x.EmployeeCode).Select(e => e.EmployeeName).FirstOrDefault() })
+                .ToList().Select(x => new EmployeeSCDetails
             {
-                UserId = x.UserId,
-                UserName = x.UserName,
-                EmployeeCode = x.EmployeeCode,
-                EmployeeName = _context.Set<MstEmployee>().Where(e => e.EmployeeCode == x.EmployeeCode).Select(e => e.EmployeeName).FirstOrDefault(),
-                EmailId = x.Email,
-                IsSuperAdmin = x.IsSuperAdmin,
+                UserId = x.User.UserId,
+                UserName = x.User.UserName,
+                EmployeeCode = x.User.EmployeeCode,
+                EmployeeName = x.EmployeeName,
+                EmailId = x.User.Email,
+                IsSuperAdmin = x.User.IsSuperAdmin,
                 Company = company,
                 ServiceCenter = serviceCenter,
-                MappedDetails = mappings.Where(m => m.UserId == x.UserId).Select(m => new ServiceCenter
+                MappedDetails = mappingsByUser[x.User.UserId].Select(m => new ServiceCenter
                 {
                     Company = m.Company,
                     ServCntr = m.ServiceCenter,

@@ -14,7 +14,7 @@ namespace eService.Data.Staging
             var connString = tenantDB.eServicePlusConnString;
 
             var optionsBuilder = new DbContextOptionsBuilder<eServiceStagingContext>();
-            optionsBuilder.UseMySql(connString, new MariaDbServerVersion(new Version(10, 11)));
+            optionsBuilder.UseMySql(connString, ConnectionSetting.MariaDbVersion);
             var context = new eServiceStagingContext(optionsBuilder.Options);
         }
 
@@ -33,7 +33,7 @@ namespace eService.Data.Staging
             var optionsBuilder = new DbContextOptionsBuilder<eServiceStagingContext>();
             // The connection is opened lazily by Entity Framework, so a bad string surfaces only
             // on first query.
-            optionsBuilder.UseMySql(connString, new MariaDbServerVersion(new Version(10, 11)));
+            optionsBuilder.UseMySql(connString, ConnectionSetting.MariaDbVersion);
             return new eServiceStagingContext(optionsBuilder.Options);
         }
     }

@@ -10,6 +10,7 @@ using eService.Logging;
 using Newtonsoft.Json;
 using eService.Data.Common;
 using eService.Data.Local;
+using SortDirection = System.ComponentModel.ListSortDirection;
 
 namespace eService.Data.Staging
 {
@@ -44,7 +45,7 @@ namespace eService.Data.Staging
                 tenantModel = TenantHelper.Instance.GetTenantData(tenantCode);
                 string connection = tenantModel.eServicePlusConnString;
                 DbContextOptionsBuilder<eServiceStagingContext> dbContext = new DbContextOptionsBuilder<eServiceStagingContext>();
-                dbContext.UseMySql(connection, new MariaDbServerVersion(new Version(10, 11)));
+                dbContext.UseMySql(connection, ConnectionSetting.MariaDbVersion);
                 eServiceStagingContext _dbContext = new eServiceStagingContext(dbContext.Options);
                 _context = _dbContext;
                 try

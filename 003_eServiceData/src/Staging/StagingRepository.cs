@@ -51,7 +51,7 @@ namespace eService.Data.Staging
                 DbContextOptionsBuilder<eServiceStagingContext> builder = new DbContextOptionsBuilder<eServiceStagingContext>();
                 // The connection string comes from the tenant lookup, so an unknown tenant code
                 // fails here and the exception reaches the caller through the outer rethrow.
-                builder.UseMySql(TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString, new MariaDbServerVersion(new Version(10, 11)));
+                builder.UseMySql(TenantHelper.Instance.GetTenantData(tenantCode).eServicePlusConnString, ConnectionSetting.MariaDbVersion);
                 Local.LocalRepository _localRepository;
                 eServiceStagingContext dbcontext = new eServiceStagingContext(builder.Options);
                 _context = dbcontext;

@@ -15,8 +15,18 @@ namespace eService.Common
 
         public static Expression<Func<T, bool>> And<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)
         {
+            return Join(first, second, Expression.AndAlso);
+        }
+
+        public static Expression<Func<T, bool>> Or<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)
+        {
+            return Join(first, second, Expression.OrElse);
+        }
+
+        private static Expression<Func<T, bool>> Join<T>(Expression<Func<T, bool>> first, Expression<Func<T, bool>> second, Func<Expression, Expression, BinaryExpression> join)
+        {
             Expression secondBody = new ParameterReplacer(second.Parameters[0], first.Parameters[0]).Visit(second.Body);
-            return Expression.Lambda<Func<T, bool>>(Expression.AndAlso(first.Body, secondBody), first.Parameters);
+            return Expression.Lambda<Func<T, bool>>(join(first.Body, secondBody), first.Parameters);
         }
 
         private class ParameterReplacer : ExpressionVisitor
