@@ -1,4 +1,3 @@
-using eService.Data.Common;
 using eService.Data.Local;
 using eService.Data.Local.Models;
 using eService.Logging;
@@ -6,7 +5,6 @@ using eService.Model.Common;
 using Microsoft.Extensions.Caching.Distributed;
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Linq;
 using System.Reflection;
 
@@ -222,12 +220,9 @@ namespace eService.Master
             string culture = _repoUser.GetWithFilter(tenantCode, userName, u => u.UserName == userName && !u.IsDelete).Select(u => u.Culture).FirstOrDefault();
             if (!string.IsNullOrEmpty(culture))
             {
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.local);
-                List<DbParameter> parameters = new List<DbParameter> { dbHelper.GetParameter(DBParameterLocal.Culture, culture) };
-                using DbDataReader reader = dbHelper.GetDataReader(DBPropertyLocal.GetLocalizationList, parameters);
-                while (reader.Read())
+                foreach (Localization text in LocalizationManager.ReadLocalizationList(tenantCode, culture))
                 {
-                    texts[reader["ResourceKey"].ToString()] = reader["ResourceValue"].ToString();
+                    texts[text.ResourceKey] = text.ResourceValue;
                 }
             }
             return texts;

@@ -41,20 +41,7 @@ namespace eService.Master
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                List<Culture> cultures = _repoCulture.GetAll(tenantCode, currentUser).OrderBy(c => c.CultureDesc).Select(c => new Culture
-                {
-                    CultureId = c.CultureId,
-                    CultureCode = c.CultureCode,
-                    CultureDesc = c.CultureDesc,
-                    GMapCultureCode = c.GMapCultureCode,
-                    ErpcultureCode = c.ErpcultureCode,
-                    ErpDataLang = c.ErpDataLang,
-                    IsActive = c.IsActive,
-                    CreatedOn = c.CreatedOn,
-                    CreatedBy = c.CreatedBy,
-                    ModifiedOn = c.ModifiedOn,
-                    ModifiedBy = c.ModifiedBy
-                }).ToList();
+                List<Culture> cultures = ToCultures(_repoCulture.GetAll(tenantCode, currentUser));
 
                 if (isTrace)
                 {
@@ -75,6 +62,25 @@ namespace eService.Master
                 }
                 throw;
             }
+        }
+
+        /// <summary>The cultures given as the Culture model, ordered by their description.</summary>
+        internal static List<Culture> ToCultures(IEnumerable<MstCulture> cultures)
+        {
+            return cultures.OrderBy(c => c.CultureDesc).Select(c => new Culture
+            {
+                CultureId = c.CultureId,
+                CultureCode = c.CultureCode,
+                CultureDesc = c.CultureDesc,
+                GMapCultureCode = c.GMapCultureCode,
+                ErpcultureCode = c.ErpcultureCode,
+                ErpDataLang = c.ErpDataLang,
+                IsActive = c.IsActive,
+                CreatedOn = c.CreatedOn,
+                CreatedBy = c.CreatedBy,
+                ModifiedOn = c.ModifiedOn,
+                ModifiedBy = c.ModifiedBy
+            }).ToList();
         }
     }
 }

@@ -56,22 +56,15 @@ namespace eService.Master
                 string company = reqDictionary["Company"];
                 string serviceCenter = reqDictionary["ServiceCenter"];
                 string type = reqDictionary["Type"];
-                List<string> scList = Convert.ToString(serviceCenter).Replace("'", "").Split(',').ToList();
+                List<string> scList = ListPaging.SplitServiceCenters(serviceCenter);
                 List<EmployeeCalendarSetup> leaves = _repoEmployeeCalendar.GetWithFilter(tenantCode, currentUser, c => !c.IsDelete && c.Company == company
                     && (string.IsNullOrEmpty(serviceCenter) || scList.Contains(c.ServiceCenter)) && (string.IsNullOrEmpty(type) || c.Type == type)).ToList()
                     .Select(c => ToSetup(c, tenantCode)).ToList();
 
                 string sortBy = reqDictionary["SortBy"];
-                PropertyInfo sortProperty = typeof(EmployeeCalendarSetup).GetProperty(string.IsNullOrEmpty(sortBy) ? nameof(EmployeeCalendarSetup.FromDate) : sortBy) ?? typeof(EmployeeCalendarSetup).GetProperty(nameof(EmployeeCalendarSetup.FromDate));
-                leaves = (Convert.ToString(reqDictionary["SortOrder"]).ToLower() == "desc" ? leaves.OrderByDescending(l => sortProperty.GetValue(l)) : leaves.OrderBy(l => sortProperty.GetValue(l))).ToList();
-                int totalCount = leaves.Count;
                 int page = string.IsNullOrEmpty(reqDictionary["PageIndex"]) ? 0 : Convert.ToInt32(reqDictionary["PageIndex"]);
                 int size = string.IsNullOrEmpty(reqDictionary["PageSize"]) ? 0 : Convert.ToInt32(reqDictionary["PageSize"]);
-                if (page > 0 && size > 0)
-                {
-                    leaves = leaves.Skip((page - 1) * size).Take(size).ToList();
-                }
-                leaves.ForEach(l => l.TotalCount = totalCount);
+                leaves = ListPaging.SortAndPage(leaves, sortBy, nameof(EmployeeCalendarSetup.FromDate), reqDictionary["SortOrder"], page, size, (l, count) => l.TotalCount = count, out int totalCount);
 
                 ListEmployeeCalendar list = new ListEmployeeCalendar
                 {
@@ -318,7 +311,10 @@ namespace eService.Master
                         _repoEmployeeCalendar.Update(leave, leave.EmployeeCalendarId, tenantCode, currentUser);
                         employeeCalendarSetup.ModifiedOn = leave.ModifiedOn;
                         _distributedCache.Remove("EmpLeaves" + tenantCode + oldCompany);
-                        _distributedCache.Remove("EmpLeaves" + tenantCode + leave.Company);
+                        if (oldCompany != leave.Company)
+                        {
+                            _distributedCache.Remove("EmpLeaves" + tenantCode + leave.Company);
+                        }
                     }
                 }
 

@@ -50,7 +50,7 @@ namespace eService.Master
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                List<string> scList = Convert.ToString(serviceCenter).Replace("'", "").Split(',').ToList();
+                List<string> scList = ListPaging.SplitServiceCenters(serviceCenter);
                 List<EmployeeImageView> images = ToViews(_repoEmployeeImage.GetWithFilter(tenantCode, currentUser, i => i.IsActive && i.Company == company
                     && (string.IsNullOrEmpty(serviceCenter) || scList.Contains(i.ServiceCenter))).ToList(), tenantCode, currentUser);
                 if (!string.IsNullOrEmpty(search))
@@ -58,14 +58,7 @@ namespace eService.Master
                     images = images.Where(i => Convert.ToString(searchType == "EmployeeName" ? i.EmployeeName : i.EmployeeCode).Contains(search, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
 
-                PropertyInfo sortProperty = typeof(EmployeeImageView).GetProperty(string.IsNullOrEmpty(sorting) ? nameof(EmployeeImageView.EmployeeCode) : sorting) ?? typeof(EmployeeImageView).GetProperty(nameof(EmployeeImageView.EmployeeCode));
-                images = (Convert.ToString(sortOrder).ToLower() == "desc" ? images.OrderByDescending(i => sortProperty.GetValue(i)) : images.OrderBy(i => sortProperty.GetValue(i))).ToList();
-                int totalCount = images.Count;
-                if (pageIndex > 0 && pageSize > 0)
-                {
-                    images = images.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
-                }
-                images.ForEach(i => i.TotalCount = totalCount);
+                images = ListPaging.SortAndPage(images, sorting, nameof(EmployeeImageView.EmployeeCode), sortOrder, pageIndex, pageSize, (i, count) => i.TotalCount = count, out _);
 
                 if (isTrace)
                 {

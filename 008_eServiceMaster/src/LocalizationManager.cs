@@ -52,16 +52,7 @@ namespace eService.Master
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                List<Localization> lstLocalization = new List<Localization>();
-                DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.local);
-                List<DbParameter> parameters = new List<DbParameter> { dbHelper.GetParameter(DBParameterLocal.Culture, reqDictionary["Culture"]) };
-                using (DbDataReader reader = dbHelper.GetDataReader(DBPropertyLocal.GetLocalizationList, parameters))
-                {
-                    while (reader.Read())
-                    {
-                        lstLocalization.Add(new Localization { ResourceKey = reader["ResourceKey"].ToString(), ResourceValue = reader["ResourceValue"].ToString() });
-                    }
-                }
+                List<Localization> lstLocalization = ReadLocalizationList(tenantCode, reqDictionary["Culture"]);
 
                 if (isTrace)
                 {
@@ -101,20 +92,7 @@ namespace eService.Master
                 }
 
                 MultiLanguage multiLanguage = new MultiLanguage();
-                multiLanguage.Cultures = _repoCulture.GetAll(tenantCode, currentUser).OrderBy(c => c.CultureDesc).Select(c => new Culture
-                {
-                    CultureId = c.CultureId,
-                    CultureCode = c.CultureCode,
-                    CultureDesc = c.CultureDesc,
-                    GMapCultureCode = c.GMapCultureCode,
-                    ErpcultureCode = c.ErpcultureCode,
-                    ErpDataLang = c.ErpDataLang,
-                    IsActive = c.IsActive,
-                    CreatedOn = c.CreatedOn,
-                    CreatedBy = c.CreatedBy,
-                    ModifiedOn = c.ModifiedOn,
-                    ModifiedBy = c.ModifiedBy
-                }).ToList();
+                multiLanguage.Cultures = CultureManager.ToCultures(_repoCulture.GetAll(tenantCode, currentUser));
 
                 DBHelper erpHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.ERP);
                 List<DbParameter> parameters = new List<DbParameter> { erpHelper.GetParameter(DBParameter.Company, company) };
@@ -353,13 +331,15 @@ namespace eService.Master
                 List<Localization> keys = JsonConvert.DeserializeObject<List<Localization>>(dictionary["LocalizationList"].ToString());
                 List<string> deleteKeys = JsonConvert.DeserializeObject<List<string>>(dictionary["DeleteKeyList"].ToString());
                 List<SelectListItem> columns = ReadLocalizationColumns(tenantCode);
+                List<string> resourceKeys = keys.Select(k => k.ResourceKey).ToList();
+                List<int> isForMobileWeb = keys.Select(k => k.IsForMobileWeb).ToList();
                 int saved = 0;
                 int deleted = 0;
                 for (int i = 0; i < columns.Count; i++)
                 {
-                    int[] result = SetLocalizationList(tenantCode, columns[i].Value, keys.Select(k => k.ResourceKey).ToList(),
+                    int[] result = SetLocalizationList(tenantCode, columns[i].Value, resourceKeys,
                         keys.Select(k => k.ResourceValueList != null && k.ResourceValueList.Count > i ? k.ResourceValueList[i] : null).ToList(),
-                        keys.Select(k => k.IsForMobileWeb).ToList(), i == 0 ? deleteKeys : new List<string>());
+                        isForMobileWeb, i == 0 ? deleteKeys : new List<string>());
                     saved += result[0];
                     deleted += result[1];
                 }
@@ -383,6 +363,25 @@ namespace eService.Master
                 }
                 throw;
             }
+        }
+
+        /// <summary>
+        /// The texts of one culture as GetLocalizationList gives them (key and text), read from the
+        /// tenant's local database.
+        /// </summary>
+        internal static List<Localization> ReadLocalizationList(string tenantCode, string culture)
+        {
+            List<Localization> texts = new List<Localization>();
+            DBHelper dbHelper = new DBHelper(new TenantHelper().GetTenantData(tenantCode), DBHelper.DatabaseType.local);
+            List<DbParameter> parameters = new List<DbParameter> { dbHelper.GetParameter(DBParameterLocal.Culture, culture) };
+            using (DbDataReader reader = dbHelper.GetDataReader(DBPropertyLocal.GetLocalizationList, parameters))
+            {
+                while (reader.Read())
+                {
+                    texts.Add(new Localization { ResourceKey = reader["ResourceKey"].ToString(), ResourceValue = reader["ResourceValue"].ToString() });
+                }
+            }
+            return texts;
         }
 
         private List<SelectListItem> ReadLocalizationColumns(string tenantCode)

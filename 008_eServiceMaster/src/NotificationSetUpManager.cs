@@ -167,8 +167,10 @@ namespace eService.Master
                 NotificationSetUp notification = null;
                 if (setup != null)
                 {
-                    notification = ToModel(setup, _repoModule.GetAll(tenantCode, currentUser).ToList(), _repoFunctionalPoint.GetAll(tenantCode, currentUser).ToList());
-                    FillLists(notification, tenantCode, currentUser);
+                    List<MstModule> modules = _repoModule.GetAll(tenantCode, currentUser).ToList();
+                    List<MstNotifFunctionalPoint> functionalPoints = _repoFunctionalPoint.GetAll(tenantCode, currentUser).ToList();
+                    notification = ToModel(setup, modules, functionalPoints);
+                    FillLists(notification, tenantCode, currentUser, modules, functionalPoints);
                     notification.ListNotifAdv = RecipientEntries(_repoNotifSetupAdv.GetWithFilter(tenantCode, currentUser, a => a.NotifSetupId == notifSetupId).ToList());
                 }
 
@@ -208,7 +210,7 @@ namespace eService.Master
                 }
 
                 NotificationSetUp notification = new NotificationSetUp { ModuleId = Convert.ToInt16(reqDictionary["ModuleId"]) };
-                notification.Actions = Actions(notification.ModuleId, tenantCode, currentUser);
+                notification.Actions = NotificationChoices.Actions(_repoFunctionalPoint, notification.ModuleId, tenantCode, currentUser);
 
                 if (isTrace)
                 {
@@ -541,33 +543,20 @@ namespace eService.Master
             }).ToList();
         }
 
-        /// <summary>The choices of the form: companies and the service centres of the rule's company (each with "all"), modules, the module's actions and the recipients.</summary>
-        private void FillLists(NotificationSetUp notification, string tenantCode, string currentUser)
+        /// <summary>
+        /// The choices of the form: companies and the service centres of the rule's company (each
+        /// with "all"), modules, the module's actions and the recipients. The modules and
+        /// functional points are read here unless the caller has read them already.
+        /// </summary>
+        private void FillLists(NotificationSetUp notification, string tenantCode, string currentUser, List<MstModule> modules = null, List<MstNotifFunctionalPoint> functionalPoints = null)
         {
-            CommonManager commonManager = new CommonManager();
-            notification.Companies = new List<SelectListItem> { new SelectListItem { Text = "all", Value = "all" } };
-            notification.Companies.AddRange(commonManager.GetCompanyList(tenantCode, currentUser).Select(c => new SelectListItem { Text = c.CompanyId, Value = c.CompanyId, Selected = c.CompanyId == notification.Company }));
-            notification.ServiceCenters = new List<SelectListItem> { new SelectListItem { Text = "all", Value = "all" } };
-            if (!string.IsNullOrEmpty(notification.Company) && notification.Company != "all")
-            {
-                notification.ServiceCenters.AddRange(commonManager.GetServiceCenterList(new Dictionary<string, string>
-                {
-                    ["TenantCode"] = tenantCode,
-                    ["CurrentUser"] = currentUser,
-                    ["Company"] = notification.Company,
-                    ["ServiceCenterList"] = string.Empty
-                }).Select(s => new SelectListItem { Text = s.ServCntr + " - " + s.ServCntrDesc, Value = s.ServCntr, Selected = s.ServCntr == notification.ServiceCenter }));
-            }
-            notification.Modules = _repoModule.GetAll(tenantCode, currentUser).ToList()
+            (notification.Companies, notification.ServiceCenters) = NotificationChoices.CompaniesAndServiceCenters(notification.Company, notification.ServiceCenter, tenantCode, currentUser);
+            notification.Modules = (modules ?? _repoModule.GetAll(tenantCode, currentUser).ToList())
                 .Select(m => new SelectListItem { Text = m.ModuleName, Value = m.ModuleId.ToString(), Selected = m.ModuleId == notification.ModuleId }).ToList();
-            notification.Actions = Actions(notification.ModuleId, tenantCode, currentUser);
+            notification.Actions = functionalPoints == null
+                ? NotificationChoices.Actions(_repoFunctionalPoint, notification.ModuleId, tenantCode, currentUser)
+                : NotificationChoices.Actions(functionalPoints, notification.ModuleId);
             notification.SendToList = Enum.GetValues<AppEnums.NotifSendTo>().Select(s => new SelectListItem { Text = s.ToString(), Value = ((short)s).ToString() }).ToList();
-        }
-
-        private List<SelectListItem> Actions(short moduleId, string tenantCode, string currentUser)
-        {
-            return _repoFunctionalPoint.GetWithFilter(tenantCode, currentUser, f => f.ModuleId == moduleId).OrderBy(f => f.FunctionalPointId).ToList()
-                .Select(f => new SelectListItem { Text = f.FunctionalPointDesc, Value = f.FunctionalPointId.ToString() }).ToList();
         }
 
     }

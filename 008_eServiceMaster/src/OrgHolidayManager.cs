@@ -137,20 +137,13 @@ namespace eService.Master
                 List<OrgHoliday> result = ToOrgHolidays(Join(holidays, tenantCode, currentUser));
                 if (!string.IsNullOrEmpty(serviceCenterList))
                 {
-                    List<string> scList = serviceCenterList.Replace("'", "").Split(',').ToList();
+                    List<string> scList = ListPaging.SplitServiceCenters(serviceCenterList);
                     result = result.Where(h => scList.Contains(h.ServiceCenter)).ToList();
                 }
 
-                PropertyInfo sortProperty = typeof(OrgHoliday).GetProperty(string.IsNullOrEmpty(sortBy) ? nameof(OrgHoliday.FromDate) : sortBy) ?? typeof(OrgHoliday).GetProperty(nameof(OrgHoliday.FromDate));
-                result = (Convert.ToString(orderBy).ToLower() == "desc" ? result.OrderByDescending(h => sortProperty.GetValue(h)) : result.OrderBy(h => sortProperty.GetValue(h))).ToList();
-                int totalCount = result.Count;
                 int page = string.IsNullOrEmpty(pageIndex) ? 0 : Convert.ToInt32(pageIndex);
                 int size = string.IsNullOrEmpty(pageSize) ? 0 : Convert.ToInt32(pageSize);
-                if (page > 0 && size > 0)
-                {
-                    result = result.Skip((page - 1) * size).Take(size).ToList();
-                }
-                result.ForEach(h => h.TotalCount = totalCount);
+                result = ListPaging.SortAndPage(result, sortBy, nameof(OrgHoliday.FromDate), orderBy, page, size, (h, count) => h.TotalCount = count, out _);
 
                 if (isTrace)
                 {
@@ -272,7 +265,7 @@ namespace eService.Master
                     {
                         m.IsDelete = m.Company != holiday.Company || !scList.Contains(m.ServiceCenter);
                     });
-                    _repoOrgHolidayMapping.UpdateRange(mappings, tenantCode, currentUser);
+                    _repoOrgHolidayMapping.UpdateRange(mappings.Where(m => m.IsDelete).ToList(), tenantCode, currentUser);
                     List<string> mapped = mappings.Where(m => !m.IsDelete).Select(m => m.ServiceCenter).ToList();
                     _repoOrgHolidayMapping.InsertRange(scList.Where(sc => !mapped.Contains(sc)).Select(sc => new MstOrgHolidayMapping
                     {
@@ -283,7 +276,10 @@ namespace eService.Master
                     }).ToList(), tenantCode);
 
                     _distributedCache.Remove("OrgHolidays" + tenantCode + oldCompany);
-                    _distributedCache.Remove("OrgHolidays" + tenantCode + holiday.Company);
+                    if (oldCompany != holiday.Company)
+                    {
+                        _distributedCache.Remove("OrgHolidays" + tenantCode + holiday.Company);
+                    }
                     result = orgHolidayId;
                 }
 

@@ -4,7 +4,6 @@ using eService.Data.Local;
 using eService.Data.Local.Models;
 using eService.Logging;
 using eService.Model.Master;
-using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Caching.Distributed;
 using Newtonsoft.Json;
 using System;
@@ -381,8 +380,7 @@ namespace eService.Master
 
                 bool result = false;
                 MstRole role = _repoRole.GetWithFilter(tenantCode, currentUser, r => r.RoleId == roleId && r.IsDelete != true).FirstOrDefault();
-                bool isHeld = _repoUserRole.GetWithFilter(tenantCode, currentUser, u => u.RoleId == roleId && u.IsDelete == false).Any();
-                if (role != null && !isHeld)
+                if (role != null && !_repoUserRole.GetWithFilter(tenantCode, currentUser, u => u.RoleId == roleId && u.IsDelete == false).Any())
                 {
                     role.IsDelete = true;
                     role.ModifiedBy = currentUser;
@@ -578,42 +576,6 @@ namespace eService.Master
                     if (methodInput == string.Empty)
                     {
                         methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), reqDictionary);
-                    }
-                    string errorDetails = NLogger.GetSerializedData(ex, currentUser);
-                    NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, string.Empty, Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), errorDetails);
-                }
-                throw;
-            }
-        }
-
-        /// <summary>The modules, the id as the option's value and the name as its text.</summary>
-        public List<SelectListItem> GetAllModules(string tenantCode, string currentUser)
-        {
-            try
-            {
-                bool isTrace = NLogger.CheckEnableNLog(tenantCode, "api") && NLogger.CheckUserTraceNLog(tenantCode, currentUser, LoggingConstants.CALL_FROM_AD);
-                if (isTrace)
-                {
-                    methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), tenantCode, currentUser);
-                    NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
-                }
-
-                LocalRepository localRepository = new LocalRepository(new ConnectionSetting().SetContext(tenantCode));
-                List<SelectListItem> modules = localRepository.GetModules(tenantCode, currentUser).Select(x => new SelectListItem() { Text = x.ModuleName, Value = x.ModuleId.ToString() }).ToList();
-
-                if (isTrace)
-                {
-                    NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source);
-                }
-                return modules;
-            }
-            catch (Exception ex)
-            {
-                if (NLogger.CheckExceptionNLog(tenantCode, "api"))
-                {
-                    if (methodInput == string.Empty)
-                    {
-                        methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), tenantCode, currentUser);
                     }
                     string errorDetails = NLogger.GetSerializedData(ex, currentUser);
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, string.Empty, Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), errorDetails);

@@ -179,11 +179,13 @@ namespace eService.Master
                 TemplateSetUp template = null;
                 if (row != null)
                 {
-                    template = ToModel(row, _repoModule.GetAll(tenantCode, currentUser).ToList(), _repoFunctionalPoint.GetAll(tenantCode, currentUser).ToList(),
-                        _repoDeviceType.GetAll(tenantCode, currentUser).ToList());
+                    List<MstModule> modules = _repoModule.GetAll(tenantCode, currentUser).ToList();
+                    List<MstNotifFunctionalPoint> functionalPoints = _repoFunctionalPoint.GetAll(tenantCode, currentUser).ToList();
+                    List<MstDeviceType> deviceTypes = _repoDeviceType.GetAll(tenantCode, currentUser).ToList();
+                    template = ToModel(row, modules, functionalPoints, deviceTypes);
                     template.TenantCode = tenantCode;
                     template.CurrentUser = currentUser;
-                    FillLists(template, tenantCode, currentUser);
+                    FillLists(template, tenantCode, currentUser, modules, functionalPoints, deviceTypes);
                     template.TempAttrib = Attributes(template.ActionId, template.Type, template.IsSummarized, tenantCode, currentUser);
                 }
 
@@ -223,7 +225,7 @@ namespace eService.Master
                 }
 
                 TemplateSetUp template = new TemplateSetUp { ModuleId = Convert.ToInt16(reqDictionary["ModuleId"]) };
-                template.Actions = Actions(template.ModuleId, tenantCode, currentUser);
+                template.Actions = NotificationChoices.Actions(_repoFunctionalPoint, template.ModuleId, tenantCode, currentUser);
 
                 if (isTrace)
                 {
@@ -494,39 +496,24 @@ namespace eService.Master
         /// <summary>
         /// The choices of the form: companies and the service centres of the template's company
         /// (each with "all"), modules, the module's actions, channels, active cultures, recipients
-        /// and devices.
+        /// and devices. The modules, functional points and devices are read here unless the
+        /// caller has read them already.
         /// </summary>
-        private void FillLists(TemplateSetUp template, string tenantCode, string currentUser)
+        private void FillLists(TemplateSetUp template, string tenantCode, string currentUser, List<MstModule> modules = null, List<MstNotifFunctionalPoint> functionalPoints = null,
+            List<MstDeviceType> deviceTypes = null)
         {
-            CommonManager commonManager = new CommonManager();
-            template.Companies = new List<SelectListItem> { new SelectListItem { Text = "all", Value = "all" } };
-            template.Companies.AddRange(commonManager.GetCompanyList(tenantCode, currentUser).Select(c => new SelectListItem { Text = c.CompanyId, Value = c.CompanyId, Selected = c.CompanyId == template.Company }));
-            template.ServiceCenters = new List<SelectListItem> { new SelectListItem { Text = "all", Value = "all" } };
-            if (!string.IsNullOrEmpty(template.Company) && template.Company != "all")
-            {
-                template.ServiceCenters.AddRange(commonManager.GetServiceCenterList(new Dictionary<string, string>
-                {
-                    ["TenantCode"] = tenantCode,
-                    ["CurrentUser"] = currentUser,
-                    ["Company"] = template.Company,
-                    ["ServiceCenterList"] = string.Empty
-                }).Select(s => new SelectListItem { Text = s.ServCntr + " - " + s.ServCntrDesc, Value = s.ServCntr, Selected = s.ServCntr == template.ServiceCenter }));
-            }
-            template.Modules = _repoModule.GetAll(tenantCode, currentUser).ToList()
+            (template.Companies, template.ServiceCenters) = NotificationChoices.CompaniesAndServiceCenters(template.Company, template.ServiceCenter, tenantCode, currentUser);
+            template.Modules = (modules ?? _repoModule.GetAll(tenantCode, currentUser).ToList())
                 .Select(m => new SelectListItem { Text = m.ModuleName, Value = m.ModuleId.ToString(), Selected = m.ModuleId == template.ModuleId }).ToList();
-            template.Actions = Actions(template.ModuleId, tenantCode, currentUser);
+            template.Actions = functionalPoints == null
+                ? NotificationChoices.Actions(_repoFunctionalPoint, template.ModuleId, tenantCode, currentUser)
+                : NotificationChoices.Actions(functionalPoints, template.ModuleId);
             template.Types = TemplateTypes.Select(t => new SelectListItem { Text = t, Value = t, Selected = t == template.Type }).ToList();
             template.Languages = _repoCulture.GetWithFilter(tenantCode, currentUser, c => c.IsActive != false).ToList()
                 .Select(c => new SelectListItem { Text = c.CultureDesc, Value = c.CultureCode, Selected = c.CultureCode == template.LanguageCode }).ToList();
             template.SendToList = Enum.GetValues<AppEnums.NotifSendTo>().Select(s => new SelectListItem { Text = s.ToString(), Value = ((short)s).ToString(), Selected = (short)s == template.SendToId }).ToList();
-            template.DeviceTypes = _repoDeviceType.GetAll(tenantCode, currentUser).ToList()
+            template.DeviceTypes = (deviceTypes ?? _repoDeviceType.GetAll(tenantCode, currentUser).ToList())
                 .Select(d => new SelectListItem { Text = d.DeviceType, Value = d.DeviceId.ToString(), Selected = d.DeviceId == template.DeviceId }).ToList();
-        }
-
-        private List<SelectListItem> Actions(short moduleId, string tenantCode, string currentUser)
-        {
-            return _repoFunctionalPoint.GetWithFilter(tenantCode, currentUser, f => f.ModuleId == moduleId).OrderBy(f => f.FunctionalPointId).ToList()
-                .Select(f => new SelectListItem { Text = f.FunctionalPointDesc, Value = f.FunctionalPointId.ToString() }).ToList();
         }
 
         private List<TemplateAttribute> Attributes(int functionalPointId, string type, bool isSummarized, string tenantCode, string currentUser)

@@ -23,16 +23,18 @@ namespace eService.WebAPI.Controllers
     {
         private RoleManager _roleManager; 
         private RoleAuthorizationManager _roleAuthManager;
+        private AppConfigManager _appConfigManager;
         private readonly IDistributedCache _distributedCache;
         private string methodInput = string.Empty;
         private string source = "API";
-        public RoleController(IOptions<DefaultSetting> defaultSetting, RoleManager roleManager, RoleAuthorizationManager roleAuthManager, IDistributedCache distributedCache)
+        public RoleController(IOptions<DefaultSetting> defaultSetting, RoleManager roleManager, RoleAuthorizationManager roleAuthManager, AppConfigManager appConfigManager, IDistributedCache distributedCache)
         {
             try
             {
                 DefaultConfig config = new DefaultConfig(defaultSetting);
                 _roleManager = roleManager;
                 _roleAuthManager = roleAuthManager;
+                _appConfigManager = appConfigManager;
                 _distributedCache = distributedCache;
                 NLogger logger = new NLogger(_distributedCache);
        
@@ -406,7 +408,7 @@ namespace eService.WebAPI.Controllers
                     methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), new object[] { reqDictionary });
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput, "", "", "", "");
                 }
-                lstModules = _roleManager.GetAllModules(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"]);
+                lstModules = _appConfigManager.GetAllModules(reqDictionary["TenantCode"].ToString(), reqDictionary["CurrentUser"]);
                 if (enableNlog)
                 {
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END, source, "", "", "", "", "");
