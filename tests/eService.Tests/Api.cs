@@ -29,11 +29,35 @@ namespace eService.Tests
             return await response.Content.ReadFromJsonAsync<JsonElement>();
         }
 
-        public async Task<JsonElement> Post(string path, object body)
+        public async Task<JsonElement> Post(string path, object body) => await Post(Client, path, body);
+
+        /// <summary>Posts with the given client (e.g. a signed-in one); the reply.</summary>
+        public static async Task<JsonElement> Post(HttpClient client, string path, object body)
         {
-            HttpResponseMessage response = await Client.PostAsJsonAsync(path, body, AsWritten);
+            HttpResponseMessage response = await client.PostAsJsonAsync(path, body, AsWritten);
             response.EnsureSuccessStatusCode();
             return await response.Content.ReadFromJsonAsync<JsonElement>();
+        }
+
+        /// <summary>Posts with the given client; the reply, or default when the action returns nothing.</summary>
+        public static async Task<JsonElement> PostOrDefault(HttpClient client, string path, object body)
+        {
+            HttpResponseMessage response = await client.PostAsJsonAsync(path, body, AsWritten);
+            response.EnsureSuccessStatusCode();
+            string text = await response.Content.ReadAsStringAsync();
+            return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
+        }
+
+        /// <summary>For what happens in the background: reads up to 50 times, 200 ms apart, until it is not null; null if it never is.</summary>
+        public static async Task<T> Eventually<T>(Func<T> read)
+        {
+            for (int attempt = 0; attempt < 50; attempt++)
+            {
+                T found = read();
+                if (found != null) return found;
+                await Task.Delay(200);
+            }
+            return default;
         }
 
         /// <summary>A client that carries the token of the seeded super admin.</summary>

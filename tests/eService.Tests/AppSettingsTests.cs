@@ -17,14 +17,6 @@ namespace eService.Tests
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-        private async Task<JsonElement> Post(HttpClient client, string path, object body)
-        {
-            HttpResponseMessage response = await client.PostAsJsonAsync(path, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            string text = await response.Content.ReadAsStringAsync();
-            return text == "" ? default : JsonDocument.Parse(text).RootElement;
-        }
-
         /// <summary>The lines the eTools sync stand-in recorded (beside the script eToolsUtilPath names).</summary>
         private static string[] SyncLines()
         {
@@ -34,16 +26,7 @@ namespace eService.Tests
         }
 
         /// <summary>The sync runs in the background: waits up to ten seconds for its line.</summary>
-        private static async Task<string> SyncLine(Func<string, bool> match)
-        {
-            for (int attempt = 0; attempt < 50; attempt++)
-            {
-                string line = SyncLines().LastOrDefault(match);
-                if (line != null) return line;
-                await Task.Delay(200);
-            }
-            return null;
-        }
+        private static Task<string> SyncLine(Func<string, bool> match) => Api.Eventually(() => SyncLines().LastOrDefault(match));
 
         [Fact]
         public async Task TheSettingsPageGetsEverySetting()
@@ -58,14 +41,14 @@ namespace eService.Tests
         {
             string key = Unique("Key"), group = Unique("Group");
             HttpClient signedIn = await api.SignedIn();
-            await Post(signedIn, "api/AppConfig/AddSettings", new[] { new { TenantCode = "T1", CreatedBy = "admin", CreatedOn = DateTime.UtcNow, Key = key, Value = "a", ValueType = "string", Module = 1, Description = "test", GroupName = group, IsVisible = true, DefaultValue = "a" } });
-            JsonElement edited = await Post(signedIn, "api/AppConfig/Edit", new[] { new { TenantCode = "T1", ModifiedBy = "admin", Key = key, Value = "b" } });
+            await Api.PostOrDefault(signedIn, "api/AppConfig/AddSettings", new[] { new { TenantCode = "T1", CreatedBy = "admin", CreatedOn = DateTime.UtcNow, Key = key, Value = "a", ValueType = "string", Module = 1, Description = "test", GroupName = group, IsVisible = true, DefaultValue = "a" } });
+            JsonElement edited = await Api.PostOrDefault(signedIn, "api/AppConfig/Edit", new[] { new { TenantCode = "T1", ModifiedBy = "admin", Key = key, Value = "b" } });
             JsonElement setting = edited.EnumerateArray().Single(s => s.GetProperty("key").GetString() == key);
             Assert.Equal("b", setting.GetProperty("value").GetString());
 
-            Assert.True((await Post(signedIn, "api/AppConfig/UpdateConfigGroup", new { TenantCode = "T1", ModifiedBy = "admin", GroupName = group, IsDelete = "false", NewName = group + "x" })).GetBoolean());
+            Assert.True((await Api.PostOrDefault(signedIn, "api/AppConfig/UpdateConfigGroup", new { TenantCode = "T1", ModifiedBy = "admin", GroupName = group, IsDelete = "false", NewName = group + "x" })).GetBoolean());
             Assert.Equal(group + "x", Api.Scalar("eservice_t1", "SELECT GroupName FROM MstApplicationConfiguration WHERE `Key` = @Key", ("@Key", key)));
-            Assert.Contains("Technician", (await Post(signedIn, "api/AppConfig/GetModules", new { TenantCode = "T1", CurrentUser = "admin" })).GetRawText());
+            Assert.Contains("Technician", (await Api.PostOrDefault(signedIn, "api/AppConfig/GetModules", new { TenantCode = "T1", CurrentUser = "admin" })).GetRawText());
 
             (await signedIn.GetAsync($"api/AppConfig/Delete/{setting.GetProperty("configurationId").GetInt32()}/T1/admin")).EnsureSuccessStatusCode();
             Assert.Null(Api.Scalar("eservice_t1", "SELECT `Value` FROM MstApplicationConfiguration WHERE `Key` = @Key", ("@Key", key)));
@@ -86,7 +69,7 @@ namespace eService.Tests
                     ["EmailId"] = "tester@eservice.local", ["Host"] = "127.0.0.1", ["Port"] = "2525", ["ISSMTPAuth"] = "false", ["ClientId"] = "", ["tenantId"] = "",
                     ["ClientSecretKey"] = "", ["Culture"] = "en-US", ["Company"] = company, ["ServCntr"] = "SC1"
                 };
-                JsonElement result = await Post(await api.SignedIn(), "api/AppConfig/TestMail", request);
+                JsonElement result = await Api.PostOrDefault(await api.SignedIn(), "api/AppConfig/TestMail", request);
                 Assert.Equal("true", result.GetProperty("TestMail").GetString());
                 Assert.Contains(Api.MailsSince(since), mail => mail.Contains("Subject: " + company + " mail of tester@eservice.local") && mail.Contains("Hello tester<"));
             }
@@ -110,10 +93,10 @@ namespace eService.Tests
                     CompaniesServiceCenters = JsonSerializer.Serialize(new[] { new { Company = "100", ServiceCenter = "SC1" }, new { Company = "200", ServiceCenter = centre.Replace("&", "&amp;") } })
                 };
                 HttpClient signedIn = await api.SignedIn();
-                JsonElement added = await Post(signedIn, "api/AppConfig/UpdateAppSettings", request);
+                JsonElement added = await Api.PostOrDefault(signedIn, "api/AppConfig/UpdateAppSettings", request);
                 Assert.Contains(added.EnumerateArray(), c => c.GetProperty("serviceCenter").GetString() == centre);
                 Assert.Matches(@"^SOSStaging IsServCenterChange\^.*[:~]200," + Regex.Escape(centre) + "$", await SyncLine(line => line.Contains(centre[..9])));
-                Assert.Empty((await Post(signedIn, "api/AppConfig/UpdateAppSettings", request)).EnumerateArray());
+                Assert.Empty((await Api.PostOrDefault(signedIn, "api/AppConfig/UpdateAppSettings", request)).EnumerateArray());
             }
             finally
             {
@@ -127,7 +110,7 @@ namespace eService.Tests
             IDistributedCache cache = api.Services.GetRequiredService<IDistributedCache>();
             cache.SetString("EmpLeavesT1100", "[]");
             cache.SetString("OrgHolidaysT1100", "[]");
-            await Post(await api.SignedIn(), "api/AppConfig/ClearCache", new { TenantCode = "T1", CurrentUser = "admin", CallFrom = "eetsettings", Company = "100" });
+            await Api.PostOrDefault(await api.SignedIn(), "api/AppConfig/ClearCache", new { TenantCode = "T1", CurrentUser = "admin", CallFrom = "eetsettings", Company = "100" });
             Assert.Null(cache.GetString("EmpLeavesT1100"));
             Assert.Null(cache.GetString("OrgHolidaysT1100"));
         }
@@ -145,11 +128,11 @@ namespace eService.Tests
             var read = new { TenantCode = "T1", CurrentUser = "admin", ServiceName = service };
             try
             {
-                await Post(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(0, 0, "c-1") });
+                await Api.PostOrDefault(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(0, 0, "c-1") });
                 JsonElement stored = await api.Post("api/AzureADConfig/GetAzureADConfig", read);
                 Assert.Equal("c-1", stored.GetProperty("clientID").GetString());
 
-                await Post(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(stored.GetProperty("serviceID").GetInt32(), stored.GetProperty("azureADID").GetInt32(), "c-2") });
+                await Api.PostOrDefault(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(stored.GetProperty("serviceID").GetInt32(), stored.GetProperty("azureADID").GetInt32(), "c-2") });
                 stored = await api.Post("api/AzureADConfig/GetAzureADConfig", read);
                 Assert.Equal("c-2", stored.GetProperty("clientID").GetString());
                 Assert.Equal("admin", stored.GetProperty("modifiedBy").GetString());
@@ -170,23 +153,23 @@ namespace eService.Tests
             try
             {
                 string app = JsonSerializer.Serialize(new { ClientName = name, ModuleId = 1, Description = "test", TenantCode = "T1", CreatedBy = "admin", CreatedOn = DateTime.UtcNow });
-                JsonElement saved = await Post(signedIn, "api/AuthorizedApps/Save", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = app });
+                JsonElement saved = await Api.PostOrDefault(signedIn, "api/AuthorizedApps/Save", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = app });
                 Assert.StartsWith("eService-", saved.GetProperty("clientId").GetString());
-                Assert.True((await Post(signedIn, "api/AuthorizedApps/Save", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = app })).GetProperty("chkDuplicateRecord").GetBoolean());
+                Assert.True((await Api.PostOrDefault(signedIn, "api/AuthorizedApps/Save", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = app })).GetProperty("chkDuplicateRecord").GetBoolean());
 
-                JsonElement listed = (await Post(signedIn, "api/AuthorizedApps/GetAuthorizedAppsList", list)).EnumerateArray().Single(a => a.GetProperty("clientName").GetString() == name);
+                JsonElement listed = (await Api.PostOrDefault(signedIn, "api/AuthorizedApps/GetAuthorizedAppsList", list)).EnumerateArray().Single(a => a.GetProperty("clientName").GetString() == name);
                 Assert.Equal("eService", listed.GetProperty("moduleName").GetString());
                 string id = listed.GetProperty("id").GetInt32().ToString();
-                Assert.Equal(saved.GetProperty("clientSecretKey").GetString(), (await Post(signedIn, "api/AuthorizedApps/Edit", new { TenantCode = "T1", CurrentUser = "admin", AuthAppsId = id })).GetProperty("clientSecretKey").GetString());
+                Assert.Equal(saved.GetProperty("clientSecretKey").GetString(), (await Api.PostOrDefault(signedIn, "api/AuthorizedApps/Edit", new { TenantCode = "T1", CurrentUser = "admin", AuthAppsId = id })).GetProperty("clientSecretKey").GetString());
 
-                JsonElement user = Assert.Single((await Post(signedIn, "api/AuthorizedApps/GetUserNames", new { TenantCode = "T1", CurrentUser = "admin", Prefix = appUser.ToUpper() })).EnumerateArray());
+                JsonElement user = Assert.Single((await Api.PostOrDefault(signedIn, "api/AuthorizedApps/GetUserNames", new { TenantCode = "T1", CurrentUser = "admin", Prefix = appUser.ToUpper() })).EnumerateArray());
                 string update = JsonSerializer.Serialize(new { Id = int.Parse(id), ClientName = name, ModuleId = 1, UserId = user.GetProperty("appUserId").GetInt32(), TenantCode = "T1", ModifiedBy = "admin", ModifiedOn = DateTime.UtcNow });
-                JsonElement updated = await Post(signedIn, "api/AuthorizedApps/Update", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = update });
+                JsonElement updated = await Api.PostOrDefault(signedIn, "api/AuthorizedApps/Update", new { TenantCode = "T1", CurrentUser = "admin", AuthorizedApps = update });
                 Assert.NotEqual(saved.GetProperty("clientSecretKey").GetString(), updated.GetProperty("clientSecretKey").GetString());
                 Assert.Equal(user.GetProperty("appUserId").GetInt32(), Convert.ToInt32(Api.Scalar("eservice_t1", "SELECT UserId FROM MstAuthorizedApps WHERE Id = @Id", ("@Id", id))));
 
-                await Post(signedIn, "api/AuthorizedApps/Delete", new { TenantCode = "T1", CurrentUser = "admin", AuthAppsId = id });
-                Assert.DoesNotContain((await Post(signedIn, "api/AuthorizedApps/GetAuthorizedAppsList", list)).EnumerateArray(), a => a.GetProperty("clientName").GetString() == name);
+                await Api.PostOrDefault(signedIn, "api/AuthorizedApps/Delete", new { TenantCode = "T1", CurrentUser = "admin", AuthAppsId = id });
+                Assert.DoesNotContain((await Api.PostOrDefault(signedIn, "api/AuthorizedApps/GetAuthorizedAppsList", list)).EnumerateArray(), a => a.GetProperty("clientName").GetString() == name);
             }
             finally
             {
@@ -201,7 +184,7 @@ namespace eService.Tests
             string log = Microsoft.Web.Administration.ApplicationPool.RecycleLog;
             int before = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
             string reason = Unique("recycle");
-            JsonElement recycled = await Post(await api.SignedIn(), "api/AppPoolRecycle/ApplicationPoolRecycle", new { TenantCode = "T1", CurrentUser = "admin", Reason = reason, Type = "Recycle", SubType = "AppPool" });
+            JsonElement recycled = await Api.PostOrDefault(await api.SignedIn(), "api/AppPoolRecycle/ApplicationPoolRecycle", new { TenantCode = "T1", CurrentUser = "admin", Reason = reason, Type = "Recycle", SubType = "AppPool" });
             Assert.True(recycled.GetBoolean());
             Assert.EndsWith(" recycle eService", File.ReadAllLines(log).Skip(before).Single());
             Assert.Equal(1L, Convert.ToInt64(Api.Scalar("eservice_t1", "SELECT COUNT(*) FROM TrnTroubleShootAudit WHERE Reason = @Reason", ("@Reason", reason))));
@@ -212,7 +195,7 @@ namespace eService.Tests
         {
             int before = SyncLines().Length;
             string reason = Unique("sync");
-            Assert.True((await Post(await api.SignedIn(), "api/FullDataSync/DataSync", new { TenantCode = "T1", CurrentUser = "admin", Reason = reason, Type = "FullSync", SubType = "DataSync" })).GetBoolean());
+            Assert.True((await Api.PostOrDefault(await api.SignedIn(), "api/FullDataSync/DataSync", new { TenantCode = "T1", CurrentUser = "admin", Reason = reason, Type = "FullSync", SubType = "DataSync" })).GetBoolean());
             for (int attempt = 0; attempt < 50 && SyncLines().Length == before; attempt++) await Task.Delay(200);
             Assert.Equal("SOSStaging IsFullDataSync", SyncLines().Skip(before).Single());
             Assert.Equal(1L, Convert.ToInt64(Api.Scalar("eservice_t1", "SELECT COUNT(*) FROM TrnTroubleShootAudit WHERE Reason = @Reason", ("@Reason", reason))));

@@ -13,12 +13,7 @@ namespace eService.Tests
         private readonly Api api;
         public AssigningTests(Api api) => this.api = api;
 
-        private async Task<JsonElement> Post(string path, object body)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync(path, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadFromJsonAsync<JsonElement>();
-        }
+        private async Task<JsonElement> Post(string path, object body) => await Api.Post(await api.SignedIn(), path, body);
 
         /// <summary>The centre's rows of ErpRows with its segments in staging, its assignment log and what the tests add; removed on dispose.</summary>
         private sealed class Rows : IDisposable

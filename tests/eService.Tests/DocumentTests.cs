@@ -18,13 +18,7 @@ namespace eService.Tests
         private string Unit => order + "U";
         private string Folder => Path.Combine(Directory.GetCurrentDirectory(), "DocumentShare", Unit, order, "1");
 
-        private async Task<JsonElement> Post(string path, object body)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync(path, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            string text = await response.Content.ReadAsStringAsync();
-            return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
-        }
+        private async Task<JsonElement> Post(string path, object body) => await Api.PostOrDefault(await api.SignedIn(), path, body);
 
         /// <summary>Puts the files into the segment's folder of the share; removes them when disposed.</summary>
         private IDisposable Share(params string[] files)
@@ -112,11 +106,6 @@ namespace eService.Tests
 
             await api.Post("api/Idm/AckFileUploadStatus", new { TenantCode = "T1", Company = "100", Status = "Uploaded", TransactionNo = order + "-1", FileName = "checklist.pdf", PId = "MDS_GenericDocument-9-1-LATEST", DocumentID = 9 });
             Assert.Equal("MDS_GenericDocument-9-1-LATEST 1 9", Api.Scalar("eservice_t1", "SELECT CONCAT(IDM_PID, ' ', IsBHLIDMUpload, ' ', eToolsId) FROM TrnFileUploadDetails WHERE ServiceOrder = @O", ("@O", order)));
-        }
-
-        private sealed class Cleanup(Action action) : IDisposable
-        {
-            public void Dispose() => action();
         }
     }
 }

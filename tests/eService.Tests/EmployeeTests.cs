@@ -9,12 +9,7 @@ namespace eService.Tests
         private readonly Api api;
         public EmployeeTests(Api api) => this.api = api;
 
-        private async Task<JsonElement> Post(string action, object body)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync("api/Employee/" + action, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadFromJsonAsync<JsonElement>();
-        }
+        private async Task<JsonElement> Post(string action, object body) => await Api.Post(await api.SignedIn(), "api/Employee/" + action, body);
 
         [Fact]
         public async Task TheEmployeesOfACentreArePagedAndFiltered()

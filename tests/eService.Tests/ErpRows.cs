@@ -54,4 +54,10 @@ namespace eService.Tests
                 DELETE FROM AssignmentLog WHERE ServiceCenter = @C;");
         }
     }
+
+    /// <summary>Runs the action when disposed.</summary>
+    internal sealed class Cleanup(Action action) : IDisposable
+    {
+        public void Dispose() => action();
+    }
 }

@@ -11,12 +11,7 @@ namespace eService.Tests
 
         private readonly string message = "Probe " + Guid.NewGuid().ToString("N");
 
-        private async Task<JsonElement> Post(string path, object body)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync(path, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadFromJsonAsync<JsonElement>();
-        }
+        private async Task<JsonElement> Post(string path, object body) => await Api.Post(await api.SignedIn(), path, body);
 
         /// <summary>Logs an exception of the test's message at that time; its id.</summary>
         private int Log(string createdOn, string source = "Web") => Convert.ToInt32(Api.Scalar("eservice_t1",

@@ -11,13 +11,7 @@ namespace eService.Tests
 
         private readonly string company = "M" + Guid.NewGuid().ToString("N")[..5];
 
-        private async Task<JsonElement> Post(string step)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync("api/Migration/" + step, new { TenantCode = "T1", CurrentUser = "admin", Company = company }, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            string text = await response.Content.ReadAsStringAsync();
-            return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
-        }
+        private async Task<JsonElement> Post(string step) => await Api.PostOrDefault(await api.SignedIn(), "api/Migration/" + step, new { TenantCode = "T1", CurrentUser = "admin", Company = company });
 
         /// <summary>Two eScheduler users of the company, the second migrated already; removed when disposed.</summary>
         private IDisposable Users()
@@ -58,11 +52,6 @@ namespace eService.Tests
             JsonElement result = await Post("Migrate");
             Assert.Equal("Disabled 0", $"{result.GetProperty("Status")} {result.GetProperty("MigratedUsers")}");
             Assert.Equal(0L, Convert.ToInt64(Api.Scalar("eservice_erp", "SELECT IsMigrated FROM ESchedulerUser WHERE Company = @C AND Username = 'jdoe'", ("@C", company))));
-        }
-
-        private sealed class Cleanup(Action action) : IDisposable
-        {
-            public void Dispose() => action();
         }
     }
 }

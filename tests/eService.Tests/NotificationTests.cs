@@ -20,10 +20,10 @@ namespace eService.Tests
             HttpClient client = await api.SignedIn();
             var request = new { TenantCode = "T1", CurrentUser = "admin" };
 
-            JsonElement form = await Post(client, "api/NotificationSetUp/Add", new { TenantCode = "T1", CurrentUser = "admin", Company = "200" });
+            JsonElement form = await Api.PostOrDefault(client, "api/NotificationSetUp/Add", new { TenantCode = "T1", CurrentUser = "admin", Company = "200" });
             Assert.Contains(form.GetProperty("serviceCenters").EnumerateArray(), s => s.GetProperty("value").GetString() == "SC3");
             Assert.Equal(3, form.GetProperty("listNotifAdv").GetArrayLength());
-            JsonElement actions = await Post(client, "api/NotificationSetUp/GetAction", new { TenantCode = "T1", CurrentUser = "admin", ModuleId = "1" });
+            JsonElement actions = await Api.PostOrDefault(client, "api/NotificationSetUp/GetAction", new { TenantCode = "T1", CurrentUser = "admin", ModuleId = "1" });
             Assert.Contains(actions.GetProperty("actions").EnumerateArray(), a => a.GetProperty("text").GetString() == "Allocation");
 
             var rule = new
@@ -36,35 +36,35 @@ namespace eService.Tests
                     new { SendToId = 3, Email = "Immediate", SMS = "", SMSTime = "", IsEnable = false }
                 }
             };
-            JsonElement saved = await Post(client, "api/NotificationSetUp/Save", new { NotificationSetUp = JsonSerializer.Serialize(rule) });
+            JsonElement saved = await Api.PostOrDefault(client, "api/NotificationSetUp/Save", new { NotificationSetUp = JsonSerializer.Serialize(rule) });
             int id = saved.GetProperty("notifSetUpId").GetInt32();
             Assert.False(saved.GetProperty("chkDuplicateRecord").GetBoolean());
             // The same company, centre, module and action again: refused, nothing stored.
-            JsonElement again = await Post(client, "api/NotificationSetUp/Save", new { NotificationSetUp = JsonSerializer.Serialize(rule) });
+            JsonElement again = await Api.PostOrDefault(client, "api/NotificationSetUp/Save", new { NotificationSetUp = JsonSerializer.Serialize(rule) });
             Assert.True(again.GetProperty("chkDuplicateRecord").GetBoolean());
 
-            JsonElement list = await Post(client, "api/NotificationSetUp/GetNotifList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "SC3" });
+            JsonElement list = await Api.PostOrDefault(client, "api/NotificationSetUp/GetNotifList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "SC3" });
             JsonElement listed = Assert.Single(list.EnumerateArray(), n => n.GetProperty("moduleId").GetInt32() == 2);
             Assert.Equal("Allocation", listed.GetProperty("actionName").GetString());
 
-            JsonElement edited = await Post(client, "api/NotificationSetUp/Edit", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString() });
+            JsonElement edited = await Api.PostOrDefault(client, "api/NotificationSetUp/Edit", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString() });
             JsonElement employee = edited.GetProperty("listNotifAdv").EnumerateArray().Single(a => a.GetProperty("sendToId").GetInt32() == 2);
             Assert.True(employee.GetProperty("isEnable").GetBoolean());
             Assert.Equal("01:30", employee.GetProperty("smsTime").GetString());
             Assert.False(edited.GetProperty("listNotifAdv").EnumerateArray().Single(a => a.GetProperty("sendToId").GetInt32() == 3).GetProperty("isEnable").GetBoolean());
 
             var changed = new { rule.TenantCode, rule.CreatedBy, ModifiedBy = "admin", NotifSetUpId = id, rule.Company, rule.ServiceCenter, rule.ModuleId, rule.ActionId, EmailGenTo = "new@eservice.local", rule.IsDefault, ListNotifAdv = new[] { new { SendToId = 1, Email = "Immediate", SMS = "", SMSTime = "", IsEnable = true } } };
-            await Post(client, "api/NotificationSetUp/Update", new { NotificationSetUp = JsonSerializer.Serialize(changed) });
+            await Api.PostOrDefault(client, "api/NotificationSetUp/Update", new { NotificationSetUp = JsonSerializer.Serialize(changed) });
             Assert.Equal("new@eservice.local", Api.Scalar("eservice_t1", "SELECT EmailGenTo FROM TrnNotifSetup WHERE NotifSetupId = @Id", ("@Id", id)));
             Assert.Equal("1", Convert.ToString(Api.Scalar("eservice_t1", "SELECT GROUP_CONCAT(SendToId) FROM TrnNotifSetupAdvanced WHERE NotifSetupId = @Id", ("@Id", id))));
 
-            await Post(client, "api/NotificationSetUp/CopyNotification", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString(), Company = "200", ServiceCenter = "all" });
+            await Api.PostOrDefault(client, "api/NotificationSetUp/CopyNotification", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString(), Company = "200", ServiceCenter = "all" });
             object copy = Api.Scalar("eservice_t1", "SELECT NotifSetupId FROM TrnNotifSetup WHERE Company = '200' AND ServiceCenter = 'all' AND ModuleId = 2 AND IsDelete = 0");
             Assert.Equal(1L, Api.Scalar("eservice_t1", "SELECT COUNT(*) FROM TrnNotifSetupAdvanced WHERE NotifSetupId = @Id AND SendToId = 1", ("@Id", copy)));
 
-            await Post(client, "api/NotificationSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString() });
-            await Post(client, "api/NotificationSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = Convert.ToString(copy) });
-            list = await Post(client, "api/NotificationSetUp/GetNotifList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "200" });
+            await Api.PostOrDefault(client, "api/NotificationSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = id.ToString() });
+            await Api.PostOrDefault(client, "api/NotificationSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", NotifSetUpId = Convert.ToString(copy) });
+            list = await Api.PostOrDefault(client, "api/NotificationSetUp/GetNotifList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "200" });
             Assert.DoesNotContain(list.EnumerateArray(), n => n.GetProperty("moduleId").GetInt32() == 2);
         }
 
@@ -74,12 +74,12 @@ namespace eService.Tests
             Api.Scalar("eservice_t1", "UPDATE TrnNotifTemplateSetup SET IsDelete = 1 WHERE Company = '200' AND ModuleId = 2");
             HttpClient client = await api.SignedIn();
 
-            JsonElement form = await Post(client, "api/TemplateSetUp/Add", new { TenantCode = "T1", CurrentUser = "admin", Company = "200" });
+            JsonElement form = await Api.PostOrDefault(client, "api/TemplateSetUp/Add", new { TenantCode = "T1", CurrentUser = "admin", Company = "200" });
             Assert.Contains(form.GetProperty("languages").EnumerateArray(), l => l.GetProperty("value").GetString() == "de-DE");
             Assert.Equal(new[] { "android", "ios" }, form.GetProperty("deviceTypes").EnumerateArray().Select(d => d.GetProperty("text").GetString()));
-            JsonElement actions = await Post(client, "api/TemplateSetUp/GetAction", new { TenantCode = "T1", CurrentUser = "admin", ModuleId = "1" });
+            JsonElement actions = await Api.PostOrDefault(client, "api/TemplateSetUp/GetAction", new { TenantCode = "T1", CurrentUser = "admin", ModuleId = "1" });
             Assert.Contains(actions.GetProperty("actions").EnumerateArray(), a => a.GetProperty("value").GetString() == "2");
-            JsonElement attributes = await Post(client, "api/TemplateSetUp/GetTemplateAttributes", new { TenantCode = "T1", CurrentUser = "admin", ActionId = "1", Type = "email", IsSummarized = "false" });
+            JsonElement attributes = await Api.PostOrDefault(client, "api/TemplateSetUp/GetTemplateAttributes", new { TenantCode = "T1", CurrentUser = "admin", ActionId = "1", Type = "email", IsSummarized = "false" });
             Assert.Contains(attributes.GetProperty("tempAttrib").EnumerateArray(), a => a.GetProperty("attributeValue").GetString() == "<%StartTime%>");
 
             var template = new
@@ -87,22 +87,22 @@ namespace eService.Tests
                 TemplateSetUpId = 0, TenantCode = "T1", CurrentUser = "admin", Company = "200", ServiceCenter = "SC3", ModuleId = 2, ActionId = 1, Type = "push", DeviceId = 2,
                 LanguageCode = "de-DE", SendToId = 2, Subject = "Zuweisung", AndroidTemplate = (string)null, IOSTemplate = "{\"notification\":{\"body\":\"Auftrag <%SO%>\"}}"
             };
-            JsonElement saved = await Post(client, "api/TemplateSetUp/Save", new { TemplateSetUp = JsonSerializer.Serialize(template) });
+            JsonElement saved = await Api.PostOrDefault(client, "api/TemplateSetUp/Save", new { TemplateSetUp = JsonSerializer.Serialize(template) });
             int id = saved.GetProperty("templateSetUpId").GetInt32();
             // The same keys again: refused, nothing stored.
-            Assert.True((await Post(client, "api/TemplateSetUp/Save", new { TemplateSetUp = JsonSerializer.Serialize(template) })).GetProperty("chkDuplicateRecord").GetBoolean());
+            Assert.True((await Api.PostOrDefault(client, "api/TemplateSetUp/Save", new { TemplateSetUp = JsonSerializer.Serialize(template) })).GetProperty("chkDuplicateRecord").GetBoolean());
 
-            JsonElement list = await Post(client, "api/TemplateSetUp/GetTemplatesList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "Zuweisung" });
+            JsonElement list = await Api.PostOrDefault(client, "api/TemplateSetUp/GetTemplatesList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "Zuweisung" });
             Assert.Equal("ios", Assert.Single(list.EnumerateArray(), t => t.GetProperty("templateSetUpId").GetInt32() == id).GetProperty("deviceText").GetString());
-            JsonElement edited = await Post(client, "api/TemplateSetUp/Edit", new { TenantCode = "T1", CurrentUser = "admin", TemplateSetUpId = id.ToString() });
+            JsonElement edited = await Api.PostOrDefault(client, "api/TemplateSetUp/Edit", new { TenantCode = "T1", CurrentUser = "admin", TemplateSetUpId = id.ToString() });
             Assert.Equal(template.IOSTemplate, edited.GetProperty("iosTemplate").GetString());
 
             var changed = new { template.TenantCode, template.CurrentUser, TemplateSetUpId = id, template.Company, template.ServiceCenter, template.ModuleId, template.ActionId, Type = "sms", DeviceId = 0, template.LanguageCode, template.SendToId, Subject = "Zuweisung", TemplateBody = "Auftrag <%ServiceOrderNumber%>" };
-            await Post(client, "api/TemplateSetUp/Update", new { TemplateSetUp = JsonSerializer.Serialize(changed) });
+            await Api.PostOrDefault(client, "api/TemplateSetUp/Update", new { TemplateSetUp = JsonSerializer.Serialize(changed) });
             Assert.Equal("Auftrag <%ServiceOrderNumber%>", Api.Scalar("eservice_t1", "SELECT Body FROM TrnNotifTemplateSetup WHERE TemplateSetupId = @Id AND Type = 'sms'", ("@Id", id)));
 
-            await Post(client, "api/TemplateSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", TemplateSetUpId = id.ToString() });
-            list = await Post(client, "api/TemplateSetUp/GetTemplatesList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "Zuweisung" });
+            await Api.PostOrDefault(client, "api/TemplateSetUp/Delete", new { TenantCode = "T1", CurrentUser = "admin", TemplateSetUpId = id.ToString() });
+            list = await Api.PostOrDefault(client, "api/TemplateSetUp/GetTemplatesList", new { TenantCode = "T1", CurrentUser = "admin", PageIndex = "1", PageSize = "10", SearchCriteria = "Zuweisung" });
             Assert.DoesNotContain(list.EnumerateArray(), t => t.GetProperty("templateSetUpId").GetInt32() == id);
         }
 
@@ -118,15 +118,15 @@ namespace eService.Tests
                 SendTo = "1", Culture = "en-US", link = "http://127.0.0.1/Login/ResetPassword?u=" + user, toAddr = to, ccAddr = cc, callFor
             };
 
-            await Post(client, "api/Notification/SendNotification", Notice("email", user + "@eservice.local", "boss@eservice.local"));
+            await Api.PostOrDefault(client, "api/Notification/SendNotification", Notice("email", user + "@eservice.local", "boss@eservice.local"));
             Assert.Equal("Set your password|boss@eservice.local", Api.Scalar("eservice_erp", "SELECT CONCAT(Subject, '|', NotificationCC) FROM EToolsNotification WHERE NotificationTO = @To AND Body LIKE CONCAT('%Dear ', @User, '%')", ("@To", user + "@eservice.local"), ("@User", user)));
 
-            await Post(client, "api/Notification/SendNotification", Notice("sms", "+4917010001", "+4917010002"));
+            await Api.PostOrDefault(client, "api/Notification/SendNotification", Notice("sms", "+4917010001", "+4917010002"));
             JsonElement sms = Assert.Single(Api.ExternalRequestsSince(since), r => r.GetProperty("path").GetString() == "/sms" && r.GetProperty("body").GetString().Contains(user));
             Assert.Equal(new[] { "+4917010001", "+4917010002" }, JsonSerializer.Deserialize<JsonElement>(sms.GetProperty("body").GetString()).GetProperty("to").EnumerateArray().Select(n => n.GetString()));
 
             // The channel must be written in lower case: "Email" sends nothing.
-            await Post(client, "api/Notification/SendNotification", Notice("Email", "other" + user + "@eservice.local", ""));
+            await Api.PostOrDefault(client, "api/Notification/SendNotification", Notice("Email", "other" + user + "@eservice.local", ""));
             Assert.Equal(0L, Api.Scalar("eservice_erp", "SELECT COUNT(*) FROM EToolsNotification WHERE NotificationTO = @To", ("@To", "other" + user + "@eservice.local")));
         }
 
@@ -138,7 +138,7 @@ namespace eService.Tests
             string number = "+49170" + Random.Shared.Next(1000000, 9999999);
 
             // A doubled separator and a trailing blank leave empty pieces, which are not sent.
-            JsonElement reply = await Post(client, "api/Notification/TestSMSNotification", new { TenantCode = "T1", CurrentUser = "admin", ContactNumber = number + ";;+4917000000 ", Company = "100", ServCntr = "SC1", Culture = "en-US" });
+            JsonElement reply = await Api.PostOrDefault(client, "api/Notification/TestSMSNotification", new { TenantCode = "T1", CurrentUser = "admin", ContactNumber = number + ";;+4917000000 ", Company = "100", ServCntr = "SC1", Culture = "en-US" });
             Assert.Equal("Sent", reply.GetProperty(number).GetString());
             Assert.Equal("true", reply.GetProperty("SendSMS").GetString());
             JsonElement sms = Assert.Single(Api.ExternalRequestsSince(since), r => r.GetProperty("path").GetString() == "/sms" && r.GetProperty("body").GetString().Contains(number));
@@ -156,31 +156,31 @@ namespace eService.Tests
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             object Push(string deviceType, string useFCM, string culture) => new { TenantCode = "T1", CurrentUser = "admin", Empid = employee, Company = "100", DeviceToken = "token-" + employee, DeviceType = deviceType, UseFCM = useFCM, ServCntr = "SC1", Culture = culture };
 
-            JsonElement device = await Post(client, "api/Notification/GetDeviceToken", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee });
+            JsonElement device = await Api.PostOrDefault(client, "api/Notification/GetDeviceToken", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee });
             Assert.Equal("android", device.GetProperty("deviceType").GetString());
-            JsonElement types = await Post(client, "api/Notification/GetDeviceType", new { TenantCode = "T1", CurrentUser = "admin" });
+            JsonElement types = await Api.PostOrDefault(client, "api/Notification/GetDeviceType", new { TenantCode = "T1", CurrentUser = "admin" });
             Assert.Equal("ios", types[1].GetProperty("text").GetString());
-            Assert.Equal("false", (await Post(client, "api/Notification/GetUseFCMValue", new { TenantCode = "T1", CurrentUser = "admin" })).GetString());
+            Assert.Equal("false", (await Api.PostOrDefault(client, "api/Notification/GetUseFCMValue", new { TenantCode = "T1", CurrentUser = "admin" })).GetString());
 
-            JsonElement android = await Post(client, "api/Notification/TestPushNotification", Push("android", "", "en-US"));
+            JsonElement android = await Api.PostOrDefault(client, "api/Notification/TestPushNotification", Push("android", "", "en-US"));
             Assert.Equal("true", android.GetProperty("SendPushNotif").GetString());
             JsonElement fcm = Assert.Single(Api.ExternalRequestsSince(since), r => r.GetProperty("path").GetString() == "/fcm/send" && r.GetProperty("body").GetString().Contains("token-" + employee));
             Assert.Equal("key=stand-in-android-key", fcm.GetProperty("headers").GetProperty("Authorization").GetString());
 
-            JsonElement ios = await Post(client, "api/Notification/TestPushNotification", Push("ios", "false", "en-US"));
+            JsonElement ios = await Api.PostOrDefault(client, "api/Notification/TestPushNotification", Push("ios", "false", "en-US"));
             Assert.Equal("true", ios.GetProperty("SendPushNotif").GetString());
             JsonElement apns = await Eventually(() => Api.ExternalRequestsSince(since).Cast<JsonElement?>().FirstOrDefault(r => r.Value.GetProperty("path").GetString() == "/3/device/token-" + employee));
             Assert.Contains("\"alert\":\"Test notification of", apns.GetProperty("body").GetString());
             Assert.Equal("com.eservice.technician", apns.GetProperty("headers").GetProperty("apns-topic").GetString());
 
-            JsonElement iosFcm = await Post(client, "api/Notification/TestPushNotification", Push("ios", "true", "en-US"));
+            JsonElement iosFcm = await Api.PostOrDefault(client, "api/Notification/TestPushNotification", Push("ios", "true", "en-US"));
             Assert.Equal("Success: True, Status: OK, StatusDescription: OK", iosFcm.GetProperty("ResponseDetails").GetString());
-            Assert.Equal("Success: True, Status: OK, StatusDescription: OK", (await Post(client, "api/Notification/GetResponseDetails", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee })).GetString());
+            Assert.Equal("Success: True, Status: OK, StatusDescription: OK", (await Api.PostOrDefault(client, "api/Notification/GetResponseDetails", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee })).GetString());
 
             // No template in that culture: nothing is sent, and the failure is the last response.
-            JsonElement failed = await Post(client, "api/Notification/TestPushNotification", Push("android", "", "fr-FR"));
+            JsonElement failed = await Api.PostOrDefault(client, "api/Notification/TestPushNotification", Push("android", "", "fr-FR"));
             Assert.Equal("false", failed.GetProperty("SendPushNotif").GetString());
-            Assert.Contains("Please verify push notification setup.", (await Post(client, "api/Notification/GetResponseDetails", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee })).GetString());
+            Assert.Contains("Please verify push notification setup.", (await Api.PostOrDefault(client, "api/Notification/GetResponseDetails", new { TenantCode = "T1", CurrentUser = "admin", Company = "100", EmpCode = employee })).GetString());
         }
 
         [Fact]
@@ -192,17 +192,17 @@ namespace eService.Tests
             int second = Pending(employee, order, 2);
             var list = new { TenantCode = "T1", UserName = "admin", Company = "100", SearchText = order, PageSize = "10", PageIndex = "1", ServiceCenterList = "'SC1'", UserTimeZone = "UTC" };
 
-            JsonElement pending = await Post(client, "api/PendingNotification/GetAllPendingNotifications", list);
+            JsonElement pending = await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list);
             Assert.Equal(new[] { second, first }, pending.EnumerateArray().Select(p => p.GetProperty("assignmentLogId").GetInt32()));
             Assert.Equal("Tech " + employee, pending[0].GetProperty("employeeName").GetString());
 
-            Assert.Equal(1, (await Post(client, "api/PendingNotification/SendPendingNotifications", SendRequest(employee, order, 1, first))).GetInt32());
+            Assert.Equal(1, (await Api.PostOrDefault(client, "api/PendingNotification/SendPendingNotifications", SendRequest(employee, order, 1, first))).GetInt32());
             Assert.NotNull(Api.Scalar("eservice_t1", "SELECT NotifyDate FROM TrnAssignmentLog WHERE AssignmentLogId = @Id", ("@Id", first)));
 
             // The ids come quoted from the page; an id that is not in the log is passed over.
-            await Post(client, "api/PendingNotification/DeletePendingNotifications", new { TenantCode = "T1", UserName = "admin", selectedNotifList = $"'{second}',999999999" });
+            await Api.PostOrDefault(client, "api/PendingNotification/DeletePendingNotifications", new { TenantCode = "T1", UserName = "admin", selectedNotifList = $"'{second}',999999999" });
             Assert.Equal(true, Api.Scalar("eservice_t1", "SELECT NotifIsDelete FROM TrnAssignmentLog WHERE AssignmentLogId = @Id", ("@Id", second)));
-            Assert.Empty((await Post(client, "api/PendingNotification/GetAllPendingNotifications", list)).EnumerateArray());
+            Assert.Empty((await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list)).EnumerateArray());
         }
 
         [Fact]
@@ -213,7 +213,7 @@ namespace eService.Tests
             int id = Pending(employee, order, 1);
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
 
-            await Post(client, "api/PendingNotification/SendPendingNotifications", SendRequest(employee, order, 1, id));
+            await Api.PostOrDefault(client, "api/PendingNotification/SendPendingNotifications", SendRequest(employee, order, 1, id));
 
             string Mail(string to, string about) => Convert.ToString(Api.Scalar("eservice_erp", "SELECT CONCAT(Subject, '|', Body) FROM EToolsNotification WHERE NotificationTO = @To AND Subject LIKE CONCAT('%', @Order, '%')", ("@To", to), ("@Order", about)));
             string employeeMail = await Eventually(() => Mail(employee + "@eservice.local", order) is { Length: > 0 } m ? m : null);
@@ -231,7 +231,7 @@ namespace eService.Tests
             // An employee without a mail address gets his SMS but no mail.
             (string noMail, string otherOrder) = NewAssignment(withMail: false);
             int other = Pending(noMail, otherOrder, 1);
-            await Post(client, "api/PendingNotification/SendPendingNotifications", SendRequest(noMail, otherOrder, 1, other));
+            await Api.PostOrDefault(client, "api/PendingNotification/SendPendingNotifications", SendRequest(noMail, otherOrder, 1, other));
             await Eventually(() => Api.ExternalRequestsSince(since).Cast<JsonElement?>().FirstOrDefault(r => r.Value.GetProperty("body").GetString().Contains($"Dear Tech {noMail}")));
             Assert.Contains("Dear ACME", await Eventually(() => Mail("customer@acme.local", otherOrder) is { Length: > 0 } m ? m : null));
             Assert.Equal(0L, Api.Scalar("eservice_erp", "SELECT COUNT(*) FROM EToolsNotification WHERE Subject LIKE CONCAT('%', @Order, '%is assigned to you')", ("@Order", otherOrder)));
@@ -267,15 +267,6 @@ namespace eService.Tests
             SDate = new DateTime(2030, 12, 20, 8, 0, 0), EDate = new DateTime(2030, 12, 20, 10, 0, 0), ServiceOrder = order, SegmentNo = 1, Employee = employee,
             Action = "Alloc", LineNo = lineNo, AssignmentId = assignmentId, ParentId = 0, UserCulture = "en-US"
         };
-
-        /// <summary>Posts as the signed-in admin; the reply, or default when the action returns nothing.</summary>
-        private static async Task<JsonElement> Post(HttpClient client, string path, object body)
-        {
-            HttpResponseMessage response = await client.PostAsJsonAsync(path, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            string text = await response.Content.ReadAsStringAsync();
-            return text.Length == 0 ? default : JsonSerializer.Deserialize<JsonElement>(text);
-        }
 
         /// <summary>Notices go out in the background: waits up to ten seconds for one.</summary>
         private static async Task<T> Eventually<T>(Func<T> find)

@@ -50,10 +50,5 @@ namespace eService.Tests
             Assert.Equal($"{erp.Unit} M1 Hydraulic pump Main store 2 15.50 03/05/2026",
                 $"{line.GetProperty("unitNo")} {line.GetProperty("model")} {line.GetProperty("partDesc")} {line.GetProperty("whDesc")} {line.GetProperty("estQty")} {line.GetProperty("coreCharge")} {line.GetProperty("plannedReceiptDate")}");
         }
-
-        private sealed class Cleanup(Action action) : IDisposable
-        {
-            public void Dispose() => action();
-        }
     }
 }

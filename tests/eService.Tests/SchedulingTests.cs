@@ -12,12 +12,7 @@ namespace eService.Tests
         private readonly Api api;
         public SchedulingTests(Api api) => this.api = api;
 
-        private async Task<JsonElement> Post(string action, object body)
-        {
-            HttpResponseMessage response = await (await api.SignedIn()).PostAsJsonAsync("api/Scheduling/" + action, body, Api.AsWritten);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadFromJsonAsync<JsonElement>();
-        }
+        private async Task<JsonElement> Post(string action, object body) => await Api.Post(await api.SignedIn(), "api/Scheduling/" + action, body);
 
         private static string Segments(JsonElement rows) =>
             string.Join(" ", rows.EnumerateArray().Select(r => r.GetProperty("soNo").GetString() + "-" + r.GetProperty("sosNo").GetString()));

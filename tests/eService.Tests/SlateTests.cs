@@ -15,24 +15,12 @@ namespace eService.Tests
         private readonly WebSite site;
         public SlateTests(WebSite site) => this.site = site;
 
-        private static Task<HttpResponseMessage> Post(HttpClient browser, string path, Dictionary<string, string> form) =>
-            browser.PostAsync(path, new FormUrlEncodedContent(form));
-
-        private async Task<HttpClient> SignedIn()
-        {
-            HttpClient browser = site.Browser();
-            HttpResponseMessage signIn = await Post(browser, "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "Admin@123", ["txtCustCode"] = "T1" });
-            Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
-            return browser;
-        }
-
         /// <summary>The ERP rows' centre as one of admin's in company 100, for the life of the rows.</summary>
         private sealed class AdminCentre : IDisposable
         {
             public readonly ErpRows Erp = new ErpRows();
 
-            public AdminCentre() => Api.Scalar("eservice_t1", @"INSERT INTO MstCompanyAndServiceCenterDetail (UserId, Company, ServiceCenter, DefaultCompany, DefaultServiceCenter, IsDelete, CreatedBy, CreatedOn)
-                VALUES (1, '100', @C, '100', 'SC1', 0, 'test', UTC_TIMESTAMP())", ("@C", Erp.Centre));
+            public AdminCentre() => WebSite.AddAdminCentre(Erp.Centre);
 
             public void Dispose()
             {
@@ -46,7 +34,7 @@ namespace eService.Tests
         {
             using AdminCentre centre = new AdminCentre();
             ErpRows erp = centre.Erp;
-            HttpClient browser = await SignedIn();
+            HttpClient browser = await site.SignedIn();
 
             string page = await browser.GetStringAsync("/SchedulingSlate/Index");
             Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Skill}\" /> {erp.Skill} - Hydraulics", page);
@@ -55,12 +43,12 @@ namespace eService.Tests
             Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Foreman}\" /> Fred Foreman ({erp.Foreman})", page);
             Assert.Matches("id=\"btnRibbonSort\" data-sort=\"EmployeeName ASC\"", page);
 
-            HttpResponseMessage applied = await Post(browser, "/SchedulingSlate/ApplyTechFilter", new() { ["TechSkills"] = $"'{erp.Skill}'", ["TechSortData"] = "EmployeeCode DESC" });
+            HttpResponseMessage applied = await WebSite.Post(browser, "/SchedulingSlate/ApplyTechFilter", new() { ["TechSkills"] = $"'{erp.Skill}'", ["TechSortData"] = "EmployeeCode DESC" });
             string ribbon = Regex.Replace(await applied.Content.ReadAsStringAsync(), @"\s+", " ");
             Assert.Contains("Employee code <i class=\"fa fa-sort-amount-desc\"></i> Descending", ribbon);
             Assert.Contains($"Skills: {erp.Skill}", ribbon);
 
-            JsonElement technicians = JsonDocument.Parse(await (await Post(browser, "/SchedulingSlate/GetTechnicians", new())).Content.ReadAsStringAsync()).RootElement;
+            JsonElement technicians = JsonDocument.Parse(await (await WebSite.Post(browser, "/SchedulingSlate/GetTechnicians", new())).Content.ReadAsStringAsync()).RootElement;
             Assert.Equal(new[] { erp.Tech }, technicians.EnumerateArray().Select(t => t.GetProperty("id").GetString()).Where(id => id.StartsWith(erp.Centre)));
             // The panel shows the applied filter again.
             Assert.Contains($"<input type=\"checkbox\" value=\"{erp.Skill}\" checked=\"checked\" />", await browser.GetStringAsync("/SchedulingSlate/Index"));
@@ -72,16 +60,16 @@ namespace eService.Tests
             using AdminCentre centre = new AdminCentre();
             ErpRows erp = centre.Erp;
             erp.Exec("INSERT INTO LaborTimeRecord (Company, ServCntr, Technician, Task, StartTime, EndTime) VALUES ('100', @C, CONCAT(@C, 'E1'), 'work', '2026-03-02 08:00', '2026-03-02 10:00')");
-            HttpClient browser = await SignedIn();
+            HttpClient browser = await site.SignedIn();
 
-            HttpResponseMessage timesheet = await Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = $"Tom Tech ({erp.Tech})", ["fromDate"] = "03/02/2026", ["toDate"] = "03/08/2026" });
+            HttpResponseMessage timesheet = await WebSite.Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = $"Tom Tech ({erp.Tech})", ["fromDate"] = "03/02/2026", ["toDate"] = "03/08/2026" });
             string html = await timesheet.Content.ReadAsStringAsync();
             // One day clocked 07:00-15:30; the work booked within it is not added to the total.
             Assert.Contains($"tech_dp.AddDayPilotResources('{erp.Tech}', 'Tom Tech', '1', '/images/technician_icon.svg', '8:30'", html);
             Assert.Contains($"tech_dp.AddTimeSheetEvent('{erp.Tech}', new DayPilot.Date(\"2026-03-02T00:00:00\"), new DayPilot.Date(\"2026-03-02T00:00:00\"), '08:30'", html);
             Assert.Contains("dpTimesheet.days = 7;", html);
 
-            string empty = await (await Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = "" })).Content.ReadAsStringAsync();
+            string empty = await (await WebSite.Post(browser, "/SchedulingSlate/LoadTimesheet", new() { ["technician"] = "" })).Content.ReadAsStringAsync();
             Assert.Contains("No record found.", empty);
             Assert.DoesNotContain("tech_dp.AddTimeSheetEvent", empty);
         }
@@ -89,14 +77,14 @@ namespace eService.Tests
         [Fact]
         public async Task TheCustomisedColumnsAreKeptAndResetToTheDefault()
         {
-            HttpClient browser = await SignedIn();
+            HttpClient browser = await site.SignedIn();
             int Id(string name) => Convert.ToInt32(Api.Scalar("eservice_t1", "SELECT ColumnId FROM MstColumnMaster WHERE ColumnName = @N AND Type = 'eSlate'", ("@N", name)));
             static string List(string html, string id) => string.Join(",", Regex.Matches(Regex.Match(html, $"<ul id=\"{id}\">(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value, "id=\"(\\d+)\"").Select(m => m.Groups[1].Value));
-            async Task<string> Dialog(string reset) => await (await Post(browser, "/SchedulingSlate/LoadCustomizeGrid", new() { ["resetToDefault"] = reset })).Content.ReadAsStringAsync();
+            async Task<string> Dialog(string reset) => await (await WebSite.Post(browser, "/SchedulingSlate/LoadCustomizeGrid", new() { ["resetToDefault"] = reset })).Content.ReadAsStringAsync();
             string priority = Id("Priority").ToString(), status = Id("SegmentStatus").ToString(), order = Id("ServiceOrder").ToString(), customer = Id("Customer").ToString();
             try
             {
-                HttpResponseMessage saved = await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new()
+                HttpResponseMessage saved = await WebSite.Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new()
                 {
                     ["lstSegmentShow"] = $"{order},{priority},{status}", ["lstSegmentHidden"] = customer, ["resetToDefault"] = ""
                 });
@@ -106,25 +94,25 @@ namespace eService.Tests
                 Assert.StartsWith(customer, List(arranged, "lstSegmentHidden"));
 
                 Assert.Equal($"{order},{customer},{status}", List(await Dialog("true"), "lstSegmentShow"));
-                await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
+                await WebSite.Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
                 Assert.Equal($"{order},{customer},{status}", List(await Dialog(""), "lstSegmentShow"));
             }
             finally
             {
-                await Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
+                await WebSite.Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
             }
         }
 
         [Fact]
         public async Task TheExecutingCentreInformationTellsWhichSegmentsWentToTheTechnician()
         {
-            HttpClient browser = await SignedIn();
+            HttpClient browser = await site.SignedIn();
             string request = JsonSerializer.Serialize(new
             {
                 EmpCode = "E1", ServCntr = "SC1", ServCntrDesc = "North centre", CallFrom = "",
                 InsertSOSReqLst = new[] { new { SONo = "SO1", SOSNo = 1, ExeServCntr = "SC2", ExeServCntrDesc = "South centre" }, new { SONo = "SO1", SOSNo = 2, ExeServCntr = "", ExeServCntrDesc = "" } }
             });
-            string html = Regex.Replace(await (await Post(browser, "/SchedulingSlate/GetExecutingSCInfo", new() { ["insertSOSReqList"] = request })).Content.ReadAsStringAsync(), @"\s+", " ");
+            string html = Regex.Replace(await (await WebSite.Post(browser, "/SchedulingSlate/GetExecutingSCInfo", new() { ["insertSOSReqList"] = request })).Content.ReadAsStringAsync(), @"\s+", " ");
             Assert.Matches("<td> SO1 - 2 </td> <td> </td> <td>E1</td> <td>North centre \\(SC1\\)</td> <td>Yes</td>", html);
             Assert.Matches("<td> SO1 - 1 </td> <td>South centre \\(SC2\\)</td> <td>E1</td> <td>North centre \\(SC1\\)</td> <td>No</td>", html);
         }

@@ -61,7 +61,7 @@ namespace eService.Tests
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             var otpUser = new { TenantCode = "T1", CurrentUser = "otpadmin", UserName = "otpadmin", Email = "otpadmin@eservice.local" };
             Assert.True((await api.Post("api/User/GenerateOTP", otpUser)).GetBoolean());
-            string otp = await Eventually(() => Api.MailsSince(since).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != ""));
+            string otp = await Api.Eventually(() => Api.MailsSince(since).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != ""));
 
             var login = new { UserName = "otpadmin", Password = "", Email = "otpadmin@eservice.local", OTP = otp, TenantCode = "T1" };
             Assert.Equal("otpadmin", (await api.Post("api/User/ValidateUser", login)).GetProperty("userName").GetString());
@@ -73,7 +73,7 @@ namespace eService.Tests
         {
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             await api.Post("api/User/SendUserMail", new { TenantCode = "T1", UserId = "1", UserName = "admin", ToMail = "admin@eservice.local", Link = "http://127.0.0.1/Login/ResetPassword" });
-            Assert.NotNull(await Eventually(() => Api.MailsSince(since).FirstOrDefault(mail => mail.Contains("Set your password") && mail.Contains("ResetPassword?userId="))));
+            Assert.NotNull(await Api.Eventually(() => Api.MailsSince(since).FirstOrDefault(mail => mail.Contains("Set your password") && mail.Contains("ResetPassword?userId="))));
 
             try
             {
@@ -84,18 +84,6 @@ namespace eService.Tests
             {
                 await api.Post("api/User/UpdateNewPassword", new { TenantCode = "T1", UserId = "1", NewPassword = "Admin@123" });
             }
-        }
-
-        /// <summary>Mail is sent in the background: waits up to ten seconds for it.</summary>
-        private static async Task<string> Eventually(Func<string> find)
-        {
-            for (int attempt = 0; attempt < 50; attempt++)
-            {
-                string found = find();
-                if (found != null) return found;
-                await Task.Delay(200);
-            }
-            return null;
         }
     }
 }

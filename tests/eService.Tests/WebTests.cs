@@ -26,6 +26,22 @@ namespace eService.Tests
         /// <summary>A browser of its own: it keeps its cookies (the session) and does not follow redirects.</summary>
         public HttpClient Browser() => web.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
+        /// <summary>A browser of its own signed in as the super admin.</summary>
+        public async Task<HttpClient> SignedIn()
+        {
+            HttpClient browser = Browser();
+            HttpResponseMessage signIn = await Post(browser, "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "Admin@123", ["txtCustCode"] = "T1" });
+            Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
+            return browser;
+        }
+
+        public static Task<HttpResponseMessage> Post(HttpClient browser, string path, Dictionary<string, string> form) =>
+            browser.PostAsync(path, new FormUrlEncodedContent(form));
+
+        /// <summary>Makes the centre one of admin's in company 100 (admin's defaults stay company 100, centre SC1).</summary>
+        public static void AddAdminCentre(string centre) =>
+            Api.Scalar("eservice_t1", "INSERT INTO MstCompanyAndServiceCenterDetail (UserId, Company, ServiceCenter, DefaultCompany, DefaultServiceCenter, IsDelete, CreatedBy, CreatedOn) VALUES (1, '100', @SC, '100', 'SC1', 0, 'test', UTC_TIMESTAMP())", ("@SC", centre));
+
         public void Dispose()
         {
             web.Dispose();
@@ -38,9 +54,6 @@ namespace eService.Tests
     {
         private readonly WebSite site;
         public WebTests(WebSite site) => this.site = site;
-
-        private static Task<HttpResponseMessage> Post(HttpClient browser, string path, Dictionary<string, string> form) =>
-            browser.PostAsync(path, new FormUrlEncodedContent(form));
 
         [Fact]
         public async Task TheLoginPageOffersTheOtpBoxOfItsTenant()
@@ -56,7 +69,7 @@ namespace eService.Tests
         {
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             HttpClient browser = site.Browser();
-            HttpResponseMessage signIn = await Post(browser, "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "Admin@123", ["txtCustCode"] = "T1" });
+            HttpResponseMessage signIn = await WebSite.Post(browser, "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "Admin@123", ["txtCustCode"] = "T1" });
             Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
             Assert.Equal("/SchedulingSlate/Index", signIn.Headers.Location.ToString());
 
@@ -67,7 +80,7 @@ namespace eService.Tests
         [Fact]
         public async Task AWrongPasswordShowsItsMessage()
         {
-            HttpResponseMessage signIn = await Post(site.Browser(), "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "wrong", ["txtCustCode"] = "T1" });
+            HttpResponseMessage signIn = await WebSite.Post(site.Browser(), "/Login/Login", new() { ["UserName"] = "admin", ["Password"] = "wrong", ["txtCustCode"] = "T1" });
             Assert.Equal(HttpStatusCode.OK, signIn.StatusCode);
             Assert.Contains("The user name or the password is not valid.", await signIn.Content.ReadAsStringAsync());
         }
@@ -77,7 +90,7 @@ namespace eService.Tests
         {
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             HttpClient browser = site.Browser();
-            HttpResponseMessage generate = await Post(browser, "/Login/GenerateOTP", new() { ["userName"] = "otpadmin", ["email"] = "otpadmin@eservice.local", ["txtCustCode"] = "T1" });
+            HttpResponseMessage generate = await WebSite.Post(browser, "/Login/GenerateOTP", new() { ["userName"] = "otpadmin", ["email"] = "otpadmin@eservice.local", ["txtCustCode"] = "T1" });
             Assert.Equal("true", await generate.Content.ReadAsStringAsync());
             string otp = null;
             for (int attempt = 0; attempt < 50 && otp == null; attempt++, await Task.Delay(200))
@@ -85,7 +98,7 @@ namespace eService.Tests
                 otp = Api.MailsSince(since).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != "");
             }
 
-            HttpResponseMessage signIn = await Post(browser, "/Login/Login", new() { ["userName"] = "otpadmin", ["Email"] = "otpadmin@eservice.local", ["OTP"] = otp, ["txtCustCode"] = "T1" });
+            HttpResponseMessage signIn = await WebSite.Post(browser, "/Login/Login", new() { ["userName"] = "otpadmin", ["Email"] = "otpadmin@eservice.local", ["OTP"] = otp, ["txtCustCode"] = "T1" });
             Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
         }
 
