@@ -1,4 +1,14 @@
 // Functions of every page (app_comm), as the views call them.
+
+// Shows the rows of the selector whose text holds the text searched for, in any case; the
+// searches of app_comm's lists.
+function appCommSearchRows(rows, text) {
+    var search = $.trim(text || '').toLowerCase();
+    $(rows).each(function () {
+        $(this).toggle($(this).text().toLowerCase().indexOf(search) > -1);
+    });
+}
+
 var app_comm = {
     // The page's English title, the name the analytics report the page under.
     pageTitle: '',
@@ -54,25 +64,14 @@ var app_comm = {
         return mozilla;
     },
 
-    // The tooltips of the elements that ask for one (data-toggle="tooltip").
-    ShowTooltip: function () {
-        $('[data-toggle="tooltip"]').tooltip();
-    },
-
     // Shows the rows (.form-check) of the list whose text holds the text searched for, in any case.
     SearchInDivList: function (listId, text) {
-        var search = $.trim(text || '').toLowerCase();
-        $('#' + listId + ' .form-check').each(function () {
-            $(this).toggle($(this).text().toLowerCase().indexOf(search) > -1);
-        });
+        appCommSearchRows('#' + listId + ' .form-check', text);
     },
 
     // Shows the items (li) of the list whose text holds the text searched for, in any case.
     SearchInLiList: function (listId, selectAllId, text) {
-        var search = $.trim(text || '').toLowerCase();
-        $('#' + listId + ' li').each(function () {
-            $(this).toggle($(this).text().toLowerCase().indexOf(search) > -1);
-        });
+        appCommSearchRows('#' + listId + ' li', text);
     },
 
     // The select-all box of the service-centre picker: checks every centre shown (each reported

@@ -21,6 +21,8 @@ namespace eService.Web.Common
         private readonly IHttpContextAccessor _httpContextAccessor;
         private readonly IDistributedCache _distributedCache;
         private readonly IOptions<MyConfiguration> _config;
+        /// <summary>The settings already read during this request, by cache key.</summary>
+        private readonly Dictionary<string, List<ApplicationConfiguration>> appSettings = new Dictionary<string, List<ApplicationConfiguration>>();
 
         public UserCacheManager(IHttpContextAccessor httpContextAccessor, IDistributedCache distributedCache, IOptions<MyConfiguration> config)
         {
@@ -29,12 +31,20 @@ namespace eService.Web.Common
             _config = config;
         }
 
-        /// <summary>The tenant's settings; the API is asked once, then the cache answers.</summary>
+        /// <summary>
+        /// The tenant's settings; the API is asked once, then the cache answers, and a request reads
+        /// them once.
+        /// </summary>
         public List<ApplicationConfiguration> GetAppSettingsFromCache()
         {
             ISession session = _httpContextAccessor.HttpContext.Session;
             string tenantCode = session.GetString("TenantCode") ?? _config.Value.TenantCode;
-            string settings = _distributedCache.GetString("AppSettings" + tenantCode);
+            string cacheKey = "AppSettings" + tenantCode;
+            if (appSettings.TryGetValue(cacheKey, out List<ApplicationConfiguration> known))
+            {
+                return known;
+            }
+            string settings = _distributedCache.GetString(cacheKey);
             if (settings == null)
             {
                 string userDetail = session.GetString("User");
@@ -44,9 +54,22 @@ namespace eService.Web.Common
                     { "CurrentUser", userDetail == null ? string.Empty : JsonConvert.DeserializeObject<User>(userDetail).UserName }
                 };
                 settings = new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AppConfig/GetAppConfig", "", "", "");
-                _distributedCache.SetString("AppSettings" + tenantCode, settings);
+                _distributedCache.SetString(cacheKey, settings);
             }
-            return JsonConvert.DeserializeObject<List<ApplicationConfiguration>>(settings);
+            List<ApplicationConfiguration> parsed = JsonConvert.DeserializeObject<List<ApplicationConfiguration>>(settings);
+            appSettings[cacheKey] = parsed;
+            return parsed;
+        }
+
+        /// <summary>
+        /// Drops the tenant's settings from the distributed cache and from this request's copy, so
+        /// that the next read asks the API again.
+        /// </summary>
+        public void RemoveAppSettings()
+        {
+            string cacheKey = "AppSettings" + (_httpContextAccessor.HttpContext.Session.GetString("TenantCode") ?? _config.Value.TenantCode);
+            _distributedCache.Remove(cacheKey);
+            appSettings.Remove(cacheKey);
         }
 
         /// <summary>
@@ -57,14 +80,14 @@ namespace eService.Web.Common
         public RoleAuthorization GetUserMenuRights(string roleMenuCode)
         {
             ISession session = _httpContextAccessor.HttpContext.Session;
-            User user = JsonConvert.DeserializeObject<User>(session.GetString("User"));
+            User user = session.GetUser();
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", session.GetString("TenantCode") ?? _config.Value.TenantCode },
                 { "CurrentUser", user.UserName },
                 { "UserId", user.UserId.ToString() }
             };
-            List<RoleAuthorization> grants = JsonConvert.DeserializeObject<List<RoleAuthorization>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/RoleAuthorization", "", "", ""))
+            List<RoleAuthorization> grants = new RestClient(_httpContextAccessor).Post<List<RoleAuthorization>>(request, "api/Role/RoleAuthorization")
                 .Where(x => x.RoleMenuCode == roleMenuCode).ToList();
             return new RoleAuthorization
             {
@@ -99,7 +122,7 @@ namespace eService.Web.Common
         /// </summary>
         public List<ServiceCenter> GetUserCompanyServiceCenter(string company, string tenantCode, string userName, string userId, string callFrom)
         {
-            User user = GetSessionUser();
+            User user = _httpContextAccessor.HttpContext.Session.GetUser();
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", user.TenantCode },
@@ -107,7 +130,7 @@ namespace eService.Web.Common
                 { "UserId", user.UserId.ToString() },
                 { "Company", company }
             };
-            return JsonConvert.DeserializeObject<List<ServiceCenter>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/ComServCentr/GetServiceCentersByUser", "", "", ""));
+            return new RestClient(_httpContextAccessor).Post<List<ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser");
         }
 
         /// <summary>
@@ -116,7 +139,7 @@ namespace eService.Web.Common
         /// </summary>
         public List<Shifts> GetServiceCenterShiftTimings(string company, Dictionary<string, string> request)
         {
-            return JsonConvert.DeserializeObject<List<Shifts>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Employee/GetServiceCenterShiftTimings", "", "", ""));
+            return new RestClient(_httpContextAccessor).Post<List<Shifts>>(request, "api/Employee/GetServiceCenterShiftTimings");
         }
 
         /// <summary>
@@ -133,7 +156,7 @@ namespace eService.Web.Common
                 Dictionary<string, string> request = new Dictionary<string, string>
                 {
                     { "TenantCode", tenantCode },
-                    { "CurrentUser", GetSessionUser().UserName },
+                    { "CurrentUser", _httpContextAccessor.HttpContext.Session.GetUser().UserName },
                     { "Company", company },
                     // The API puts the list in quotes itself.
                     { "ServiceCenterList", (scList ?? string.Empty).Trim('\'') },
@@ -169,15 +192,9 @@ namespace eService.Web.Common
                 { "AutoCompFor", "foreman" },
                 { "FetchAll", "true" }
             };
-            List<List<string>> foremen = JsonConvert.DeserializeObject<List<List<string>>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(foremanRequest), "api/Scheduling/GetAutoCompleteDetailsERP", "", "", ""));
+            List<List<string>> foremen = new RestClient(_httpContextAccessor).Post<List<List<string>>>(foremanRequest, "api/Scheduling/GetAutoCompleteDetailsERP");
             // Each entry is the code, "name (code)" and the foreman's service centre.
             return foremen.Select(f => new Technician { ForemanCode = f[0], ForemanName = f[1], ServiceCenterCode = f.Count > 2 ? f[2] : null }).ToList();
-        }
-
-        /// <summary>The signed-in user of the session.</summary>
-        private User GetSessionUser()
-        {
-            return JsonConvert.DeserializeObject<User>(_httpContextAccessor.HttpContext.Session.GetString("User"));
         }
     }
 }

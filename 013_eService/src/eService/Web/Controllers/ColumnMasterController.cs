@@ -5,7 +5,6 @@ using eService.Web.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Caching.Distributed;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -38,7 +37,7 @@ namespace eService.Web.Controllers
         [NonAction]
         public List<ColumnUserCustomize> GetUserColumnCustomize(string tenantCode, string userName, string panelType, string callFrom)
         {
-            User user = JsonConvert.DeserializeObject<User>(_httpContextAccessor.HttpContext.Session.GetString("User"));
+            User user = _httpContextAccessor.HttpContext.Session.GetUser();
             tenantCode = string.IsNullOrEmpty(tenantCode) ? user.TenantCode : tenantCode;
             userName = string.IsNullOrEmpty(userName) ? user.UserName : userName;
             try
@@ -51,7 +50,7 @@ namespace eService.Web.Controllers
                 }
 
                 Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", tenantCode }, { "UserName", userName } };
-                List<ColumnUserCustomize> columns = JsonConvert.DeserializeObject<List<ColumnUserCustomize>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/ColumnMaster/GetUserColumnCustomize", "", "", ""));
+                List<ColumnUserCustomize> columns = new RestClient(_httpContextAccessor).Post<List<ColumnUserCustomize>>(request, "api/ColumnMaster/GetUserColumnCustomize");
 
                 if (logEnabled)
                 {

@@ -39,7 +39,7 @@ namespace eService.Web.Controllers
         [HttpGet]
         public IActionResult Index(string customer_code, string sessionExpired, string q)
         {
-            string tenantCode = string.IsNullOrEmpty(customer_code) ? _config.Value.TenantCode : customer_code;
+            string tenantCode = TenantCodeOrConfigured(customer_code);
             HttpContext.Session.SetString("TenantCode", tenantCode);
             if (sessionExpired == "true")
             {
@@ -56,7 +56,7 @@ namespace eService.Web.Controllers
         [HttpPost]
         public IActionResult Login(Login login)
         {
-            string tenantCode = string.IsNullOrEmpty(login.txtCustCode) ? _config.Value.TenantCode : login.txtCustCode;
+            string tenantCode = TenantCodeOrConfigured(login.txtCustCode);
             HttpContext.Session.SetString("TenantCode", tenantCode);
             login.TenantCode = tenantCode;
             // The OTP box sends no password; the API reads it as "".
@@ -65,7 +65,7 @@ namespace eService.Web.Controllers
             User user = null;
             try
             {
-                user = JsonConvert.DeserializeObject<User>(restClient.MakeRequestPost(JsonConvert.SerializeObject(login), "api/User/ValidateUser", "", "", ""));
+                user = restClient.Post<User>(login, "api/User/ValidateUser");
             }
             catch (HttpRequestException ex) when (ex.StatusCode == HttpStatusCode.Unauthorized)
             {
@@ -103,7 +103,7 @@ namespace eService.Web.Controllers
             string defaultMenuUrl = user.DefaultMenuUrl;
             if (string.IsNullOrEmpty(defaultMenuUrl))
             {
-                List<Menu> menus = JsonConvert.DeserializeObject<List<Menu>>(restClient.MakeRequestGet("api/Menu/getMenus/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(user.UserName)));
+                List<Menu> menus = restClient.Get<List<Menu>>("api/Menu/getMenus/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(user.UserName));
                 defaultMenuUrl = menus.Where(x => x.DefaultPage && !string.IsNullOrEmpty(x.Url)).Select(x => x.Url).FirstOrDefault() ?? string.Empty;
             }
             session.SetString("DefaultMenuUrl", defaultMenuUrl);
@@ -129,7 +129,7 @@ namespace eService.Web.Controllers
         [HttpPost]
         public JsonResult GenerateOTP(string userName, string email, string txtCustCode)
         {
-            string tenantCode = string.IsNullOrEmpty(txtCustCode) ? _config.Value.TenantCode : txtCustCode;
+            string tenantCode = TenantCodeOrConfigured(txtCustCode);
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", tenantCode },
@@ -137,7 +137,13 @@ namespace eService.Web.Controllers
                 { "UserName", userName ?? string.Empty },
                 { "Email", email ?? string.Empty }
             };
-            return Json(JsonConvert.DeserializeObject<bool>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/User/GenerateOTP", "", "", "")));
+            return Json(new RestClient(_httpContextAccessor).Post<bool>(request, "api/User/GenerateOTP"));
+        }
+
+        /// <summary>The tenant of the page's customer code; without one, the configured tenant.</summary>
+        private string TenantCodeOrConfigured(string customerCode)
+        {
+            return string.IsNullOrEmpty(customerCode) ? _config.Value.TenantCode : customerCode;
         }
 
         /// <summary>The login page with the tenant's login settings and those of the OTP box.</summary>
@@ -156,7 +162,7 @@ namespace eService.Web.Controllers
         private List<ApplicationConfiguration> GetLoginSettings(string tenantCode)
         {
             Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", tenantCode }, { "CurrentUser", string.Empty } };
-            return JsonConvert.DeserializeObject<List<ApplicationConfiguration>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AppConfig/GetAppConfigOnLogin", "", "", ""));
+            return new RestClient(_httpContextAccessor).Post<List<ApplicationConfiguration>>(request, "api/AppConfig/GetAppConfigOnLogin");
         }
     }
 }

@@ -40,7 +40,7 @@ namespace eService.Web.Controllers
         [HttpPost]
         public IActionResult ApplyTechFilter(TechFilterAllData techFilter)
         {
-            User user = SessionUser();
+            User user = HttpContext.Session.GetUser();
             HttpContext.Session.SetString("TechFilterSort" + user.UserName + HttpContext.Session.GetString("UserCompany"), JsonConvert.SerializeObject(techFilter));
             return ViewComponent("TechFilterRibbon");
         }
@@ -52,7 +52,7 @@ namespace eService.Web.Controllers
         [HttpPost]
         public IActionResult GetTechnicians(DateTime? fromDate)
         {
-            User user = SessionUser();
+            User user = HttpContext.Session.GetUser();
             string company = HttpContext.Session.GetString("UserCompany");
             string techFilter = HttpContext.Session.GetString("TechFilterSort" + user.UserName + company);
             TechFilterAllData filter = techFilter == null ? new TechFilterAllData { TechSortData = _userCacheManager.GetAppSettingByKey("DefaultSortByTechPanel") } : JsonConvert.DeserializeObject<TechFilterAllData>(techFilter);
@@ -107,7 +107,7 @@ namespace eService.Web.Controllers
         [HttpGet]
         public IActionResult GetTechnicianWorkSummary(TechRequest techRequest)
         {
-            User user = SessionUser();
+            User user = HttpContext.Session.GetUser();
             techRequest.TenantCode = user.TenantCode;
             techRequest.CurrentUser = user.UserName;
             Dictionary<string, string> request = new Dictionary<string, string> { { "TechRequest", JsonConvert.SerializeObject(techRequest) } };
@@ -150,7 +150,7 @@ namespace eService.Web.Controllers
         [HttpPost]
         public IActionResult SaveCustomizeGrid(ColumnCustomizeGridRequest lists, string resetToDefault)
         {
-            User user = SessionUser();
+            User user = HttpContext.Session.GetUser();
             Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", user.TenantCode }, { "UserName", user.UserName } };
             string route = "api/ColumnMaster/ResetToDefault";
             if (resetToDefault != "true")
@@ -163,7 +163,7 @@ namespace eService.Web.Controllers
                 request.Add(nameof(lists.lstOrderSegHidden), lists.lstOrderSegHidden ?? string.Empty);
                 request.Add(nameof(lists.lstOrderSegShow), lists.lstOrderSegShow ?? string.Empty);
             }
-            return Json(JsonConvert.DeserializeObject<int>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), route, "", "", "")));
+            return Json(new RestClient(_httpContextAccessor).Post<int>(request, route));
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace eService.Web.Controllers
         /// <summary>The allocation request of the page, as the session's user of its company.</summary>
         private InsertSOSReqList SessionAllocation(string insertSOSReqList)
         {
-            User user = SessionUser();
+            User user = HttpContext.Session.GetUser();
             InsertSOSReqList request = JsonConvert.DeserializeObject<InsertSOSReqList>(insertSOSReqList);
             request.TenantCode = user.TenantCode;
             request.Company = HttpContext.Session.GetString("UserCompany");
@@ -208,12 +208,6 @@ namespace eService.Web.Controllers
                 segment.UserId = user.UserId;
             }
             return request;
-        }
-
-        /// <summary>The signed-in user of the session.</summary>
-        private User SessionUser()
-        {
-            return JsonConvert.DeserializeObject<User>(HttpContext.Session.GetString("User"));
         }
 
         /// <summary>

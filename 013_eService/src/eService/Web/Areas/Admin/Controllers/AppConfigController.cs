@@ -4,7 +4,6 @@ using eService.Model.Master;
 using eService.Web.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.Extensions.Caching.Distributed;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -28,14 +27,12 @@ namespace eService.Web.Areas.Admin.Controllers
         private static readonly string[] SMTPSetupKeys = { "IsSSL", "AdminEmailId", "CcEmails", "SMTPServer", "SMTPAuthUser", "SMTPAuthPwd", "SMTPPort", "IsSMTPModernAuth" };
 
         private readonly IHttpContextAccessor _httpContextAccessor;
-        private readonly IDistributedCache _distributedCache;
         private readonly UserCacheManager _userCacheManager;
         private readonly GlobalLocalization _glob;
 
-        public AppConfigController(IHttpContextAccessor httpContextAccessor, IDistributedCache distributedCache, UserCacheManager userCacheManager, GlobalLocalization glob)
+        public AppConfigController(IHttpContextAccessor httpContextAccessor, UserCacheManager userCacheManager, GlobalLocalization glob)
         {
             _httpContextAccessor = httpContextAccessor;
-            _distributedCache = distributedCache;
             _userCacheManager = userCacheManager;
             _glob = glob;
         }
@@ -45,7 +42,7 @@ namespace eService.Web.Areas.Admin.Controllers
         public IActionResult MediaSetup()
         {
             ViewData["roleAuth"] = _userCacheManager.GetUserMenuRights("MEDIASETUP");
-            ViewBag.EnumDataValidationsMediaSetup = JsonConvert.DeserializeObject<List<EnumData>>(new RestClient(_httpContextAccessor).MakeRequestGet("api/EnumData/GetEnumDetails/" + Uri.EscapeDataString(TenantCode) + "/" + Uri.EscapeDataString(CurrentUser.UserName)))
+            ViewBag.EnumDataValidationsMediaSetup = new RestClient(_httpContextAccessor).Get<List<EnumData>>("api/EnumData/GetEnumDetails/" + Uri.EscapeDataString(TenantCode) + "/" + Uri.EscapeDataString(HttpContext.Session.GetUser().UserName))
                 .Where(x => MediaSetupKeys.Contains(x.Key) && x.IsActive)
                 .Select(x => new { x.Key, x.StartRange, x.EndRange }).ToList();
             return View(GetSettings(MediaSetupKeys));
@@ -70,8 +67,8 @@ namespace eService.Web.Areas.Admin.Controllers
             // The page's checks and the test mail are written only when the page has its script
             // messages; it uses no message of its own.
             ViewData["JavascriptMsg"] = string.Empty;
-            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName }, { "ServiceName", AppEnums.DefaultSMTPService } };
-            AzureADConfiguration azureADConfig = JsonConvert.DeserializeObject<AzureADConfiguration>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AzureADConfig/GetAzureADConfig", "", "", ""));
+            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", HttpContext.Session.GetUser().UserName }, { "ServiceName", AppEnums.DefaultSMTPService } };
+            AzureADConfiguration azureADConfig = new RestClient(_httpContextAccessor).Post<AzureADConfiguration>(request, "api/AzureADConfig/GetAzureADConfig");
             return View(new AppAzureConfigViewModel
             {
                 listAppConfig = GetSettings(SMTPSetupKeys),
@@ -93,7 +90,7 @@ namespace eService.Web.Areas.Admin.Controllers
                 {
                     AzureADConfig.ServiceName = AppEnums.DefaultSMTPService;
                 }
-                Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName }, { "AzureAdConfig", JsonConvert.SerializeObject(AzureADConfig) } };
+                Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", HttpContext.Session.GetUser().UserName }, { "AzureAdConfig", JsonConvert.SerializeObject(AzureADConfig) } };
                 new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AzureADConfig/UpdateAzureADConfig", "", "", "");
             }
             return RedirectToAction(actionName);
@@ -110,7 +107,7 @@ namespace eService.Web.Areas.Admin.Controllers
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", TenantCode },
-                { "CurrentUser", CurrentUser.UserName },
+                { "CurrentUser", HttpContext.Session.GetUser().UserName },
                 { "isSSL", isSSL ?? string.Empty },
                 { "From", from ?? string.Empty },
                 { "UserName", username ?? string.Empty },
@@ -126,7 +123,7 @@ namespace eService.Web.Areas.Admin.Controllers
                 { "Company", session.GetString("UserCompany") ?? string.Empty },
                 { "ServCntr", session.GetString("DefaultSC") ?? string.Empty }
             };
-            Dictionary<string, string> reply = JsonConvert.DeserializeObject<Dictionary<string, string>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AppConfig/TestMail", "", "", ""));
+            Dictionary<string, string> reply = new RestClient(_httpContextAccessor).Post<Dictionary<string, string>>(request, "api/AppConfig/TestMail");
             bool sent = reply.TryGetValue("TestMail", out string testMail) && testMail == "true";
             string message = sent ? _glob.GetCultureValue("TestMailSent") : _glob.GetCultureValue("TestMailFailed") + (reply.TryGetValue("Errormsg", out string error) ? " " + error : string.Empty);
             return Json(JsonConvert.SerializeObject(new { sendMail = sent ? "true" : "false", message }));
@@ -140,15 +137,24 @@ namespace eService.Web.Areas.Admin.Controllers
         [HttpGet]
         public IActionResult CompanyServiceCenter(string company)
         {
+            string tenantCode = TenantCode;
+            string userName = HttpContext.Session.GetUser().UserName;
             RestClient restClient = new RestClient(_httpContextAccessor);
-            List<Company> companies = JsonConvert.DeserializeObject<List<Company>>(restClient.MakeRequestGet("api/Common/getCompanyList/" + Uri.EscapeDataString(TenantCode) + "/" + Uri.EscapeDataString(CurrentUser.UserName)));
-            ViewBag.Company = string.IsNullOrEmpty(company) ? HttpContext.Session.GetString("UserCompany") : company;
+            List<Company> companies = restClient.Get<List<Company>>("api/Common/getCompanyList/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(userName));
+            string selectedCompany = string.IsNullOrEmpty(company) ? HttpContext.Session.GetString("UserCompany") : company;
+            ViewBag.Company = selectedCompany;
             // The centres in use of every company, for the counts and the default centre list.
             List<ServiceCenter> inUse = new List<ServiceCenter>();
             foreach (Company item in companies)
             {
-                Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName }, { "UserId", "0" }, { "Company", item.CompanyId } };
-                inUse.AddRange(JsonConvert.DeserializeObject<List<ServiceCenter>>(restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/ComServCentr/GetServiceCentersByUser", "", "", "")));
+                Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", tenantCode }, { "CurrentUser", userName }, { "UserId", "0" }, { "Company", item.CompanyId } };
+                List<ServiceCenter> companyInUse = restClient.Post<List<ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser");
+                inUse.AddRange(companyInUse);
+                if (item.CompanyId == selectedCompany)
+                {
+                    // The page's service-centre picker of the company takes these instead of asking again.
+                    ViewData["ServiceCentersInUse"] = companyInUse.Select(x => x.ServCntr).ToList();
+                }
             }
             ViewBag.CompanySC = inUse.Select(x => new { Company = x.Company, ServiceCenter = x.ServCntr, SerCenDesc = x.ServCntrDesc }).ToList();
             ViewData["userMenuRights"] = _userCacheManager.GetUserMenuRights("COMPANYSC");
@@ -172,25 +178,23 @@ namespace eService.Web.Areas.Admin.Controllers
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", TenantCode },
-                { "CurrentUser", CurrentUser.UserName },
+                { "CurrentUser", HttpContext.Session.GetUser().UserName },
                 { "Company", company ?? string.Empty },
                 { "ServiceCenter", serviceCenter ?? string.Empty },
                 { "FailedServiceCenters", failedSC ?? string.Empty },
                 { "SuccessServiceCenters", successSC ?? string.Empty }
             };
-            int result = JsonConvert.DeserializeObject<int>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/DeactivateServiceCenter/DeactivateServiceCenter", "", "", ""));
+            int result = new RestClient(_httpContextAccessor).Post<int>(request, "api/DeactivateServiceCenter/DeactivateServiceCenter");
             return Json(new { i = result });
         }
 
         private string TenantCode => HttpContext.Session.GetString("TenantCode");
 
-        private User CurrentUser => JsonConvert.DeserializeObject<User>(HttpContext.Session.GetString("User"));
-
         /// <summary>The tenant's settings of the keys (the row for all companies), in the order of the keys.</summary>
         private List<ApplicationConfiguration> GetSettings(string[] keys)
         {
-            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName } };
-            List<ApplicationConfiguration> settings = JsonConvert.DeserializeObject<List<ApplicationConfiguration>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/AppConfig/GetAppConfig", "", "", ""));
+            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", HttpContext.Session.GetUser().UserName } };
+            List<ApplicationConfiguration> settings = new RestClient(_httpContextAccessor).Post<List<ApplicationConfiguration>>(request, "api/AppConfig/GetAppConfig");
             return keys.Select(key => settings.Where(x => x.Key == key).OrderBy(x => x.Company == "all" ? 0 : 1).FirstOrDefault()).Where(x => x != null).ToList();
         }
 
@@ -202,14 +206,16 @@ namespace eService.Web.Areas.Admin.Controllers
         {
             try
             {
+                string tenantCode = TenantCode;
+                string userName = HttpContext.Session.GetUser().UserName;
                 foreach (ApplicationConfiguration appConfig in appConfigs)
                 {
-                    appConfig.TenantCode = TenantCode;
-                    appConfig.ModifiedBy = CurrentUser.UserName;
+                    appConfig.TenantCode = tenantCode;
+                    appConfig.ModifiedBy = userName;
                     appConfig.ModifiedOn = DateTime.UtcNow;
                 }
                 new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(appConfigs), "api/AppConfig/Edit", "", "", "");
-                _distributedCache.Remove("AppSettings" + TenantCode);
+                _userCacheManager.RemoveAppSettings();
                 TempData["successSettingMsg"] = _glob.GetCultureValue("SettingsSaved");
                 return true;
             }

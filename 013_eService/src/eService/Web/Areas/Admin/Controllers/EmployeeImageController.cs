@@ -2,7 +2,6 @@ using eService.Model.Master;
 using eService.Web.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Newtonsoft.Json;
 using System.Collections.Generic;
 
 namespace eService.Web.Areas.Admin.Controllers
@@ -30,13 +29,13 @@ namespace eService.Web.Areas.Admin.Controllers
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", session.GetString("TenantCode") },
-                { "CurrentUser", JsonConvert.DeserializeObject<User>(session.GetString("User")).UserName },
+                { "CurrentUser", session.GetUser().UserName },
                 { "Company", company ?? string.Empty },
                 { "Prefix", prefix ?? string.Empty },
                 { "NonServiceEmp", "0" },
                 { "MaxRecords", null }
             };
-            return Json(JsonConvert.DeserializeObject<List<EmployeeDetails>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Employee/GetEmpCode", "", "", "")));
+            return Json(new RestClient(_httpContextAccessor).Post<List<EmployeeDetails>>(request, "api/Employee/GetEmpCode"));
         }
     }
 }

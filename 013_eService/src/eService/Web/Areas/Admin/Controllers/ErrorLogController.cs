@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Routing;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Web;
@@ -63,11 +62,11 @@ namespace eService.Web.Areas.Admin.Controllers
                 SearchCriteria = new ExceptionHandling
                 {
                     TenantCode = session.GetString("TenantCode"),
-                    CreatedBy = JsonConvert.DeserializeObject<User>(session.GetString("User")).UserName,
+                    CreatedBy = session.GetUser().UserName,
                     Message = message
                 }
             };
-            ErrorHandlingResponse response = JsonConvert.DeserializeObject<ErrorHandlingResponse>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/ErrorHandling/getErrorLogs", "", "", ""));
+            ErrorHandlingResponse response = new RestClient(_httpContextAccessor).Post<ErrorHandlingResponse>(request, "api/ErrorHandling/getErrorLogs");
             response.Pager = new Pager(response.TotalCount, page, size)
             {
                 ActualRecordPerPage = response.ErrorLogs?.Count ?? 0,

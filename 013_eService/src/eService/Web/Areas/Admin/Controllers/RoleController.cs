@@ -42,7 +42,7 @@ namespace eService.Web.Areas.Admin.Controllers
             string sortBy = Convert.ToString(values["SortBy"]);
             string sortOrder = Convert.ToString(values["SortOrder"]);
             int pageNo = int.TryParse(Convert.ToString(values["PageNo"]), out int page) && page > 0 ? page : 1;
-            User user = CurrentUser;
+            User user = HttpContext.Session.GetUser();
             MasterRequest request = new MasterRequest
             {
                 TenantCode = TenantCode,
@@ -54,7 +54,7 @@ namespace eService.Web.Areas.Admin.Controllers
                 SortOrder = sortOrder,
                 IsSuperAdmin = user.IsSuperAdmin == true
             };
-            List<Role> roles = JsonConvert.DeserializeObject<List<Role>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/GetRoles", "", "", ""));
+            List<Role> roles = new RestClient(_httpContextAccessor).Post<List<Role>>(request, "api/Role/GetRoles");
             ViewData["Search"] = search;
             ViewData["SortBy"] = sortBy;
             ViewData["SortOrder"] = sortOrder;
@@ -79,8 +79,8 @@ namespace eService.Web.Areas.Admin.Controllers
         public IActionResult Add(string Search, string SortBy, string SortOrder, string PageNo, string moduleId, string RoleName, string RoleDescription)
         {
             RestClient restClient = new RestClient(_httpContextAccessor);
-            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName } };
-            List<SelectListItem> modules = JsonConvert.DeserializeObject<List<SelectListItem>>(restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/GetModules", "", "", ""));
+            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", HttpContext.Session.GetUser().UserName } };
+            List<SelectListItem> modules = restClient.Post<List<SelectListItem>>(request, "api/Role/GetModules");
             if (string.IsNullOrEmpty(moduleId))
             {
                 moduleId = modules.Where(x => !x.Text.ToLower().Equals("eservicetech")).Select(x => x.Value).FirstOrDefault();
@@ -93,7 +93,7 @@ namespace eService.Web.Areas.Admin.Controllers
             {
                 RoleDescription = RoleDescription,
                 Modules = modules,
-                lstRoleAuth = JsonConvert.DeserializeObject<List<RoleAuthorization>>(restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/Add", "", "", ""))
+                lstRoleAuth = restClient.Post<List<RoleAuthorization>>(request, "api/Role/Add")
             };
             SetAddPage(Search, SortBy, SortOrder, PageNo, RoleName);
             return View(role);
@@ -110,13 +110,13 @@ namespace eService.Web.Areas.Admin.Controllers
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", TenantCode },
-                { "CurrentUser", CurrentUser.UserName },
+                { "CurrentUser", HttpContext.Session.GetUser().UserName },
                 { "RoleName", role.RoleName ?? string.Empty },
                 { "RoleDescription", role.RoleDescription ?? string.Empty },
                 { "ModuleId", role.ModuleId.ToString() },
                 { "RoleAuthValues", string.IsNullOrEmpty(roleAuthValues) ? "[]" : roleAuthValues }
             };
-            int roleId = JsonConvert.DeserializeObject<int>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/Save", "", "", ""));
+            int roleId = new RestClient(_httpContextAccessor).Post<int>(request, "api/Role/Save");
             if (roleId == 0)
             {
                 TempData["errorSettingMsg"] = _glob.GetCultureValue("RoleExists");
@@ -136,25 +136,23 @@ namespace eService.Web.Areas.Admin.Controllers
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", TenantCode },
-                { "CurrentUser", CurrentUser.UserName },
+                { "CurrentUser", HttpContext.Session.GetUser().UserName },
                 { "Action", action ?? string.Empty },
                 { "RoleMenuId", roleMenuId ?? string.Empty },
                 { "Chk", chk ?? string.Empty }
             };
-            return Json(JsonConvert.DeserializeObject<List<RoleDependentValues>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/GetDependantValues", "", "", "")));
+            return Json(new RestClient(_httpContextAccessor).Post<List<RoleDependentValues>>(request, "api/Role/GetDependantValues"));
         }
 
         /// <summary>Whether a role of the name exists already.</summary>
         [HttpGet]
         public JsonResult CheckDuplicateRole(string role)
         {
-            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", CurrentUser.UserName }, { "RoleName", role ?? string.Empty } };
-            return Json(JsonConvert.DeserializeObject<bool>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Role/CheckDuplicateRole", "", "", "")));
+            Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", TenantCode }, { "CurrentUser", HttpContext.Session.GetUser().UserName }, { "RoleName", role ?? string.Empty } };
+            return Json(new RestClient(_httpContextAccessor).Post<bool>(request, "api/Role/CheckDuplicateRole"));
         }
 
         private string TenantCode => HttpContext.Session.GetString("TenantCode");
-
-        private User CurrentUser => JsonConvert.DeserializeObject<User>(HttpContext.Session.GetString("User"));
 
         /// <summary>What the add page reads besides its model, and the messages of its script.</summary>
         private void SetAddPage(string search, string sortBy, string sortOrder, string pageNo, string roleName)

@@ -2,7 +2,6 @@ using eService.Model.Master;
 using eService.Web.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,11 +30,11 @@ namespace eService.Web.Views.Shared.Components.DeactivateServiceCenter
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", session.GetString("TenantCode") },
-                { "CurrentUser", JsonConvert.DeserializeObject<User>(session.GetString("User")).UserName },
+                { "CurrentUser", session.GetUser().UserName },
                 { "Company", company },
                 { "ServiceCenter", serviceCenter }
             };
-            List<EmployeeSCDetails> mappedUsers = JsonConvert.DeserializeObject<List<EmployeeSCDetails>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/DeactivateServiceCenter/GetMappedEmployees", "", "", ""));
+            List<EmployeeSCDetails> mappedUsers = new RestClient(_httpContextAccessor).Post<List<EmployeeSCDetails>>(request, "api/DeactivateServiceCenter/GetMappedEmployees");
             ViewBag.Company = company;
             ViewBag.ServiceCenter = serviceCenter;
             // The users whose default centre is among those to deactivate.

@@ -1,9 +1,7 @@
 using eService.Model.Common;
-using eService.Model.Master;
 using eService.Web.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -30,15 +28,21 @@ namespace eService.Web.Views.Shared.Components.ServiceCenter
             Dictionary<string, string> request = new Dictionary<string, string>
             {
                 { "TenantCode", session.GetString("TenantCode") },
-                { "CurrentUser", JsonConvert.DeserializeObject<User>(session.GetString("User")).UserName },
+                { "CurrentUser", session.GetUser().UserName },
                 { "Company", company },
                 { "ServiceCenterList", string.Empty }
             };
-            List<Model.Common.ServiceCenter> serviceCenters = JsonConvert.DeserializeObject<List<Model.Common.ServiceCenter>>(restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/ComServCentr/GetServiceCenterList", "", "", ""));
-            request.Remove("ServiceCenterList");
-            request["UserId"] = "0";
-            List<string> inUse = JsonConvert.DeserializeObject<List<Model.Common.ServiceCenter>>(restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/ComServCentr/GetServiceCentersByUser", "", "", ""))
-                .Select(x => x.ServCntr).ToList();
+            List<Model.Common.ServiceCenter> serviceCenters = restClient.Post<List<Model.Common.ServiceCenter>>(request, "api/ComServCentr/GetServiceCenterList");
+            // The companies page (AppConfigController.CompanyServiceCenter) has asked for the
+            // centres in use of its company already; they are asked for here otherwise.
+            List<string> inUse = company == ViewData["Company"] as string ? ViewData["ServiceCentersInUse"] as List<string> : null;
+            if (inUse == null)
+            {
+                request.Remove("ServiceCenterList");
+                request["UserId"] = "0";
+                inUse = restClient.Post<List<Model.Common.ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser")
+                    .Select(x => x.ServCntr).ToList();
+            }
             serviceCenters.ForEach(x =>
             {
                 x.Company = company;

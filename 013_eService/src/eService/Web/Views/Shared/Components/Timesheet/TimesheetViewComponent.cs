@@ -30,7 +30,7 @@ namespace eService.Web.Views.Shared.Components.Timesheet
 
         public IViewComponentResult Invoke(string technician, DateTime startDate, DateTime endDate)
         {
-            User user = JsonConvert.DeserializeObject<User>(HttpContext.Session.GetString("User"));
+            User user = HttpContext.Session.GetUser();
             string company = HttpContext.Session.GetString("UserCompany");
             TechRequest request = new TechRequest
             {
@@ -47,7 +47,7 @@ namespace eService.Web.Views.Shared.Components.Timesheet
             List<TechnicianTimesheet> model = new List<TechnicianTimesheet>();
             if (!string.IsNullOrEmpty(technician))
             {
-                model = JsonConvert.DeserializeObject<List<TechnicianTimesheet>>(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(request), "api/Employee/GetTechnicianTimeSheet", "", "", ""));
+                model = new RestClient(_httpContextAccessor).Post<List<TechnicianTimesheet>>(request, "api/Employee/GetTechnicianTimeSheet");
             }
             ViewBag.TechnicianCode = technician;
             ViewBag.Days = request.Days;
