@@ -141,20 +141,13 @@ namespace eService.Web.Areas.Admin.Controllers
             string userName = HttpContext.Session.GetUser().UserName;
             RestClient restClient = new RestClient(_httpContextAccessor);
             List<Company> companies = restClient.Get<List<Company>>("api/Common/getCompanyList/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(userName));
-            string selectedCompany = string.IsNullOrEmpty(company) ? HttpContext.Session.GetString("UserCompany") : company;
-            ViewBag.Company = selectedCompany;
+            ViewBag.Company = string.IsNullOrEmpty(company) ? HttpContext.Session.GetString("UserCompany") : company;
             // The centres in use of every company, for the counts and the default centre list.
             List<ServiceCenter> inUse = new List<ServiceCenter>();
             foreach (Company item in companies)
             {
                 Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", tenantCode }, { "CurrentUser", userName }, { "UserId", "0" }, { "Company", item.CompanyId } };
-                List<ServiceCenter> companyInUse = restClient.Post<List<ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser");
-                inUse.AddRange(companyInUse);
-                if (item.CompanyId == selectedCompany)
-                {
-                    // The page's service-centre picker of the company takes these instead of asking again.
-                    ViewData["ServiceCentersInUse"] = companyInUse.Select(x => x.ServCntr).ToList();
-                }
+                inUse.AddRange(restClient.Post<List<ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser"));
             }
             ViewBag.CompanySC = inUse.Select(x => new { Company = x.Company, ServiceCenter = x.ServCntr, SerCenDesc = x.ServCntrDesc }).ToList();
             ViewData["userMenuRights"] = _userCacheManager.GetUserMenuRights("COMPANYSC");

@@ -33,16 +33,10 @@ namespace eService.Web.Views.Shared.Components.ServiceCenter
                 { "ServiceCenterList", string.Empty }
             };
             List<Model.Common.ServiceCenter> serviceCenters = restClient.Post<List<Model.Common.ServiceCenter>>(request, "api/ComServCentr/GetServiceCenterList");
-            // The companies page (AppConfigController.CompanyServiceCenter) has asked for the
-            // centres in use of its company already; they are asked for here otherwise.
-            List<string> inUse = company == ViewData["Company"] as string ? ViewData["ServiceCentersInUse"] as List<string> : null;
-            if (inUse == null)
-            {
-                request.Remove("ServiceCenterList");
-                request["UserId"] = "0";
-                inUse = restClient.Post<List<Model.Common.ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser")
-                    .Select(x => x.ServCntr).ToList();
-            }
+            request.Remove("ServiceCenterList");
+            request["UserId"] = "0";
+            List<string> inUse = restClient.Post<List<Model.Common.ServiceCenter>>(request, "api/ComServCentr/GetServiceCentersByUser")
+                .Select(x => x.ServCntr).ToList();
             serviceCenters.ForEach(x =>
             {
                 x.Company = company;
