@@ -1,7 +1,7 @@
 // Stand-in for eServiceTech's SOAP services: AuthenticationService.svc issues an access token and
-// ServiceOrderService.svc gives a technician's labour records of a day, read from the plain table
-// LaborTimeRecord of the stand-in database eservice_erp (stubs/erp/02_employees.sql; rows that
-// tests and tries put there).
+// ServiceOrderService.svc gives a technician's labour records of a day, with their segment type,
+// read from the plain table LaborTimeRecord of the stand-in database eservice_erp
+// (stubs/erp/02_employees.sql; rows that tests and tries put there).
 // The replies are written with the client's own contract types, so they read as the client expects.
 using System.Text;
 using System.Xml.Linq;
@@ -40,7 +40,7 @@ public static class EServiceTech
             {
                 connection.Open();
                 using MySqlCommand command = new MySqlCommand("SELECT RecordId, Company, ServCntr, ServiceOrderNo, ServiceOrderSegmentNo, Task, Description, StartTime, EndTime, " +
-                    "TIMESTAMPDIFF(MINUTE, StartTime, IFNULL(EndTime, StartTime)) / 60.0, IsStarted, LaborRecordStatus " +
+                    "TIMESTAMPDIFF(MINUTE, StartTime, IFNULL(EndTime, StartTime)) / 60.0, IsStarted, LaborRecordStatus, SegmentType " +
                     "FROM LaborTimeRecord WHERE Technician = @EmployeeNo AND Company = @Company AND DATE(StartTime) = DATE(@Day) ORDER BY StartTime", connection);
                 command.Parameters.AddWithValue("@EmployeeNo", Value(operation, "EmployeeNo"));
                 command.Parameters.AddWithValue("@Company", Value(operation, "company"));
@@ -58,7 +58,8 @@ public static class EServiceTech
                         EndTime = reader.IsDBNull(8) ? default : reader.GetDateTime(8), EndTimeSpecified = !reader.IsDBNull(8),
                         Duration = Convert.ToDouble(reader.GetValue(9)), DurationSpecified = true,
                         IsStarted = reader.GetBoolean(10), IsStartedSpecified = true,
-                        LaborRecordStatus = Enum.Parse<LaborTimeRecordLaborStatus>(reader.GetString(11)), LaborRecordStatusSpecified = true
+                        LaborRecordStatus = Enum.Parse<LaborTimeRecordLaborStatus>(reader.GetString(11)), LaborRecordStatusSpecified = true,
+                        SegmentType = reader.GetString(12)
                     });
                 }
             }

@@ -50,8 +50,12 @@ app.MapPost("/sms", (JsonElement request) => new
     messageStatus = request.GetProperty("to").EnumerateArray().Select(number => new { receiverNumber = number.GetString(), message = "Sent" })
 });
 
-// Push through FCM's HTTP interface: one result per target.
-app.MapPost("/fcm/send", () => new { multicast_id = DateTime.UtcNow.Ticks, success = 1, failure = 0, results = new[] { new { message_id = Guid.NewGuid().ToString() } } });
+// Push through FCM's HTTP interface: one result per target (each of registration_ids, else the one "to").
+app.MapPost("/fcm/send", (JsonElement message) =>
+{
+    int targets = message.TryGetProperty("registration_ids", out JsonElement ids) ? ids.GetArrayLength() : 1;
+    return new { multicast_id = DateTime.UtcNow.Ticks, success = targets, failure = 0, results = Enumerable.Range(0, targets).Select(_ => new { message_id = Guid.NewGuid().ToString() }) };
+});
 
 // APNs: the notification for one device is accepted.
 app.MapPost("/3/device/{token}", (HttpContext context) =>

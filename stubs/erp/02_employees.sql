@@ -73,8 +73,8 @@ CREATE TABLE EmployeeSkill (
 );
 
 -- eServiceTech: the times a technician booked on a task (clock, work, travel, break...), with the
--- order segment and state the storyline shows (read by the SOAP stand-in, stubs/ExternalServices);
--- a started task has no end yet.
+-- order segment, its segment type (work, WIP, paid break...) and the state the storyline and the
+-- work summary read (by the SOAP stand-in, stubs/ExternalServices); a started task has no end yet.
 CREATE TABLE LaborTimeRecord (
     RecordId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
     Company varchar(6) NOT NULL,
@@ -88,7 +88,8 @@ CREATE TABLE LaborTimeRecord (
     ServiceOrderSegmentNo varchar(10) NOT NULL DEFAULT '',
     Description varchar(200) NOT NULL DEFAULT '',
     IsStarted tinyint(1) NOT NULL DEFAULT 0,
-    LaborRecordStatus varchar(20) NOT NULL DEFAULT 'Stopped'
+    LaborRecordStatus varchar(20) NOT NULL DEFAULT 'Stopped',
+    SegmentType varchar(30) NOT NULL DEFAULT ''
 );
 
 DELIMITER //

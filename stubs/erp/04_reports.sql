@@ -1,25 +1,10 @@
 -- Stand-in of the ERP's scheduler reports (api/Report) over the orders, segments, assignments
--- and employees of 02_employees.sql and 03_orders.sql, and the log of the assignment actions the
--- users took (the recent orders report). The tables start empty; tests and tries fill them.
+-- and employees of 02_employees.sql and 03_orders.sql (the tables start empty; tests and tries
+-- fill them), and the log of the assignment actions the users took (the recent orders report),
+-- which is the program's own TrnAssignmentLog in the tenant's database eservice_t1.
 -- Centre lists come quoted ('SC1','SC2'); a segment is at a centre when it belongs to it or is
 -- executed by it. DisplayMonthlyOrder 0/false leaves out the monthly orders; empty shows them.
 USE eservice_erp;
-
--- The assignment actions (Alloc, Realloc, Dealloc...) and who took them.
-CREATE TABLE AssignmentLog (
-    AssignmentLogId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    Company varchar(6) NOT NULL,
-    ServiceCenter varchar(6) NOT NULL,
-    ServiceOrder varchar(20) NOT NULL,
-    SegmentNo int NOT NULL,
-    LineNo int NOT NULL DEFAULT 0,
-    EmployeeCode varchar(20) NOT NULL,
-    AssignmentStartDate datetime NOT NULL,
-    AssignmentEndDate datetime NOT NULL,
-    Action varchar(20) NOT NULL,
-    CreatedBy varchar(100) NOT NULL,
-    CreatedOn datetime NOT NULL
-);
 
 DELIMITER //
 
@@ -144,7 +129,7 @@ BEGIN
     DECLARE list text DEFAULT PlainList(ServCntrList);
     SELECT l.ServiceOrder, l.SegmentNo, sg.Status, l.AssignmentStartDate, l.AssignmentEndDate, l.ServiceCenter, l.Action,
            l.CreatedOn, l.EmployeeCode, sg.SerialNo, so.CustName, sg.ExeServCntr, xc.ServCntrDesc AS ExeServCntrDesc
-    FROM AssignmentLog l
+    FROM eservice_t1.TrnAssignmentLog l
     LEFT JOIN ServiceOrderSegment sg ON sg.Company = l.Company AND sg.SONo = l.ServiceOrder AND sg.SOSNo = l.SegmentNo
     LEFT JOIN ServiceOrder so ON so.Company = l.Company AND so.SONo = l.ServiceOrder
     LEFT JOIN ServiceCenter xc ON xc.Company = sg.Company AND xc.ServCntr = sg.ExeServCntr

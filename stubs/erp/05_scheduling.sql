@@ -159,8 +159,8 @@ END //
 
 -- The technicians of the board: one page (PageIndex from 1) of the service employees of the
 -- centres of ServCntrList, of the codes of Technician, the foremen of Foreman, the skills of Skills
--- and the shifts of Shifts when given, sorted by name (by code when TechOrderBy names the code),
--- with the count of all (TechnicianPage, TotalCount).
+-- and the shifts of Shifts when given, sorted by name (by code when TechOrderBy names the code;
+-- descending when it ends in DESC), with the count of all (TechnicianPage, TotalCount).
 CREATE PROCEDURE FillTechnicianPage(IN Company varchar(6), IN ServCntrList text, IN PageIndex int, IN PageSize int, IN Technician text,
     IN Foreman text, IN Skills text, IN TechOrderBy varchar(50), IN Shifts text)
 BEGIN
@@ -171,11 +171,14 @@ BEGIN
     DECLARE shiftList text DEFAULT PlainList(Shifts);
     DECLARE total int;
     DECLARE pageRows int DEFAULT IF(IFNULL(PageSize, 0) > 0, PageSize, 2147483647);
+    DECLARE byCode bool DEFAULT IFNULL(TechOrderBy, '') LIKE '%code%';
+    DECLARE descending bool DEFAULT IFNULL(TechOrderBy, '') LIKE '% desc';
     DROP TEMPORARY TABLE IF EXISTS TechnicianPage;
     CREATE TEMPORARY TABLE TechnicianPage (TotalCount int NOT NULL DEFAULT 0)
         SELECT e.Company, e.EmpCode, e.EmpName, e.ServCntr AS EmpSC, sc.ServCntrDesc AS EmpSCDesc, IFNULL(e.Lat, 0) AS Lat, IFNULL(e.`Long`, 0) AS `Long`,
                e.ShiftID AS EmpShift, s.ShiftStart AS ShiftSTime, s.ShiftEnd AS ShiftETime, IFNULL(e.WeeklyOff, '') AS WeeklyOff,
-               ROW_NUMBER() OVER (ORDER BY IF(IFNULL(TechOrderBy, '') LIKE '%code%', e.EmpCode, e.EmpName), e.EmpCode) AS RowNo
+               ROW_NUMBER() OVER (ORDER BY IF(descending, NULL, IF(byCode, e.EmpCode, e.EmpName)),
+                   IF(descending, IF(byCode, e.EmpCode, e.EmpName), NULL) DESC, e.EmpCode) AS RowNo
         FROM Employee e
         LEFT JOIN ServiceCenter sc ON sc.Company = e.Company AND sc.ServCntr = e.ServCntr
         LEFT JOIN Shift s ON s.Company = e.Company AND s.ServCntr = e.ServCntr AND s.ShiftID = e.ShiftID

@@ -99,6 +99,20 @@ namespace eService.Tests
         }
 
         [Fact]
+        public async Task TheWorkSummaryAddsTheBreakWorkAndTravelOfTheDaysAndZerosWithoutRecords()
+        {
+            using ErpRows erp = new ErpRows();
+            erp.Exec(@"INSERT INTO LaborTimeRecord (Company, ServCntr, Technician, Task, StartTime, EndTime, SegmentType) VALUES
+                ('100', @C, CONCAT(@C, 'E1'), 'break', '2026-03-03 12:00', '2026-03-03 12:30', ''),
+                ('100', @C, CONCAT(@C, 'E1'), 'REP', '2026-03-03 08:00', '2026-03-03 10:00', 'Workshop'),
+                ('100', @C, CONCAT(@C, 'E1'), 'tl', '2026-03-04 07:00', '2026-03-04 07:45', '')");
+            string request = JsonSerializer.Serialize(new { TenantCode = "T1", CurrentUser = "admin", Company = "100", ServCntrlist = erp.Centre, Technician = $"'{erp.Tech}','{erp.Foreman}'", FromDate = new DateTime(2026, 3, 3), Days = 2, UserTimezone = "UTC" });
+            JsonElement[] summary = (await Post("GetTechnicianWorkSummary?loggedInEmp=" + erp.Tech, new Dictionary<string, string> { ["TechRequest"] = request })).EnumerateArray().ToArray();
+            Assert.Equal((erp.Tech, 0.5, 3.25), (summary[0].GetProperty("technician").GetString(), summary[0].GetProperty("breakHours").GetDouble(), summary[0].GetProperty("totalHours").GetDouble()));
+            Assert.Equal((erp.Foreman, 0.0, 0.0), (summary[1].GetProperty("technician").GetString(), summary[1].GetProperty("breakHours").GetDouble(), summary[1].GetProperty("totalHours").GetDouble()));
+        }
+
+        [Fact]
         public async Task TheShiftTimingsOfTheCentresAreListed()
         {
             using ErpRows erp = new ErpRows();

@@ -3,8 +3,8 @@ namespace eService.Tests
     /// <summary>
     /// A service centre of its own in the ERP stand-in (eservice_erp, company 100) with what the
     /// jobs read: a technician and his foreman, a shift and a skill, two orders with a segment each,
-    /// two overlapping assignments on 2026-03-02, a warranty, a booked time and an assignment
-    /// action of admin. All codes start with the centre's code; disposing removes the rows.
+    /// two overlapping assignments on 2026-03-02, a warranty and a booked time. All codes start
+    /// with the centre's code; disposing removes the rows.
     /// </summary>
     public sealed class ErpRows : IDisposable
     {
@@ -33,9 +33,7 @@ namespace eService.Tests
                 INSERT INTO Assignment (Company, SONo, SOSNo, LineNo, EmpCode, SDate, EDate, SchHours, Started) VALUES ('100', CONCAT(@C, 'SO1'), 1, 1, CONCAT(@C, 'E1'), '2026-03-02 08:00', '2026-03-02 14:00', 6, 0),
                     ('100', CONCAT(@C, 'SO2'), 1, 1, CONCAT(@C, 'E1'), '2026-03-02 12:00', '2026-03-02 17:00', 5, 0);
                 INSERT INTO Warranty VALUES ('100', CONCAT(@C, 'U1'), 'W1', 'Base warranty', 'CER1', '2025-01-01', NULL, 'Active', 0, 5000);
-                INSERT INTO LaborTimeRecord (Company, ServCntr, Technician, Task, StartTime, EndTime) VALUES ('100', @C, CONCAT(@C, 'E1'), 'clk', '2026-03-02 07:00', '2026-03-02 15:30');
-                INSERT INTO AssignmentLog (Company, ServiceCenter, ServiceOrder, SegmentNo, EmployeeCode, AssignmentStartDate, AssignmentEndDate, Action, CreatedBy, CreatedOn) VALUES
-                    ('100', @C, CONCAT(@C, 'SO1'), 1, CONCAT(@C, 'E1'), '2026-03-02 08:00', '2026-03-02 14:00', 'Alloc', 'admin', '2026-03-01 10:00');");
+                INSERT INTO LaborTimeRecord (Company, ServCntr, Technician, Task, StartTime, EndTime) VALUES ('100', @C, CONCAT(@C, 'E1'), 'clk', '2026-03-02 07:00', '2026-03-02 15:30');");
         }
 
         public void Exec(string sql) => Api.Scalar("eservice_erp", sql, ("@C", Centre));
@@ -50,8 +48,7 @@ namespace eService.Tests
                 DELETE FROM EmployeeSkill WHERE EmpCode LIKE CONCAT(@C, '%');
                 DELETE FROM ServiceOrder WHERE SONo LIKE CONCAT(@C, '%');
                 DELETE FROM Assignment WHERE SONo LIKE CONCAT(@C, '%');
-                DELETE FROM Warranty WHERE UnitNo LIKE CONCAT(@C, '%');
-                DELETE FROM AssignmentLog WHERE ServiceCenter = @C;");
+                DELETE FROM Warranty WHERE UnitNo LIKE CONCAT(@C, '%');");
         }
     }
 

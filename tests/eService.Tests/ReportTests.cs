@@ -64,8 +64,22 @@ namespace eService.Tests
         public async Task TheRecentOrdersAreTheAssignmentActionsOfTheUser()
         {
             using ErpRows erp = new ErpRows();
-            JsonElement action = Assert.Single(await Report("GetRecentOrdersReport", erp));
+            using Cleanup log = new Cleanup(() => Api.Scalar("eservice_t1", "DELETE FROM TrnAssignmentLog WHERE ServiceOrder LIKE CONCAT(@C, '%')", ("@C", erp.Centre)));
+            await Api.Post(await api.SignedIn(), "api/Scheduling/insertSOSAssignment", new Dictionary<string, string>
+            {
+                ["InsertSOSReqList"] = JsonSerializer.Serialize(new
+                {
+                    TenantCode = "T1", CurrentUser = "admin", UserName = "admin", Company = "100", ServCntr = erp.Centre, EmpCode = erp.Tech, EmpTimezone = "UTC",
+                    FromDate = new DateTime(2031, 3, 2), AllocationByShift = true, WeeklyOff = "", Shift = string.Join("~", Enumerable.Repeat("07:00-16:00", 8)),
+                    WeekDate = string.Join("~", Enumerable.Range(2, 8).Select(day => $"2031-03-{day:00}")),
+                    IsPendingNotification = "false", LaborRateTimeUnit = "hrs", TechPanelView = "week", CallFrom = "assign", ERPLanguage = "en-US",
+                    InsertSOSReqLst = new[] { new { Company = "100", ServCntr = erp.Centre, SONo = erp.Order1, SOSNo = 1, EstHours = 2, SDate = new DateTime(2031, 3, 3, 8, 0, 0), EmpCode = erp.Tech } }
+                })
+            });
+            DateTime day = DateTime.UtcNow.Date;
+            JsonElement action = Assert.Single(await Report("GetRecentOrdersReport", erp, new { FromDate = day, ToDate = day }));
             Assert.Equal((erp.Order1, "Alloc", "Open", "S1"), (action.GetProperty("soNo").GetString(), action.GetProperty("action").GetString(), action.GetProperty("status").GetString(), action.GetProperty("serialNo").GetString()));
+            Assert.Empty(await Report("GetRecentOrdersReport", erp, new { FromDate = day, ToDate = day, CurrentUser = "otpadmin" }));
         }
     }
 }
