@@ -343,7 +343,7 @@ namespace eService.DocumentManagement
                                 {
                                     FileName = file.Name,
                                     FileURL = fileType == "images" ? bhlDocPath + "&fileName=" + file.Name + "&filepath=" + HttpUtility.UrlEncode(imageFolderPath + "\\" + file.Name) : bhlDocPath + "&fileName=" + file.Name + "&filepath=" + HttpUtility.UrlEncode(sousType + "\\" + file.Name),
-                                    ThumbnailURL = fileType == "images" ? bhlDocPath + Convert.ToString(BHLDocument(imageFolderPath + "\\ThumbNails\\" + file.Name, tenantCode, currentUser)) : string.Empty,
+                                    ThumbnailURL = fileType == "images" ? bhlDocPath + "&fileName=" + file.Name + "&filepath=" + HttpUtility.UrlEncode(imageFolderPath + "\\ThumbNails\\" + file.Name) : string.Empty,
                                     SegmentNo = segmentNo,
                                     ServiceOrderNo = serviceOrderNo,
                                     UnitNo = unitNo,

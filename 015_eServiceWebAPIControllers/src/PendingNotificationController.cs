@@ -141,7 +141,7 @@ namespace eService.WebAPI.Controllers
 
                         if (record != null)
                         {
-                            predAssignLog = PredicateBuilder.And(initialFilter, x => x.LineNo == record.LineNo && x.EmployeeCode == record.EmployeeCode && x.Company==record.Company);
+                            predAssignLog = PredicateBuilder.And(initialFilter, x => x.LineNo == record.LineNo && x.ServiceOrder == record.ServiceOrder && x.SegmentNo == record.SegmentNo && x.EmployeeCode == record.EmployeeCode && x.Company==record.Company);
                             var filteredRecords = _repoTrnAssignLog.GetWithFilter(TenantCode, UserName, predAssignLog)?.ToList();
                             if (filteredRecords != null && filteredRecords.Count > 0)
                             {

@@ -56,12 +56,17 @@ namespace eService.Tests
         };
 
         [Fact]
-        public async Task TheSegmentsDocumentsAreListedFromItsDocumentAndSignOffFoldersOfTheShare()
+        public async Task TheSegmentsDocumentsAndImagesAreListedFromItsFoldersOfTheShare()
         {
-            using IDisposable share = Share("Documents/report.pdf", "Documents/notes.zip", "SignOff/signoff.pdf");
+            using IDisposable share = Share("Documents/report.pdf", "Documents/notes.zip", "SignOff/signoff.pdf", "Images/pump.jpg", "Images/ThumbNails/pump.jpg", "Images/valve.jpg");
             JsonElement documents = (await Post("api/Idm/GetDocumentDetails", Segment("documents"))).GetProperty("documents");
             Assert.Equal(new[] { $"report.pdf DocumentShare/{Unit}/{order}/1/Documents\\report.pdf", $"signoff.pdf DocumentShare/{Unit}/{order}/1/SignOff\\signoff.pdf" },
                 documents.EnumerateArray().Select(d => d.GetProperty("fileName") + " " + HttpUtility.ParseQueryString(d.GetProperty("fileURL").GetString().Split('?')[1])["filepath"]).Order());
+
+            // Each image links its thumbnail, which the share serves; an image without one is listed too.
+            JsonElement[] images = (await Post("api/Idm/GetDocumentDetails", Segment("images"))).GetProperty("documents").EnumerateArray().OrderBy(i => i.GetProperty("fileName").GetString()).ToArray();
+            Assert.Equal(new[] { "pump.jpg", "valve.jpg" }, images.Select(i => i.GetProperty("fileName").GetString()));
+            Assert.Equal("content of Images/ThumbNails/pump.jpg", await api.Client.GetStringAsync("api/Idm/BHLDocument?currentUser=admin&" + images[0].GetProperty("thumbnailURL").GetString().Split('?')[1]));
         }
 
         [Fact]

@@ -190,6 +190,9 @@ namespace eService.Tests
             (string employee, string order) = NewAssignment();
             int first = Pending(employee, order, 1);
             int second = Pending(employee, order, 2);
+            // The same lines of another order of the technician stay pending throughout.
+            string otherOrder = "SO" + Guid.NewGuid().ToString("N")[..8];
+            int[] others = { Pending(employee, otherOrder, 1), Pending(employee, otherOrder, 2) };
             var list = new { TenantCode = "T1", UserName = "admin", Company = "100", SearchText = order, PageSize = "10", PageIndex = "1", ServiceCenterList = "'SC1'", UserTimeZone = "UTC" };
 
             JsonElement pending = await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list);
@@ -203,6 +206,7 @@ namespace eService.Tests
             await Api.PostOrDefault(client, "api/PendingNotification/DeletePendingNotifications", new { TenantCode = "T1", UserName = "admin", selectedNotifList = $"'{second}',999999999" });
             Assert.Equal(true, Api.Scalar("eservice_t1", "SELECT NotifIsDelete FROM TrnAssignmentLog WHERE AssignmentLogId = @Id", ("@Id", second)));
             Assert.Empty((await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list)).EnumerateArray());
+            Assert.Equal(others.Reverse(), (await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list with { SearchText = otherOrder })).EnumerateArray().Select(p => p.GetProperty("assignmentLogId").GetInt32()));
         }
 
         [Fact]

@@ -275,9 +275,9 @@ namespace eService.Scheduling
                 //update notify date
                 var predLog = PredicateBuilder.True<eService.Data.Local.Models.TrnAssignmentLog>();
 
-                // The match is on line, employee and company, not on service order or segment. Log
-                // rows from other orders that share these values are stamped as well.
+                // The match is on service order, segment, line, employee and company.
                 predLog = PredicateBuilder.And<eService.Data.Local.Models.TrnAssignmentLog>(predLog, x => x.LineNo == notifReq.LineNo &&
+                                      x.ServiceOrder == notifReq.ServiceOrder && x.SegmentNo == notifReq.SegmentNo &&
                                       x.EmployeeCode == notifReq.Employee &&
                                       x.Company == notifReq.Company);
 
