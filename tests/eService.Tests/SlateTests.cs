@@ -6,8 +6,8 @@ namespace eService.Tests
 {
     /// <summary>
     /// The web's scheduling slate for the signed-in admin: the technician filter and its sort ribbon,
-    /// a technician's timesheet, the customise-grid dialog and the executing service centre
-    /// information of an allocation. The ERP rows are a centre of their own (ErpRows), made one of
+    /// a technician's timesheet, the customise-grid dialog, the allocation form and the executing
+    /// service centre information of an allocation. The ERP rows are a centre of their own (ErpRows), made one of
     /// admin's centres while a test runs.
     /// </summary>
     public class SlateTests : IClassFixture<WebSite>
@@ -101,6 +101,33 @@ namespace eService.Tests
             {
                 await WebSite.Post(browser, "/SchedulingSlate/SaveCustomizeGrid", new() { ["resetToDefault"] = "true" });
             }
+        }
+
+        [Fact]
+        public async Task TheAllocationFormAssignsTheSegmentsOfTheOrderToTheTechnician()
+        {
+            using AdminCentre centre = new AdminCentre();
+            ErpRows erp = centre.Erp;
+            erp.Exec("INSERT INTO ServiceOrderSegment (Company, SONo, SOSNo, ServCntr, Status, EstHours, ActHours, SegmentDate) VALUES ('100', CONCAT(@C, 'SO1'), 2, @C, 'Open', 2, 0, '2031-03-01')");
+            using Cleanup log = new Cleanup(() => Api.Scalar("eservice_t1", "DELETE FROM TrnAssignmentLog WHERE ServiceOrder LIKE CONCAT(@C, '%')", ("@C", erp.Centre)));
+            HttpClient browser = await site.SignedIn();
+            // The request as slate.js builds it: two hours of segments 1 and 2 on Monday 3 March 2031, in the technician's shift 1.
+            object Segment(int sosNo) => new
+            {
+                SONo = erp.Order1, SOSNo = sosNo, EmpCode = erp.Tech, ServCntr = erp.Centre, ServCntrDesc = "Test centre", SDate = "2031-03-03T07:00:00", EDate = "2031-03-03T09:00:00",
+                AssigDuration = 2, EstHours = 2, LineNo = 0, Shift = "1", EmpTimezone = "UTC", ExeServCntr = "", ExeServCntrDesc = ""
+            };
+            string request = JsonSerializer.Serialize(new
+            {
+                EmpCode = erp.Tech, ServCntr = erp.Centre, ServCntrDesc = "Test centre", Shift = "1", ShiftSDTime = "2031-03-03T07:00:00", ShiftEDTime = "2031-03-03T16:00:00", WeeklyOff = "",
+                FromDate = "2031-03-03T07:00:00", DefaultAllocationDuration = 2, AllocationByShift = true, TechPanelView = "day", EmpTimezone = "UTC", AllocationOnHoliday = "false",
+                AllocationOnEmpLeave = "false", AllocationOnWeekOff = "false", AllowPastTimeAlloc = "true", AllowPastDayAlloc = "true", CallFrom = "", InsertSOSReqLst = new[] { Segment(1), Segment(2) }
+            });
+
+            HttpResponseMessage allocated = await WebSite.Post(browser, "/SchedulingSlate/InsertSOSAssignment", new() { ["insertSOSReqList"] = request });
+            Assert.Equal(2, JsonDocument.Parse(await allocated.Content.ReadAsStringAsync()).RootElement.GetProperty("dataInserted").GetInt32());
+            Assert.Equal("1 07:00-09:00,2 09:00-11:00", Api.Scalar("eservice_erp", @"SELECT GROUP_CONCAT(CONCAT(SOSNo, ' ', DATE_FORMAT(SDate, '%H:%i'), '-', DATE_FORMAT(EDate, '%H:%i')) ORDER BY SOSNo)
+                FROM Assignment WHERE SONo = CONCAT(@C, 'SO1') AND EmpCode = CONCAT(@C, 'E1') AND SDate >= '2031-03-03'", ("@C", erp.Centre)));
         }
 
         [Fact]

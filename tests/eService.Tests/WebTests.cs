@@ -73,7 +73,10 @@ namespace eService.Tests
             Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
             Assert.Equal("/SchedulingSlate/Index", signIn.Headers.Location.ToString());
 
-            Assert.Contains("<i class=\"fa fa-user\"></i> admin", await browser.GetStringAsync("/SchedulingSlate/Index"));
+            string slate = await browser.GetStringAsync("/SchedulingSlate/Index");
+            Assert.Contains("<i class=\"fa fa-user\"></i> admin", slate);
+            // The header's menus: the admin pages under Administration.
+            Assert.Matches("Administration</a>\\s*<div class=\"dropdown-menu\">\\s*<a class=\"dropdown-item\" href=\"/Admin/AppConfig/MediaSetup\">Media setup</a>", slate);
             Assert.NotEqual(0L, Convert.ToInt64(Api.Scalar("eservice_t1", "SELECT COUNT(*) FROM TrnSessionLog WHERE UserName = 'admin' AND Reason = '' AND LoginOn >= @Since", ("@Since", since))));
         }
 
@@ -108,6 +111,10 @@ namespace eService.Tests
             HttpResponseMessage page = await site.Browser().GetAsync("/SchedulingSlate/Index");
             Assert.Equal(HttpStatusCode.Redirect, page.StatusCode);
             Assert.Equal("/?customer_code=T1&sessionExpired=true", page.Headers.Location.ToString());
+
+            // An admin page goes to the same login page, outside the area.
+            HttpResponseMessage admin = await site.Browser().GetAsync("/Admin/Role");
+            Assert.Equal("/?customer_code=T1&sessionExpired=true", admin.Headers.Location.ToString());
         }
     }
 }

@@ -68,8 +68,8 @@ namespace eService.Web.Common
                 }
                 else
                 {
-                    // Redirect to the login page  
-                    filterContext.Result = new RedirectToActionResult("Index", "Login", new { customer_code = urlCustomerCode, sessionExpired = "true", q = "" });
+                    // Redirect to the login page, which is outside any area
+                    filterContext.Result = new RedirectToActionResult("Index", "Login", new { area = "", customer_code = urlCustomerCode, sessionExpired = "true", q = "" });
                 }
                 string userName = Convert.ToString(((Controller)filterContext.Controller).TempData["UserName"]);
                 // Reporting happens only when the session has no user but TempData still names

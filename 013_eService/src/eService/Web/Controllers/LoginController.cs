@@ -99,11 +99,13 @@ namespace eService.Web.Controllers
             session.SetString("VdPath", Request.PathBase.Value);
             Dictionary<string, string> request = new Dictionary<string, string> { { "TenantCode", tenantCode }, { "CurrentUser", user.UserName } };
             session.SetString("IsKeyVaultEnabled", restClient.MakeRequestPost(JsonConvert.SerializeObject(request), "api/KeyVaultConfig/IsKeyVaultEnabled", "", "", ""));
-            // The user's own first page, else the page the menus name as the default one.
+            // The user's menus, which the layout shows; his own first page, else the page the
+            // menus name as the default one.
+            List<Menu> menus = restClient.Get<List<Menu>>("api/Menu/getMenus/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(user.UserName));
+            session.SetString("Menus", JsonConvert.SerializeObject(menus));
             string defaultMenuUrl = user.DefaultMenuUrl;
             if (string.IsNullOrEmpty(defaultMenuUrl))
             {
-                List<Menu> menus = restClient.Get<List<Menu>>("api/Menu/getMenus/" + Uri.EscapeDataString(tenantCode) + "/" + Uri.EscapeDataString(user.UserName));
                 defaultMenuUrl = menus.Where(x => x.DefaultPage && !string.IsNullOrEmpty(x.Url)).Select(x => x.Url).FirstOrDefault() ?? string.Empty;
             }
             session.SetString("DefaultMenuUrl", defaultMenuUrl);

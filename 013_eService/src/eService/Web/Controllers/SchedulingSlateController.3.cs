@@ -169,13 +169,17 @@ namespace eService.Web.Controllers
         /// <summary>
         /// Allocates the segments of the request to its technician (api/Scheduling/insertSOSAssignment;
         /// the request as the page builds it, JSON of InsertSOSReqList, with the tenant, company and
-        /// user of the session) and gives the API's reply.
+        /// user of the session and the company's labour rate time unit from
+        /// api/Scheduling/GetLaborRateTimeUnit) and gives the API's reply.
         /// </summary>
         [HttpPost]
         public IActionResult InsertSOSAssignment(string insertSOSReqList)
         {
-            Dictionary<string, string> allocation = new Dictionary<string, string> { { "InsertSOSReqList", JsonConvert.SerializeObject(SessionAllocation(insertSOSReqList)) } };
-            return Content(new RestClient(_httpContextAccessor).MakeRequestPost(JsonConvert.SerializeObject(allocation), "api/Scheduling/insertSOSAssignment", "", "", ""), "application/json");
+            RestClient restClient = new RestClient(_httpContextAccessor);
+            InsertSOSReqList request = SessionAllocation(insertSOSReqList);
+            request.LaborRateTimeUnit = restClient.Post<string>(new Dictionary<string, string> { { "TenantCode", request.TenantCode }, { "CurrentUser", request.CurrentUser }, { "Company", request.Company } }, "api/Scheduling/GetLaborRateTimeUnit");
+            Dictionary<string, string> allocation = new Dictionary<string, string> { { "InsertSOSReqList", JsonConvert.SerializeObject(request) } };
+            return Content(restClient.MakeRequestPost(JsonConvert.SerializeObject(allocation), "api/Scheduling/insertSOSAssignment", "", "", ""), "application/json");
         }
 
         /// <summary>
