@@ -536,12 +536,17 @@ namespace eService.Scheduling
 
         }
 
+        /// <summary>One recalculation of scheduled hours at a time (UpdateSchHours).</summary>
+        private static readonly SemaphoreSlim schHoursTurn = new SemaphoreSlim(1, 1);
+
         /// <summary>
         /// Reads the segment's total scheduled hours and copies them to ERP staging. This runs
-        /// after every successful allocation change.
+        /// after every successful allocation change, in the background for each line written;
+        /// the runs take turns, so that the last to write has read every line written before it.
         /// </summary>
         public async Task<bool> UpdateSchHours(string company, string soNo, int sosNo, string tenantCode, string currentUser)
         {
+            await schHoursTurn.WaitAsync();
             try
             {
                 bool addNLog = NLogger.CheckEnableNLog(tenantCode, "api") && NLogger.CheckUserTraceNLog(tenantCode, currentUser, LoggingConstants.CALL_FROM_ESCHTR);
@@ -598,6 +603,10 @@ namespace eService.Scheduling
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedExData);
                 }
                 throw;
+            }
+            finally
+            {
+                schHoursTurn.Release();
             }
         }
 
