@@ -59,9 +59,11 @@ namespace eService.Tests
         public async Task AnOtpMailedToTheSuperUserSignsHimInOnce()
         {
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
+            // An OTP mailed just before (within the second) is not this one.
+            HashSet<string> earlier = Api.MailsSince(since).ToHashSet();
             var otpUser = new { TenantCode = "T1", CurrentUser = "otpadmin", UserName = "otpadmin", Email = "otpadmin@eservice.local" };
             Assert.True((await api.Post("api/User/GenerateOTP", otpUser)).GetBoolean());
-            string otp = await Api.Eventually(() => Api.MailsSince(since).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != ""));
+            string otp = await Api.Eventually(() => Api.MailsSince(since).Except(earlier).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != ""));
 
             var login = new { UserName = "otpadmin", Password = "", Email = "otpadmin@eservice.local", OTP = otp, TenantCode = "T1" };
             Assert.Equal("otpadmin", (await api.Post("api/User/ValidateUser", login)).GetProperty("userName").GetString());

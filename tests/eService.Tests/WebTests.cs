@@ -92,13 +92,15 @@ namespace eService.Tests
         public async Task TheOtpUserSignsInWithTheMailedOtp()
         {
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
+            // An OTP mailed just before (within the second) is not this one.
+            HashSet<string> earlier = Api.MailsSince(since).ToHashSet();
             HttpClient browser = site.Browser();
             HttpResponseMessage generate = await WebSite.Post(browser, "/Login/GenerateOTP", new() { ["userName"] = "otpadmin", ["email"] = "otpadmin@eservice.local", ["txtCustCode"] = "T1" });
             Assert.Equal("true", await generate.Content.ReadAsStringAsync());
             string otp = null;
             for (int attempt = 0; attempt < 50 && otp == null; attempt++, await Task.Delay(200))
             {
-                otp = Api.MailsSince(since).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != "");
+                otp = Api.MailsSince(since).Except(earlier).Select(mail => Regex.Match(mail, @"password is (\d{6})").Groups[1].Value).FirstOrDefault(code => code != "");
             }
 
             HttpResponseMessage signIn = await WebSite.Post(browser, "/Login/Login", new() { ["userName"] = "otpadmin", ["Email"] = "otpadmin@eservice.local", ["OTP"] = otp, ["txtCustCode"] = "T1" });
