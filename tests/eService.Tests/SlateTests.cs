@@ -7,8 +7,8 @@ namespace eService.Tests
     /// <summary>
     /// The web's scheduling slate for the signed-in admin: the technician filter and its sort ribbon,
     /// a technician's timesheet, the customise-grid dialog, the allocation form and the executing
-    /// service centre information of an allocation. The ERP rows are a centre of their own (ErpRows), made one of
-    /// admin's centres while a test runs.
+    /// service centre information of an allocation. The ERP rows are a centre of their own
+    /// (ErpRows), made one of admin's centres while a test runs.
     /// </summary>
     public class SlateTests : IClassFixture<WebSite>
     {
