@@ -188,6 +188,7 @@ namespace eService.Tests
         {
             HttpClient client = await api.SignedIn();
             (string employee, string order) = NewAssignment();
+            using Cleanup removed = Remove(employee, order);
             int first = Pending(employee, order, 1);
             int second = Pending(employee, order, 2);
             // The same lines of another order of the technician stay pending throughout.
@@ -214,18 +215,19 @@ namespace eService.Tests
         {
             HttpClient client = await api.SignedIn();
             (string employee, string order) = NewAssignment();
+            using Cleanup removed = Remove(employee, order);
             int id = Pending(employee, order, 1);
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
 
             await Api.PostOrDefault(client, "api/PendingNotification/SendPendingNotifications", SendRequest(employee, order, 1, id));
 
             string Mail(string to, string about) => Convert.ToString(Api.Scalar("eservice_erp", "SELECT CONCAT(Subject, '|', Body) FROM EToolsNotification WHERE NotificationTO = @To AND Subject LIKE CONCAT('%', @Order, '%')", ("@To", to), ("@Order", about)));
-            string employeeMail = await Eventually(() => Mail(employee + "@eservice.local", order) is { Length: > 0 } m ? m : null);
+            string employeeMail = await Api.Eventually(() => Mail(employee + "@eservice.local", order) is { Length: > 0 } m ? m : null);
             Assert.StartsWith($"Service order {order}/1 is assigned to you|<p>Dear Tech {employee}, you are assigned to service order {order}/1 of ACME at 1 Main St, from 12/20/2030 8:00", employeeMail);
             Assert.Contains("to 12/20/2030 10:00", employeeMail);
-            Assert.Contains("Dear ACME", await Eventually(() => Mail("customer@acme.local", order) is { Length: > 0 } m ? m : null));
-            Assert.Contains("Dear Foreman " + employee, await Eventually(() => Mail("foreman" + employee + "@eservice.local", order) is { Length: > 0 } m ? m : null));
-            Assert.Contains($"Tech {employee} is assigned", await Eventually(() => Mail("dispatch@eservice.local", order) is { Length: > 0 } m ? m : null));
+            Assert.Contains("Dear ACME", await Api.Eventually(() => Mail("customer@acme.local", order) is { Length: > 0 } m ? m : null));
+            Assert.Contains("Dear Foreman " + employee, await Api.Eventually(() => Mail("foreman" + employee + "@eservice.local", order) is { Length: > 0 } m ? m : null));
+            Assert.Contains($"Tech {employee} is assigned", await Api.Eventually(() => Mail("dispatch@eservice.local", order) is { Length: > 0 } m ? m : null));
 
             JsonElement sms = await Eventually(() => Api.ExternalRequestsSince(since).Cast<JsonElement?>().FirstOrDefault(r => r.Value.GetProperty("body").GetString().Contains($"Dear Tech {employee}")));
             Assert.Equal("+491701234", JsonSerializer.Deserialize<JsonElement>(sms.GetProperty("body").GetString()).GetProperty("to")[0].GetString());
@@ -234,10 +236,11 @@ namespace eService.Tests
 
             // An employee without a mail address gets his SMS but no mail.
             (string noMail, string otherOrder) = NewAssignment(withMail: false);
+            using Cleanup removedNoMail = Remove(noMail, otherOrder);
             int other = Pending(noMail, otherOrder, 1);
             await Api.PostOrDefault(client, "api/PendingNotification/SendPendingNotifications", SendRequest(noMail, otherOrder, 1, other));
             await Eventually(() => Api.ExternalRequestsSince(since).Cast<JsonElement?>().FirstOrDefault(r => r.Value.GetProperty("body").GetString().Contains($"Dear Tech {noMail}")));
-            Assert.Contains("Dear ACME", await Eventually(() => Mail("customer@acme.local", otherOrder) is { Length: > 0 } m ? m : null));
+            Assert.Contains("Dear ACME", await Api.Eventually(() => Mail("customer@acme.local", otherOrder) is { Length: > 0 } m ? m : null));
             Assert.Equal(0L, Api.Scalar("eservice_erp", "SELECT COUNT(*) FROM EToolsNotification WHERE Subject LIKE CONCAT('%', @Order, '%is assigned to you')", ("@Order", otherOrder)));
         }
 
@@ -257,6 +260,14 @@ namespace eService.Tests
             return (employee, order);
         }
 
+        /// <summary>Removes what NewAssignment made and the employee's allocations.</summary>
+        private static Cleanup Remove(string employee, string order) => new Cleanup(() =>
+        {
+            Api.Scalar("eservice_erp", "DELETE FROM Employee WHERE EmpCode IN (@Emp, @Foreman); DELETE FROM EmployeeDevice WHERE ResourceId = @Emp; DELETE FROM ServiceOrder WHERE SONo = @Order; DELETE FROM ServiceOrderSegment WHERE SONo = @Order",
+                ("@Emp", employee), ("@Foreman", "F" + employee[1..]), ("@Order", order));
+            Api.Scalar("eservice_t1", "DELETE FROM TrnAssignmentLog WHERE EmployeeCode = @Emp; DELETE FROM MstEmployee WHERE EmployeeCode = @Emp", ("@Emp", employee));
+        });
+
         /// <summary>An allocation of the employee to line lineNo of segment 1 not notified yet; gives its log id.</summary>
         private static int Pending(string employee, string order, int lineNo)
         {
@@ -273,17 +284,6 @@ namespace eService.Tests
         };
 
         /// <summary>Notices go out in the background: waits up to ten seconds for one.</summary>
-        private static async Task<T> Eventually<T>(Func<T> find)
-        {
-            for (int attempt = 0; attempt < 50; attempt++)
-            {
-                T found = find();
-                if (found != null) return found;
-                await Task.Delay(200);
-            }
-            throw new TimeoutException("nothing arrived");
-        }
-
-        private static async Task<JsonElement> Eventually(Func<JsonElement?> find) => (await Eventually<JsonElement?>(find)).Value;
+        private static async Task<JsonElement> Eventually(Func<JsonElement?> find) => (await Api.Eventually(find)).Value;
     }
 }
