@@ -153,6 +153,11 @@ namespace eService.Tests
             HttpClient client = await api.SignedIn();
             string employee = "P" + Guid.NewGuid().ToString("N")[..8];
             Api.Scalar("eservice_erp", "INSERT INTO EmployeeDevice VALUES ('100', 'SC1', @Emp, @Token, 'android', 'UTC')", ("@Emp", employee), ("@Token", "token-" + employee));
+            using Cleanup removed = new Cleanup(() =>
+            {
+                Api.Scalar("eservice_erp", "DELETE FROM EmployeeDevice WHERE ResourceId = @Emp", ("@Emp", employee));
+                Api.Scalar("eservice_t1", "DELETE FROM TrnPushNotification WHERE EmployeeCode = @Emp", ("@Emp", employee));
+            });
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             object Push(string deviceType, string useFCM, string culture) => new { TenantCode = "T1", CurrentUser = "admin", Empid = employee, Company = "100", DeviceToken = "token-" + employee, DeviceType = deviceType, UseFCM = useFCM, ServCntr = "SC1", Culture = culture };
 
@@ -260,12 +265,12 @@ namespace eService.Tests
             return (employee, order);
         }
 
-        /// <summary>Removes what NewAssignment made and the employee's allocations.</summary>
+        /// <summary>Removes what NewAssignment made, the employee's allocations and his pushes' responses.</summary>
         private static Cleanup Remove(string employee, string order) => new Cleanup(() =>
         {
             Api.Scalar("eservice_erp", "DELETE FROM Employee WHERE EmpCode IN (@Emp, @Foreman); DELETE FROM EmployeeDevice WHERE ResourceId = @Emp; DELETE FROM ServiceOrder WHERE SONo = @Order; DELETE FROM ServiceOrderSegment WHERE SONo = @Order",
                 ("@Emp", employee), ("@Foreman", "F" + employee[1..]), ("@Order", order));
-            Api.Scalar("eservice_t1", "DELETE FROM TrnAssignmentLog WHERE EmployeeCode = @Emp; DELETE FROM MstEmployee WHERE EmployeeCode = @Emp", ("@Emp", employee));
+            Api.Scalar("eservice_t1", "DELETE FROM TrnAssignmentLog WHERE EmployeeCode = @Emp; DELETE FROM TrnPushNotification WHERE EmployeeCode = @Emp; DELETE FROM MstEmployee WHERE EmployeeCode = @Emp", ("@Emp", employee));
         });
 
         /// <summary>An allocation of the employee to line lineNo of segment 1 not notified yet; gives its log id.</summary>
