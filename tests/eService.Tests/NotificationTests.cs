@@ -153,11 +153,7 @@ namespace eService.Tests
             HttpClient client = await api.SignedIn();
             string employee = "P" + Guid.NewGuid().ToString("N")[..8];
             Api.Scalar("eservice_erp", "INSERT INTO EmployeeDevice VALUES ('100', 'SC1', @Emp, @Token, 'android', 'UTC')", ("@Emp", employee), ("@Token", "token-" + employee));
-            using Cleanup removed = new Cleanup(() =>
-            {
-                Api.Scalar("eservice_erp", "DELETE FROM EmployeeDevice WHERE ResourceId = @Emp", ("@Emp", employee));
-                Api.Scalar("eservice_t1", "DELETE FROM TrnPushNotification WHERE EmployeeCode = @Emp", ("@Emp", employee));
-            });
+            using Cleanup removed = Remove(employee, order: "");
             DateTime since = DateTime.UtcNow.AddSeconds(-1);
             object Push(string deviceType, string useFCM, string culture) => new { TenantCode = "T1", CurrentUser = "admin", Empid = employee, Company = "100", DeviceToken = "token-" + employee, DeviceType = deviceType, UseFCM = useFCM, ServCntr = "SC1", Culture = culture };
 
