@@ -689,6 +689,8 @@ namespace eService.Core
             // without rethrowing, callers get this empty object back whenever the remote calls
             // fail.
             ManageLaborService.GetLaborTimeRecordsWithStartedTasksResponse lstLaborTask = new ManageLaborService.GetLaborTimeRecordsWithStartedTasksResponse();
+            ManageLaborService.ServiceOrderClient serviceOrder = null;
+            AuthenticationService.AuthenticationClient authentication = null;
             try
             {
                 bool isLogEnabled = NLogger.CheckEnableNLog(tenantCode, "api") && NLogger.CheckUserTraceNLog(tenantCode, currentUser, LoggingConstants.CALL_FROM_ESCHTR);
@@ -701,7 +703,7 @@ namespace eService.Core
                 var localDB = new LocalRepository(new ConnectionSetting().SetContext(tenantCode));
                 MstApplicationConfiguration endpointMaster = localDB.GetAppConfigDetails("eServiceTechService", tenantCode, currentUser);
                 MstApplicationConfiguration curDateFormat = localDB.GetAppConfigDetails("ShortDateFormat", tenantCode, currentUser);
-                ManageLaborService.ServiceOrderClient serviceOrder = new ManageLaborService.ServiceOrderClient();
+                serviceOrder = new ManageLaborService.ServiceOrderClient();
                 // The configured value is used as a base address, and the service path is appended
                 // directly. The value should therefore carry no trailing slash, or the path will
                 // contain a double slash.
@@ -717,7 +719,7 @@ namespace eService.Core
                 lstCompSC.Add(new ManageLaborService.CompanyServiceCenterPair() { Company = company, ServiceCenter = serviceCenter });
                 emp.MappedCompaniesServiceCenters = lstCompSC.ToArray();
 
-                var authentication = new AuthenticationService.AuthenticationClient();
+                authentication = new AuthenticationService.AuthenticationClient();
                 // The authentication service shares the same configured base address as the
                 // service-order endpoint.
                 authentication.Endpoint.Address = new EndpointAddress(endpointMaster.Value + "/OrganisationManager/AuthenticationService.svc");
@@ -754,7 +756,35 @@ namespace eService.Core
                     LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), inputData);
                 }
             }
+            finally
+            {
+                CloseClient(serviceOrder);
+                CloseClient(authentication);
+            }
             return lstLaborTask;
+        }
+
+        private static void CloseClient(ICommunicationObject client)
+        {
+            if (client == null)
+            {
+                return;
+            }
+            try
+            {
+                if (client.State == CommunicationState.Faulted)
+                {
+                    client.Abort();
+                }
+                else
+                {
+                    client.Close();
+                }
+            }
+            catch
+            {
+                client.Abort();
+            }
         }
 
         /// <summary>
@@ -1048,7 +1078,7 @@ namespace eService.Core
                             var laborData = new TechnicianStoryline();
                             laborData = JsonConvert.DeserializeObject<TechnicianStoryline>(serializedData);
 
-                            if (laborData.GetLaborTimeRecordsWithStartedTasksResult.Count() > 0)
+                            if (laborData.GetLaborTimeRecordsWithStartedTasksResult != null && laborData.GetLaborTimeRecordsWithStartedTasksResult.Count() > 0)
                             {
                                 foreach (var labor in laborData.GetLaborTimeRecordsWithStartedTasksResult)
                                 {
