@@ -73,8 +73,8 @@ namespace eService.Core
                     // it is.
                     p.StartInfo.FileName = fileLocationValidateRegex.IsMatch(filePath) ? filePath : string.Empty;
 
-                    // An invalid or empty path skips the launch, yet the method still returns
-                    // true.
+                    // An invalid or empty path skips the launch, and the method then returns
+                    // false.
                     if (!string.IsNullOrEmpty(filePath))
                     {
                         p.StartInfo.Arguments = argument;
@@ -90,8 +90,9 @@ namespace eService.Core
                         NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name,
                                    LoggingConstants.MSG_METHOD_END, source, "", "", "", "", "");
                     }
-                    // True means only that no exception occurred, not that the sync succeeded.
-                    return true;
+                    // True means only that the program was launched and no exception occurred,
+                    // not that the sync succeeded.
+                    return !string.IsNullOrEmpty(filePath);
                 }
             }
             catch (Exception ex)
