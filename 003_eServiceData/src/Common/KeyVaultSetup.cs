@@ -21,10 +21,11 @@ namespace eService.Data.Common
         string methodInput = string.Empty;
         string source = "DAL";
         /// <summary>
-        /// Static cache of secrets per tenant, shared by all instances and threads with no locking.
+        /// Static cache of secrets per tenant, shared by all instances and threads; access is guarded by keyVaultLock.
         /// Entries last until ClearDictionary removes them.
         /// </summary>
         static private Dictionary<string, Dictionary<string, string>> keyVaultDictionary = new Dictionary<string, Dictionary<string, string>>();
+        static private readonly object keyVaultLock = new object();
 
         #region Method 
         /// <summary>
@@ -44,9 +45,15 @@ namespace eService.Data.Common
                     NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                if (keyVaultDictionary != null && keyVaultDictionary.ContainsKey(tenantCode))
+                Dictionary<string, string> cachedPairs = null;
+                bool isCached;
+                lock (keyVaultLock)
                 {
-                    keyValuePairs = (Dictionary<string, string>)keyVaultDictionary[tenantCode];
+                    isCached = keyVaultDictionary != null && keyVaultDictionary.TryGetValue(tenantCode, out cachedPairs);
+                }
+                if (isCached)
+                {
+                    keyValuePairs = cachedPairs;
                 }
                 else
                 {
@@ -73,14 +80,17 @@ namespace eService.Data.Common
                     // vault again.
                     if (keyValuePairs != null)
                     {
-                        //Remove existing tenantCode from Dictionary(If Any)
-                        if (keyVaultDictionary != null && keyVaultDictionary.ContainsKey(tenantCode))
+                        lock (keyVaultLock)
                         {
-                            keyVaultDictionary.Remove(tenantCode);
-                        }
+                            //Remove existing tenantCode from Dictionary(If Any)
+                            if (keyVaultDictionary != null && keyVaultDictionary.ContainsKey(tenantCode))
+                            {
+                                keyVaultDictionary.Remove(tenantCode);
+                            }
 
-                        //Added new tenantCode in dictionary
-                        keyVaultDictionary.Add(tenantCode, keyValuePairs);
+                            //Added new tenantCode in dictionary
+                            keyVaultDictionary.Add(tenantCode, keyValuePairs);
+                        }
                     }
                 }
 
@@ -118,9 +128,15 @@ namespace eService.Data.Common
                     methodInput = NLogger.GetMethodParameters(System.Reflection.MethodInfo.GetCurrentMethod(), key, tenantCode, currentUser);
                     NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
-                if (keyVaultDictionary != null && keyVaultDictionary.ContainsKey(tenantCode))
+                Dictionary<string, string> cachedPairs = null;
+                bool isCached;
+                lock (keyVaultLock)
                 {
-                    result = keyVaultDictionary[tenantCode]?.GetValueOrDefault(key);
+                    isCached = keyVaultDictionary != null && keyVaultDictionary.TryGetValue(tenantCode, out cachedPairs);
+                }
+                if (isCached)
+                {
+                    result = cachedPairs?.GetValueOrDefault(key);
                 }
                 else
                 {
@@ -291,9 +307,12 @@ namespace eService.Data.Common
         /// <param name="tenantCode"></param>
         public void ClearDictionary(string tenantCode)
         {
-            if (keyVaultDictionary != null)
+            lock (keyVaultLock)
             {
-                keyVaultDictionary.Remove(tenantCode);
+                if (keyVaultDictionary != null)
+                {
+                    keyVaultDictionary.Remove(tenantCode);
+                }
             }
         }
         #endregion
