@@ -18,7 +18,7 @@ namespace eService.Data.Common
         #region GoF Singleton Implementation
 
         /// <summary>
-        /// The dictionary is read and written without taking padlock. That lock only guards
+        /// The dictionary is read and written under padlock. That lock also guards
         /// creation of the instance.
         /// </summary>
         private static Dictionary<string, TenantData> tenantDictionary = new Dictionary<string, TenantData>();
@@ -41,7 +41,10 @@ namespace eService.Data.Common
         }
         public bool IsTenantExist(string tenantCode)
         {
-            return tenantDictionary.ContainsKey(tenantCode);
+            lock (padlock)
+            {
+                return tenantDictionary.ContainsKey(tenantCode);
+            }
         }
         public bool IsTenantNull()
         {
@@ -60,7 +63,10 @@ namespace eService.Data.Common
                 {
                     // A cached entry is returned as stored. Key vault values are only applied when
                     // a tenant is loaded from the database, not when it is read from the cache.
-                    tenantData = tenantDictionary.GetValueOrDefault(tenantCode);
+                    lock (padlock)
+                    {
+                        tenantData = tenantDictionary.GetValueOrDefault(tenantCode);
+                    }
                 }
                 else
                 {
@@ -177,23 +183,26 @@ namespace eService.Data.Common
         {
             bool isTenantUpdate = false;
 
-            //check tenant code is exist in tenantDictionary
-            if (tenantDictionary.ContainsKey(tenantData.TenantCode))
+            lock (padlock)
             {
-                // if true, remove tenant data from tenantDictionary
-                // add freash tenant data to tenantDictionary
-                tenantDictionary.Remove(tenantData.TenantCode);
-                // Cached under the TenantCode read from the database row, which can differ in case
-                // or spacing from the code the caller looked up. If it differs, later lookups by
-                // the caller's code miss the cache.
-                tenantDictionary.Add(tenantData.TenantCode, tenantData);
-                isTenantUpdate = true;
-            }
-            else
-            {
-                //add fresh tenant data to tenantDictionary
-                tenantDictionary.Add(tenantData.TenantCode, tenantData);
-                isTenantUpdate = true;
+                //check tenant code is exist in tenantDictionary
+                if (tenantDictionary.ContainsKey(tenantData.TenantCode))
+                {
+                    // if true, remove tenant data from tenantDictionary
+                    // add freash tenant data to tenantDictionary
+                    tenantDictionary.Remove(tenantData.TenantCode);
+                    // Cached under the TenantCode read from the database row, which can differ in case
+                    // or spacing from the code the caller looked up. If it differs, later lookups by
+                    // the caller's code miss the cache.
+                    tenantDictionary.Add(tenantData.TenantCode, tenantData);
+                    isTenantUpdate = true;
+                }
+                else
+                {
+                    //add fresh tenant data to tenantDictionary
+                    tenantDictionary.Add(tenantData.TenantCode, tenantData);
+                    isTenantUpdate = true;
+                }
             }
             return isTenantUpdate;
         }
@@ -265,7 +274,10 @@ namespace eService.Data.Common
                 // Drops the cached entry and reloads it straight away, which picks up current
                 // database and key vault values. If the reload fails, the tenant stays out of the
                 // cache until the next successful load.
-                tenantDictionary.Remove(tenantCode);
+                lock (padlock)
+                {
+                    tenantDictionary.Remove(tenantCode);
+                }
                 GetTenantData(tenantCode);
             }
             catch (Exception) { throw; }
