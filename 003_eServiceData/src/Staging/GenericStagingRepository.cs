@@ -292,9 +292,9 @@ namespace eService.Data.Staging
                     else if (sortExpressions.SortBy.ToString().IndexOf("IsSortByNotification") != -1)
                     {
                         // This ordering runs in memory and its result is wrapped back with
-                        // AsQueryable. If userSortNotif is empty or null, no ordering is produced,
-                        // and Count or Skip will fail.
-                        mstSegData = NotificationOrdering(mstSegData, userSortNotif, sortExpressions.SortDirection == SortDirection.Ascending ? "asc" : "desc", tenantCode, currentUser).AsQueryable();
+                        // AsQueryable. If userSortNotif is empty, no ordering is produced, and the
+                        // unsorted query is kept.
+                        mstSegData = ((IEnumerable<MstSegmentDetails>)NotificationOrdering(mstSegData, userSortNotif, sortExpressions.SortDirection == SortDirection.Ascending ? "asc" : "desc", tenantCode, currentUser) ?? mstSegData).AsQueryable();
                     }
                     else if (sortExpressions.SortBy.ToString().IndexOf("p.ActHours > p.EstHours") != -1)
                     {
@@ -565,8 +565,9 @@ namespace eService.Data.Staging
                         break;
                     case "Notification":
                         // When the first column is Notification, the notification rules alone
-                        // define the primary ordering.
-                        order = NotificationOrdering(mstSegData, userSortNotif, sortList[0].OrderBy, tenantCode, currentUser);
+                        // define the primary ordering; with no notification columns the rows
+                        // keep their order.
+                        order = NotificationOrdering(mstSegData, userSortNotif, sortList[0].OrderBy, tenantCode, currentUser) ?? mstSegData.OrderBy(c => 0);
                         break;
                     case "ActGrtEstHrs":
                         // In both directions, monthly orders are placed last, and Sono and Sosno
@@ -712,7 +713,7 @@ namespace eService.Data.Staging
                         case "Notification":
                             // The current ordering is passed in, so the notification rules are
                             // appended as ThenBy keys instead of starting a new sort.
-                            order = NotificationOrdering(mstSegData, userSortNotif, sortList[i].OrderBy, tenantCode, currentUser, order);
+                            order = NotificationOrdering(mstSegData, userSortNotif, sortList[i].OrderBy, tenantCode, currentUser, order) ?? order;
                             break;
                         case "ActGrtEstHrs":
                             order = sortList[i].OrderBy == "asc" ? order.ThenBy(a => a.IsMonthlyOrder ? "1" : "0").ThenBy(a => a.ActHours > a.EstHours).ThenBy(a => a.Sono).ThenBy(a => a.Sosno) : order.ThenBy(a => a.IsMonthlyOrder ? "1" : "0").ThenByDescending(a => a.ActHours > a.EstHours).ThenBy(a => a.Sono).ThenBy(a => a.Sosno);
@@ -824,8 +825,8 @@ namespace eService.Data.Staging
                 foreach (ColumnUserCustomize customize in (sortOrder == "asc" ? userSortNotif : userSortNotif.OrderByDescending(x => x.ColumnOrder).ToList()))
                 {
                     // Column names are compared case-insensitively through ToLower. Names that are
-                    // not recognised are skipped, but isNewOrderByExists is still set, so a later
-                    // recognised column calls ThenBy on a null tempOrderQuery.
+                    // not recognised are skipped, and isNewOrderByExists is set only once an
+                    // ordering exists.
                     switch (customize.ColumnName.ToLower())
                     {
                         case "backorderparts":
@@ -873,9 +874,9 @@ namespace eService.Data.Staging
                                                 mstSegData.OrderByDescending(a => a.IsBlockedEstSeg.ToLower() == "yes");
                             break;
                     }
-                    // This flag is set even for names that are not recognised, so every entry
-                    // after the first one is chained onto tempOrderQuery.
-                    isNewOrderByExists = true;
+                    // This flag is set once an ordering exists, so every recognised entry after
+                    // that is chained onto tempOrderQuery.
+                    isNewOrderByExists = tempOrderQuery != null;
                 }
 
             }
