@@ -98,17 +98,16 @@ namespace eService.ErrorHandling
                     if (!string.IsNullOrEmpty(exc.SystemErrorCode))
                     {
                         // SingleOrDefault throws when more than one custom error's SystemErrorCode
-                        // contains the incoming code. Because Contains is a substring match, code
-                        // "12" also matches "112" and "120", so overlapping codes make this call
-                        // fail and the catch block rethrows.
-                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Contains(exc.SystemErrorCode)).SingleOrDefault();
+                        // lists the incoming code. Each listed code is compared whole, so code
+                        // "12" does not match "112" or "120".
+                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Split(',').Select(c => c.Trim()).Contains(exc.SystemErrorCode.Trim())).SingleOrDefault();
                     }
                     else
                     {
                         // Without a system error code the lookup falls back to the custom error
-                        // whose SystemErrorCode contains "999". As above, two such entries make
+                        // whose SystemErrorCode lists "999". As above, two such entries make
                         // SingleOrDefault throw.
-                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Contains("999")).SingleOrDefault();
+                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Split(',').Select(c => c.Trim()).Contains("999")).SingleOrDefault();
                     }
 
                     // No match still stores the exception, keeping the caller's ErrorId, and
