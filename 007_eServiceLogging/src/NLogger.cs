@@ -46,6 +46,9 @@ namespace eService.Logging
         /// </summary>
         private static string methodInput = string.Empty;
         private static string source = "NLogger";
+        private static readonly object logLock = new object();
+        [ThreadStatic]
+        private static bool loggingFailure;
 
         private static IDistributedCache _distributedCache;
         /// <summary>
@@ -109,9 +112,12 @@ namespace eService.Logging
         {
             try
             {
-                InitializeLoggingVariables(tenantCode, userName, methodName, type, source, exceptionMsg, exceptionDetails, otherExceptionDetails, otherInfo);
+                lock (logLock)
+                {
+                    InitializeLoggingVariables(tenantCode, userName, methodName, type, source, exceptionMsg, exceptionDetails, otherExceptionDetails, otherInfo);
 
-                dbLogger.Info(methodInputInfo);
+                    dbLogger.Info(methodInputInfo);
+                }
             }
             catch (Exception ex)
             {
@@ -123,8 +129,19 @@ namespace eService.Logging
                 //This exception will void the original exception of any method and the original exception stacktrace will be lost 
                 //So adding separate entry in the database to track this exception as well
                 string logData = GetSerializedData(ex);
-                AddLogDetails(tenantCode, string.Empty, MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION,
-                    source, methodInput, string.Empty, Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), logData);
+                if (!loggingFailure)
+                {
+                    loggingFailure = true;
+                    try
+                    {
+                        AddLogDetails(tenantCode, string.Empty, MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION,
+                            source, methodInput, string.Empty, Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), logData);
+                    }
+                    finally
+                    {
+                        loggingFailure = false;
+                    }
+                }
 
                 throw;
             }
@@ -159,8 +176,8 @@ namespace eService.Logging
         }
 
         /// <summary>
-        /// Returns true only when userName appears in the tenant's trace list and at least one list
-        /// entry has a matching module. Returns false on any exception or when the tenant has no
+        /// Returns true only when an entry for userName in the tenant's trace list has a matching
+        /// module. Returns false on any exception or when the tenant has no
         /// list.
         /// </summary>
         public static bool CheckUserTraceNLog(string tenantCode, string userName, string callFrom)
@@ -200,7 +217,7 @@ namespace eService.Logging
                         }
 
                         // Matching is exact and case-sensitive here, unlike the tenant key lookup.
-                        var dbUserTrace = userTracingNLogList.Where(x => x.UserName == userName).FirstOrDefault();
+                        var dbUserTrace = userTrace.Where(x => x.UserName == userName).FirstOrDefault();
                         if (dbUserTrace != null && userTrace != null && userTrace.Count() > 0)
                         {
                             canDoTrace = true;
