@@ -172,7 +172,7 @@ namespace eService.Master
                                 Id = item.Id,
                                 ClientName = item.ClientName,
                                 Description = item.Description,
-                                ModuleName = modules.Where(x => x.ModuleId == item.ModuleId).FirstOrDefault().ModuleName,
+                                ModuleName = modules.Where(x => x.ModuleId == item.ModuleId).FirstOrDefault()?.ModuleName ?? "",
                                 CreatedBy = item.CreatedBy,
                                 CreatedOn = item.CreatedOn,
                                 ModifiedBy = item.ModifiedBy ?? "",
