@@ -183,7 +183,7 @@ namespace eService.Master
                 {
                     // Split on "," without trimming, so "SC1, SC2" gives " SC2", which matches no
                     // stored code. An empty string leaves scList empty, and the filters below then
-                    // treat the input as "all centers".
+                    // match no center.
                     scList = serviceCenter.Split(",").ToList();
                 }
                 int totalResponse = 0;
@@ -214,7 +214,7 @@ namespace eService.Master
                     // IsActive to false here rather than setting a delete flag.
                     empImageWhere3 = PredicateBuilder.And(empImageWhere3, d => d.IsActive == true);
                     empImageWhere3 = PredicateBuilder.And(empImageWhere3, d => d.Company == company);
-                    if (!String.IsNullOrEmpty(serviceCenter))
+                    if (serviceCenter != null)
                     {
                         empImageWhere3 = PredicateBuilder.And(empImageWhere3, d => scList.Contains(d.ServiceCenter));
                     }
@@ -233,7 +233,7 @@ namespace eService.Master
                     Expression<Func<MstEmployeeCalendar, bool>> empCalWhere3 = PredicateBuilder.True<MstEmployeeCalendar>();
                     empCalWhere3 = PredicateBuilder.And(empCalWhere3, d => d.IsDelete == false);
                     empCalWhere3 = PredicateBuilder.And(empCalWhere3, d => d.Company == company);
-                    if (!String.IsNullOrEmpty(serviceCenter))
+                    if (serviceCenter != null)
                     {
                         empCalWhere3 = PredicateBuilder.And(empCalWhere3, d => scList.Contains(d.ServiceCenter));
                     }
@@ -252,7 +252,7 @@ namespace eService.Master
                     Expression<Func<TrnNotifSetup, bool>> notifSetWhere3 = PredicateBuilder.True<TrnNotifSetup>();
                     notifSetWhere3 = PredicateBuilder.And(notifSetWhere3, d => d.IsDelete == false);
                     notifSetWhere3 = PredicateBuilder.And(notifSetWhere3, d => d.Company == company);
-                    if (!String.IsNullOrEmpty(serviceCenter))
+                    if (serviceCenter != null)
                     {
                         notifSetWhere3 = PredicateBuilder.And(notifSetWhere3, d => scList.Contains(d.ServiceCenter));
                     }
@@ -271,7 +271,7 @@ namespace eService.Master
                     Expression<Func<TrnNotifTemplateSetup, bool>> templateSetWhere3 = PredicateBuilder.True<TrnNotifTemplateSetup>();
                     templateSetWhere3 = PredicateBuilder.And(templateSetWhere3, d => d.IsDelete == false);
                     templateSetWhere3 = PredicateBuilder.And(templateSetWhere3, d => d.Company == company);
-                    if (!String.IsNullOrEmpty(serviceCenter))
+                    if (serviceCenter != null)
                     {
                         templateSetWhere3 = PredicateBuilder.And(templateSetWhere3, d => scList.Contains(d.ServiceCenter));
                     }
@@ -290,7 +290,7 @@ namespace eService.Master
                     Expression<Func<MstOrgHolidayMapping, bool>> orgHolMapWhere3 = PredicateBuilder.True<MstOrgHolidayMapping>();
                     orgHolMapWhere3 = PredicateBuilder.And(orgHolMapWhere3, d => d.IsDelete == false);
                     orgHolMapWhere3 = PredicateBuilder.And(orgHolMapWhere3, d => d.Company == company);
-                    if (!String.IsNullOrEmpty(serviceCenter))
+                    if (serviceCenter != null)
                     {
                         orgHolMapWhere3 = PredicateBuilder.And(orgHolMapWhere3, d => scList.Contains(d.ServiceCenter));
                     }

@@ -160,6 +160,9 @@ namespace eService.Tests
             Assert.Equal(name, mapped.GetProperty("userName").GetString());
             var deactivate = new { TenantCode = "T1", CurrentUser = "admin", Company = company, ServiceCenter = "SC1", FailedServiceCenters = "", SuccessServiceCenters = "" };
             Assert.Equal(0, (await post("api/DeactivateServiceCenter/DeactivateServiceCenter", deactivate with { Company = "" })).GetInt32());
+            // All centres chosen, but the one asked for failed and none succeeded: no centre is touched.
+            await post("api/DeactivateServiceCenter/DeactivateServiceCenter", deactivate with { ServiceCenter = "SelectAllSC", FailedServiceCenters = "SC1" });
+            Assert.Equal(0L, Convert.ToInt64(Api.Scalar("eservice_t1", "SELECT IsDelete FROM MstOrgHoliday WHERE OrgHolidayId = @Id", ("@Id", holidayId))));
             Assert.Equal(6, (await post("api/DeactivateServiceCenter/DeactivateServiceCenter", deactivate)).GetInt32());
 
             Assert.Empty((await post("api/DeactivateServiceCenter/GetMappedEmployees", new { TenantCode = "T1", CurrentUser = "admin", Company = company, ServiceCenter = "SC1" })).EnumerateArray());
