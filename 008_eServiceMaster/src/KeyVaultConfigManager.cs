@@ -120,9 +120,9 @@ namespace eService.Master
                 bool isTrace = Logging.NLogger.CheckEnableNLog(tenantCode, "api") && Logging.NLogger.CheckUserTraceNLog(tenantCode, currentUser, Logging.LoggingConstants.CALL_FROM_AD);
                 if (isTrace)
                 {
-                    // The trace input includes the whole settings dictionary, so its values end up
-                    // in the logs when tracing is on.
-                    methodInput = Logging.NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new Object[] { keyVaultConfig, tenantCode, currentUser });
+                    // The trace input puts null in place of the settings dictionary, so its values
+                    // stay out of the logs when tracing is on.
+                    methodInput = Logging.NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new Object[] { null, tenantCode, currentUser });
                     Logging.NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name, Logging.LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 eService.Data.Common.KeyVaultSetup keyVaultSetup = new eService.Data.Common.KeyVaultSetup();
@@ -140,7 +140,7 @@ namespace eService.Master
                 {
                     if (methodInput == string.Empty)
                     {
-                        // Unlike the traced start, the exception path leaves the dictionary out of
+                        // As at the traced start, the exception path leaves the dictionary out of
                         // the recorded parameters, so a failure log shows only tenant and user
                         // unless a trace already set methodInput.
                         methodInput = Logging.NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new Object[] { tenantCode, currentUser });
@@ -166,7 +166,7 @@ namespace eService.Master
                 bool isTrace = Logging.NLogger.CheckEnableNLog(tenantCode, "api") && Logging.NLogger.CheckUserTraceNLog(tenantCode, currentUser, Logging.LoggingConstants.CALL_FROM_AD);
                 if (isTrace)
                 {
-                    methodInput = Logging.NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new Object[] { keyVaultConfig, tenantCode, currentUser });
+                    methodInput = Logging.NLogger.GetMethodParameters(System.Reflection.MethodBase.GetCurrentMethod(), new Object[] { null, tenantCode, currentUser });
                     Logging.NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name, Logging.LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 eService.Data.Common.KeyVaultSetup keyVaultSetup = new eService.Data.Common.KeyVaultSetup();
