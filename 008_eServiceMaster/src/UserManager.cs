@@ -109,14 +109,13 @@ namespace eService.Master
 
                 string checkUserPrincipleName = string.Empty;
                 List<MstApplicationConfiguration> appConfiguration = repo.GetAllAppConfigDetails(tenantCode);
-                // The EnableADAuthentication key must exist in the tenant's configuration, because
-                // its value is read before the null check on the next line; a missing key throws
-                // here.
-                string checkADflag = appConfiguration.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault().Value;
+                // A missing EnableADAuthentication key leaves checkADflag null, which is treated
+                // as AD authentication being disabled.
+                string checkADflag = appConfiguration?.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault()?.Value;
                 // Principal names are used for display and sorting only when AD authentication is
                 // enabled and UsePrincipleName is "true"; in every other case
                 // checkUserPrincipleName stays empty and the plain user name is used.
-                if (appConfiguration != null && checkADflag.ToLower() == "true")
+                if (appConfiguration != null && checkADflag?.ToLower() == "true")
                 {
                     checkUserPrincipleName = appConfiguration.Where(x => x.Key == "UsePrincipleName").FirstOrDefault().Value.ToLower();
                 }
@@ -408,11 +407,10 @@ namespace eService.Master
                         }
                     }
 
-                    // listComServ[0] assumes the user has at least one company and service center
-                    // row; with none, this indexer throws and the exception is logged and
-                    // rethrown. The employee name comes from the employee whose code matches and
-                    // who belongs to the first row's default company.
-                    MstEmployee? emp = _repoEmployee.Get(tenantCode, currentUser).Where(a => a.EmployeeCode == mstUser.EmployeeCode && a.Company == listComServ[0].DefaultCompany).FirstOrDefault();
+                    // When the user has no company and service center row, no employee is looked
+                    // up and the employee name stays unset. The employee name comes from the
+                    // employee whose code matches and who belongs to the first row's default company.
+                    MstEmployee? emp = listComServ.Count == 0 ? null : _repoEmployee.Get(tenantCode, currentUser).Where(a => a.EmployeeCode == mstUser.EmployeeCode && a.Company == listComServ[0].DefaultCompany).FirstOrDefault();
                     if (emp != null)
                     {
                         userDetails.EmployeeName = emp.EmployeeName;
