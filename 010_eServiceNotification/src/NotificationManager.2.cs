@@ -214,7 +214,7 @@ namespace eService.Notification
                                                 // employee SMS schedule is "immediate"; any other
                                                 // schedule passes an empty number string on to
                                                 // SendTextSMS.
-                                                if (listEmpSetupAdvanced[0].Sms.ToLower() == "immediate")
+                                                if (listEmpSetupAdvanced.Count > 0 && listEmpSetupAdvanced[0].Sms.ToLower() == "immediate")
                                                 {
                                                     if (empDetails.EmpMobile1 != null && empDetails.EmpMobile1 != string.Empty)
                                                     {
@@ -228,18 +228,20 @@ namespace eService.Notification
                                                         empMobile = empMobile + empTimeZone + empDetails.EmpMobile2 + ",";
                                                     }
                                                 }
-                                                SendTextSMS(listEmpSetupAdvanced, objLocalRepo, currentUser, empMobile, setupAdvDetail, listTemplateSetup,
+                                                if (listEmpSetupAdvanced.Count > 0)
+                                                    SendTextSMS(listEmpSetupAdvanced, objLocalRepo, currentUser, empMobile, setupAdvDetail, listTemplateSetup,
                                                             empDetails, segmentDetails, empAssignment, empCulture, company, serviceCenter, tenantCode,
                                                             empTimezone, notifReq);
 
                                                 string custMobile = string.Empty;
                                                 // The customer mobile is passed without a country
                                                 // code, as stored on the order.
-                                                if (listCustSetupAdvanced[0].Sms.ToLower() == "immediate")
+                                                if (listCustSetupAdvanced.Count > 0 && listCustSetupAdvanced[0].Sms.ToLower() == "immediate")
                                                 {
                                                     custMobile = segmentDetails.CustMobile;
                                                 }
-                                                SendTextSMS(listCustSetupAdvanced, objLocalRepo, currentUser, custMobile, setupAdvDetail, listTemplateSetup,
+                                                if (listCustSetupAdvanced.Count > 0)
+                                                    SendTextSMS(listCustSetupAdvanced, objLocalRepo, currentUser, custMobile, setupAdvDetail, listTemplateSetup,
                                                             empDetails, segmentDetails, empAssignment, custCulture, company, serviceCenter, tenantCode,
                                                             empTimezone, notifReq);
                                             }
@@ -295,7 +297,7 @@ namespace eService.Notification
                                                 }
                                                 // The culture of the chosen template is reused for
                                                 // both the general email and the general SMS.
-                                                string cultTemla = listTemplateSetupTemp[0].Culture;
+                                                string cultTemla = listTemplateSetupTemp.FirstOrDefault()?.Culture ?? (!string.IsNullOrEmpty(userCulture) ? userCulture : "en-US");
 
                                                 if (appConfigDetails.Value.Contains(NotifType.EMAIL.ToString()))
                                                 {
@@ -306,11 +308,11 @@ namespace eService.Notification
                                                     {
                                                         CreateMailContentForGenTo(listGenTemplateSetup, Convert.ToInt16(NotifSendTo.GENERICMAIL), empDetails,
                                                                                   segmentDetails, empAssignment, cultTemla, company, serviceCenter, erpLanguage, empTimezone,
-                                                                                  notifTos.TrimEnd(',').TrimStart(','), notifCC, tenantCode, fuctionalPointId, moduleId, currentUser);
+                                                                                  (notifTos ?? string.Empty).TrimEnd(',').TrimStart(','), notifCC, tenantCode, fuctionalPointId, moduleId, currentUser);
                                                     }
                                                     else
                                                     {
-                                                        if (notifTos != null && notifTos != string.Empty)
+                                                        if (notifTos != null && notifTos != string.Empty && notifReq != null)
                                                         {
                                                             // The pending entry takes its tenant, assignment and
                                                             // user from notifReq rather than from this method's
@@ -342,7 +344,7 @@ namespace eService.Notification
                                                     {
                                                         // A pending SMS entry is saved only when there is at
                                                         // least one To or CC number.
-                                                        if (notifTosms != null && notifTosms != string.Empty)
+                                                        if (notifTosms != null && notifTosms != string.Empty && notifReq != null)
                                                         {
                                                             objLocalRepo.InsertPendNotifLog(notifReq.TenantCode,
                                                                     notifReq.AssignmentId,
