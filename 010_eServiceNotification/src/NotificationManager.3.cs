@@ -274,14 +274,17 @@ namespace eService.Notification
                         smsBody = string.Join(" ", Regex.Split(smsBody, @"(?:\r\n|\n|\r|&nbsp;)"));
                         smsBody = smsBody.Trim();
 
-                        List<NotificationInfo> sms = new List<NotificationInfo>();
-                        sms.Add(new NotificationInfo()
+                        if (toAddress != null && toAddress != string.Empty)
                         {
-                            Body = smsBody,
-                            To = toAddress.Split(Convert.ToChar(';'), Convert.ToChar(','), Convert.ToChar(':'), Convert.ToChar(' '), Convert.ToChar('|')).ToList()
-                        });
+                            List<NotificationInfo> sms = new List<NotificationInfo>();
+                            sms.Add(new NotificationInfo()
+                            {
+                                Body = smsBody,
+                                To = toAddress.Split(Convert.ToChar(';'), Convert.ToChar(','), Convert.ToChar(':'), Convert.ToChar(' '), Convert.ToChar('|')).ToList()
+                            });
 
-                        SendSMS(sms, tenantCode, currentUser);
+                            SendSMS(sms, tenantCode, currentUser);
+                        }
                     }
                 }
                 if (enableNlog)
