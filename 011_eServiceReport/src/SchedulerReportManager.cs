@@ -254,8 +254,8 @@ namespace eService.Report
                             techAssReport.EmpCode = dataReader["EmployeeID"] == DBNull.Value ? string.Empty : Convert.ToString(dataReader["EmployeeID"]);
                             techAssReport.EmpName = dataReader["EmployeeName"] == DBNull.Value ? string.Empty : Convert.ToString(dataReader["EmployeeName"]);
                             techAssReport.SchHours = dataReader["ActivityHours"] == DBNull.Value ? 0.00 : Convert.ToDouble(dataReader["ActivityHours"]);
-                            techAssReport.SDate = dataReader["StartDateTime"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(dataReader["StartDateTime"]);
-                            techAssReport.EDate = dataReader["EndDateTime"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(dataReader["EndDateTime"]);
+                            techAssReport.SDate = dataReader["StartDateTime"] == DBNull.Value ? DateTime.Now : UserTimezone.GetLocalDateTime(Convert.ToDateTime(dataReader["StartDateTime"]), req.TimeZone);
+                            techAssReport.EDate = dataReader["EndDateTime"] == DBNull.Value ? DateTime.Now : UserTimezone.GetLocalDateTime(Convert.ToDateTime(dataReader["EndDateTime"]), req.TimeZone);
                             techAssReport.PrmsDate = (Convert.ToString(dataReader["Promisedate"]) != string.Empty && Convert.ToDateTime(dataReader["Promisedate"]) > new DateTime(1970, 01, 01)) ?
                                 UserTimezone.GetLocalDateTime(Convert.ToDateTime(dataReader["Promisedate"]), req.TimeZone).ToString(dateformat.Value) : string.Empty;
                             techAssReport.SONo = dataReader["SONo"] == DBNull.Value ? string.Empty : Convert.ToString(dataReader["SONo"]);
@@ -334,10 +334,10 @@ namespace eService.Report
                             techAgingReport1.OrderDateAging = Convert.ToInt32(dataReader["OrderDateAging"].ToString());
                             techAgingReport1.SegmentDate = Convert.ToDateTime(dataReader["SegmentDate"].ToString());
                             techAgingReport1.SegmentDateAging = Convert.ToInt32(dataReader["SegmentDateAging"].ToString());
-                            techAgingReport1.LaborDate = Convert.ToDateTime(dataReader["LaborDate"].ToString());
-                            techAgingReport1.LaborDateAging = Convert.ToInt32(dataReader["LaborDateAging"].ToString());
-                            techAgingReport1.TransactionDate = Convert.ToDateTime(dataReader["TransactionDate"].ToString());
-                            techAgingReport1.TransactionDateAging = Convert.ToInt32(dataReader["TransactionDateAging"].ToString());
+                            techAgingReport1.LaborDate = dataReader["LaborDate"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dataReader["LaborDate"].ToString());
+                            techAgingReport1.LaborDateAging = dataReader["LaborDateAging"] == DBNull.Value ? 0 : Convert.ToInt32(dataReader["LaborDateAging"].ToString());
+                            techAgingReport1.TransactionDate = dataReader["TransactionDate"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dataReader["TransactionDate"].ToString());
+                            techAgingReport1.TransactionDateAging = dataReader["TransactionDateAging"] == DBNull.Value ? 0 : Convert.ToInt32(dataReader["TransactionDateAging"].ToString());
                             techAgingReport1.SOSStatus = dataReader["SOSStatus"].ToString();
                             techAgingReport1.AgingDays = Convert.ToInt32(dataReader["AgingDays"].ToString());
                             techAgingReport1.BOParts = dataReader["BOParts"].ToString();
