@@ -240,11 +240,10 @@ namespace eService.Scheduling
                 double EQUATORIAL_EARTH_RADIUS = 6378135.0;
                 double POLAR_EARTH_RADIUS = 6356.7500 * 1000;
 
-                // Geocentric radius formula R(φ) = sqrt((a·b·cosφ)² / ((a·cosφ)² + (b·sinφ)²)),
-                // written here with a² and b² folded into the squared products. At the equator it
-                // reduces to the equatorial radius, and at the poles the cosine terms vanish, so
-                // numerator and denominator both approach zero.
-                double numerator = Math.Pow(EQUATORIAL_EARTH_RADIUS * POLAR_EARTH_RADIUS * Math.Cos(lat1 / 180 * Math.PI), 2);
+                // Geocentric radius formula R(φ) = sqrt(((a²·cosφ)² + (b²·sinφ)²) / ((a·cosφ)² + (b·sinφ)²)).
+                // At the equator it reduces to the equatorial radius, and at the poles it reduces
+                // to the polar radius.
+                double numerator = Math.Pow(EQUATORIAL_EARTH_RADIUS * EQUATORIAL_EARTH_RADIUS * Math.Cos(lat1 / 180 * Math.PI), 2) + Math.Pow(POLAR_EARTH_RADIUS * POLAR_EARTH_RADIUS * Math.Sin(lat1 / 180 * Math.PI), 2);
                 double denominator = (Math.Pow(EQUATORIAL_EARTH_RADIUS * Math.Cos(lat1 / 180 * Math.PI), 2) + Math.Pow(POLAR_EARTH_RADIUS * Math.Sin(lat1 / 180 * Math.PI), 2));
 
                 // The haversine central angle c is scaled by the geocentric Earth radius at lat1,
