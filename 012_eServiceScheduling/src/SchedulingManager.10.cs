@@ -144,10 +144,10 @@ namespace eService.Scheduling
                 // position of today's date in WeekDate picks today's shift. FindIndex returns -1
                 // when today is not in the list, and indexing the split shift string with -1 would
                 // throw.
-                var dateIndex = Array.FindIndex(insertSos.WeekDate.Split('~'), t => t.Split('~').Contains(fromDate.ToString("yyyy-MM-dd")));
+                var dateIndex = Array.FindIndex((insertSos.WeekDate ?? string.Empty).Split('~'), t => t.Split('~').Contains(fromDate.ToString("yyyy-MM-dd")));
                 // The shift string "00:00-00:00" marks a day with no working hours. The whole
                 // allocation is skipped and SHIFTS_NOT_CONFIGURED is returned.
-                if (shiftDetails.Split('~')[dateIndex] != "00:00-00:00")
+                if (dateIndex >= 0 && shiftDetails.Split('~')[dateIndex] != "00:00-00:00")
                 {
                     var maxHours = Convert.ToDouble(appConfigDetail.Where(x => x.Key.Trim() == "MaxEstimatedHours").FirstOrDefault().Value);
                     var partAviablity = Convert.ToBoolean(appConfigDetail.Where(x => x.Key.Trim() == "AllowBOPartAllocation").FirstOrDefault().Value);
@@ -237,9 +237,23 @@ namespace eService.Scheduling
                                     }
                                 }
                             }
+                            else
+                            {
+                                var errorResponse = new AssignmentResponse
+                                {
+                                    WorkOrder = request.WorkOrderNo,
+                                    Segment = request.Segments[f],
+                                    AssignmentDate = null,
+                                    AssignmentStatus = "Failure",
+                                    ValidationMessage = "SEGMENT_NOT_FOUND",
+                                    ExceptionOcurred = string.Empty
+                                };
+                                assignmentResponse.Add(errorResponse);
+                                shouldAllocate = false;
+                            }
                         }
-                        // If the stored procedure returns no row, shouldAllocate stays true but ds
-                        // has no row 0, so reading EstHours here would fail.
+                        // If the stored procedure returns no row, shouldAllocate is set to false
+                        // above, so row 0 is read here only when it exists.
                         if (shouldAllocate)
                         {
                             var serviceOrder = new ServiceOrderSegmentDetails();
