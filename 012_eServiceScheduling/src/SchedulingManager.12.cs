@@ -225,10 +225,15 @@ namespace eService.Scheduling
                     var resultLocal = objLocalRepo.InsertAssignmentLog(_activityLogs, req.TenantCode, req.CurrentUser);
                     if (resultLocal != null)
                     {
-                        // In this branch the flag is set on the newly inserted entry, not on its
-                        // parent.
-                        resultLocal.NotifIsDelete = true;
-                        _repoAssignLog.Update(resultLocal, resultLocal.AssignmentLogId, req.TenantCode, req.CurrentUser);
+                        // In this branch the flag is set on the parent entry that the new entry
+                        // replaces.
+                        Expression<Func<TrnAssignmentLog, bool>> parentFilter = PredicateBuilder.And<TrnAssignmentLog>(PredicateBuilder.True<TrnAssignmentLog>(), x => x.AssignmentLogId == resultLocal.ParentId);
+                        var resultLocalParent = _repoAssignLog.GetWithFilter(req.TenantCode, req.CurrentUser, parentFilter).ToList()?.FirstOrDefault();
+                        if (resultLocalParent != null)
+                        {
+                            resultLocalParent.NotifIsDelete = true;
+                            _repoAssignLog.Update(resultLocalParent, resultLocalParent.AssignmentLogId, req.TenantCode, req.CurrentUser);
+                        }
                     }
                     #endregion
 
