@@ -42,8 +42,8 @@ namespace eService.Scheduling
                 }
 
                 var localRepository = new LocalRepository(cs.SetContext(req.TenantCode));
-                // This tenant short date format is used both to parse the user's date fields and
-                // to write them back into the SQL literals, so both sides must agree on it.
+                // This tenant short date format is used to parse the user's date fields; the SQL
+                // literals are written month/day/year to match style 101.
                 var format = localRepository.GetAppConfigDetails("ShortDateFormat", req.TenantCode, req.CurrentUser);
                 // With no advanced search, GlobalSearch is forced to empty so the procedure gets
                 // no extra criteria rather than leftover text from the request.
@@ -117,21 +117,21 @@ namespace eService.Scheduling
                         {
                             // Both sides are cut to a date, so the time of day is ignored; SQL
                             // Server reads the literal with style 101, month/day/year.
-                            aSearch.Add(" CONVERT(date, SDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, SDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, SDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == "><")
                         {
                             // BETWEEN includes both ends, so "a - b" keeps rows dated on a and on
                             // b.
-                            aSearch.Add(" CONVERT(date, SDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                     }
 
@@ -152,19 +152,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.EDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                     }
 
@@ -231,19 +231,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.SOPromiseDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                     }
 
@@ -265,19 +265,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.CreationDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                     }
 
@@ -298,19 +298,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.SegCreationDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  = CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  >= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  <= CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString(format.Value) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString(format.Value) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  BETWEEN CONVERT(date, '" + Convert.ToDateTime(fromDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + Convert.ToDateTime(toDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
                         }
                     }
 
@@ -598,12 +598,13 @@ namespace eService.Scheduling
             if (double.TryParse(hours.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
             {
                 // Only <, >, = and ! survive from the comparison, so ">=" stays ">=" and null
-                // becomes empty, leaving no operator between the two casts.
+                // becomes empty, in which case no filter is added.
                 string safeComparison = new string((comparison ?? string.Empty).Where(c => c == '<' || c == '>' || c == '=' || c == '!').ToArray());
                 // The "R" format with the invariant culture writes the number with a "." separator
                 // and enough digits to parse back to the same value; " 2.5 " with ">=" gives
                 // CAST(ActHours AS FLOAT(10)) >= CAST(2.5 AS FLOAT(10)).
-                aSearch.Add(" CAST(" + column + " AS FLOAT(10)) " + safeComparison + " CAST(" + value.ToString("R", CultureInfo.InvariantCulture) + " AS FLOAT(10))");
+                if (safeComparison.Length > 0)
+                    aSearch.Add(" CAST(" + column + " AS FLOAT(10)) " + safeComparison + " CAST(" + value.ToString("R", CultureInfo.InvariantCulture) + " AS FLOAT(10))");
             }
         }
 
