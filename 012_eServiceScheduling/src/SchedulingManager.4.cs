@@ -8,6 +8,7 @@ using eService.Model.Transaction;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -317,10 +318,10 @@ namespace eService.Scheduling
                                     {
                                         WorkOrder = item.SONo,
                                         Segment = item.SOSNo.ToString(),
-                                        AssignmentDate = Convert.ToDateTime(item.SDate.ToString("MM/dd/yyyy HH:mm:ss")),
-                                        AssignmentEndDate = Convert.ToDateTime(item.EDate.ToString("MM/dd/yyyy HH:mm:ss")),
-                                        FirstAssignedStartDate = Convert.ToDateTime(actualStartDate.ToString("MM/dd/yyyy HH:mm:ss")),
-                                        FirstAssignedEndDate = Convert.ToDateTime(actualEndDate.ToString("MM/dd/yyyy HH:mm:ss")),
+                                        AssignmentDate = Convert.ToDateTime(item.SDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
+                                        AssignmentEndDate = Convert.ToDateTime(item.EDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
+                                        FirstAssignedStartDate = Convert.ToDateTime(actualStartDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
+                                        FirstAssignedEndDate = Convert.ToDateTime(actualEndDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
                                         AssignmentStatus = "Success",
                                         ValidationMessage = string.Empty,
                                         ExceptionOcurred = string.Empty
