@@ -180,7 +180,7 @@ WriteAttributeValue("", 1967, glob.GetCultureValue("EnterOTP"), 1967, 33, false)
             WriteLiteral("\r\n                                    </button>\r\n\r\n                                    ");
 #nullable restore
 #line 64 "c:\Main\Git_Projects\eService\Dev\eService.Web\Views\Shared\_Login_OTPConfirmBox.cshtml"
-                               Write(Html.Hidden("txtCustCode", Convert.ToString(TempData["urlCustomerCode"]) ?? Convert.ToString(TempData["CustCode"]) ?? string.Empty));
+                               Write(Html.Hidden("txtCustCode", Convert.ToString(TempData["urlCustomerCode"] ?? TempData["CustCode"]) ?? string.Empty));
 
 #line default
 #line hidden
