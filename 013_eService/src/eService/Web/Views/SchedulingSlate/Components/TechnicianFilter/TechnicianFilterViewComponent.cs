@@ -149,7 +149,7 @@ namespace eService.Web.Views.SchedulingSlate.Components.TechnicianFilter
                     string strSCIN = string.Empty;
                     // The service centre list is only derived from the session when neither
                     // argument is given. If company is set but serviceCenter is empty, the else
-                    // branch runs and the Replace calls throw on a null serviceCenter.
+                    // branch runs and a null serviceCenter is treated as an empty one.
                     if (string.IsNullOrEmpty(serviceCenter) && string.IsNullOrEmpty(company))
                     {
                         if (HttpContext.Session.GetString("SelectedSCTechnician") == null)
@@ -209,7 +209,7 @@ namespace eService.Web.Views.SchedulingSlate.Components.TechnicianFilter
                         // A comma-separated argument is turned into the same quoted form. For
                         // example, "S1,S2" becomes 'S1','S2'. Quotes are doubled before commas are
                         // split, so an apostrophe inside a name is kept.
-                        strSCIN = "'" + serviceCenter.Replace("'", "''").Replace(",", "','") + "'";
+                        strSCIN = "'" + (serviceCenter ?? string.Empty).Replace("'", "''").Replace(",", "','") + "'";
                     }
 
                     _techAdvSearchInput.Add("SCList", strSCIN);
