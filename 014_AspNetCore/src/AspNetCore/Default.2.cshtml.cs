@@ -197,13 +197,13 @@ WriteAttributeValue("", 2890, item.ServCntr, 2890, 14, false);
 #line hidden
             WriteAttributeValue("", 2904, "\',\'", 2904, 3, true);
 #line 37 "/Views/Shared/Components/ServiceCenter/Default.cshtml"
-WriteAttributeValue("", 2907, item.ServCntrDesc, 2907, 18, false);
+WriteAttributeValue("", 2907, System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(item.ServCntrDesc ?? string.Empty), 2907, 18, false);
 
 #line default
 #line hidden
             WriteAttributeValue("", 2925, "\',\'", 2925, 3, true);
 #line 37 "/Views/Shared/Components/ServiceCenter/Default.cshtml"
-WriteAttributeValue("", 2928, item.Company, 2928, 13, false);
+WriteAttributeValue("", 2928, System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(item.Company ?? string.Empty), 2928, 13, false);
 
 #line default
 #line hidden
