@@ -37,9 +37,8 @@ namespace AspNetCore
                     // "/Orders/List?q=". An empty PageURL gives an empty prefix, so the links hold
                     // only the encrypted text.
                     prevPageURL = string.IsNullOrEmpty(Model.PageURL)?string.Empty:Model.PageURL.Substring(0, Model.PageURL.IndexOf("?") < 0 ? Model.PageURL.Length : Model.PageURL.IndexOf("?")) + "?q=";
-                    // Nothing is appended here, so the first-page link carries whatever page value
-                    // the stored text already holds.
-                    prevPageQrystr = _customQueryStringHelper.CreateQueryString(_customQueryStringHelper.ToRouteValueDictionary(System.Web.HttpUtility.ParseQueryString(@TempData["qstr"].ToString())));
+                    // Page 1 is appended here, so the first-page link always points to the first page.
+                    prevPageQrystr = _customQueryStringHelper.CreateQueryString(_customQueryStringHelper.ToRouteValueDictionary(System.Web.HttpUtility.ParseQueryString(@TempData["qstr"].ToString() + "1")));
                     // The page number is appended straight onto the stored TempData text, so that
                     // text must end where a page value belongs. With CurrentPage 3 this appends
                     // "2". Despite its name, this value feeds the previous-page link.
