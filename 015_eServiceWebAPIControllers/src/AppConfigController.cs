@@ -38,6 +38,7 @@ namespace eService.WebAPI.Controllers
         string source = "API";
         #endregion
         #region Public Methods
+        [Authorize]
         [Route("GetAppConfig")]
         [HttpPost]
         public List<ApplicationConfiguration> GetAppConfig([FromBody] Dictionary<string, string> reqDictionary)
@@ -189,7 +190,7 @@ namespace eService.WebAPI.Controllers
                 bool isLoggingEnabled = NLogger.CheckEnableNLog(reqDictionary["TenantCode"], "api") && NLogger.CheckUserTraceNLog(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], LoggingConstants.CALL_FROM_AD);
                 if (isLoggingEnabled)
                 {
-                    methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), reqDictionary);
+                    methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), MaskMailSecrets(reqDictionary));
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
                 response = _appConfigManager.TestMail(reqDictionary["TenantCode"].ToString(), reqDictionary["isSSL"].ToString(), reqDictionary["From"].ToString(), reqDictionary["UserName"].ToString(), reqDictionary["Password"].ToString(), reqDictionary["EmailId"].ToString(), reqDictionary["Host"].ToString(), reqDictionary["Port"].ToString(), reqDictionary["CurrentUser"], reqDictionary["ISSMTPAuth"], reqDictionary["ClientId"], reqDictionary["tenantId"], reqDictionary["ClientSecretKey"], reqDictionary["Culture"], reqDictionary["Company"], reqDictionary["ServCntr"]);
@@ -200,7 +201,7 @@ namespace eService.WebAPI.Controllers
                 {
                     if (methodInput == string.Empty)
                     {
-                        methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), reqDictionary);
+                        methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), MaskMailSecrets(reqDictionary));
                     }
                     string serializedData = NLogger.GetSerializedData(ex, reqDictionary["CurrentUser"]);
                     NLogger.AddLogDetails(reqDictionary["TenantCode"], reqDictionary["CurrentUser"], MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedData);
@@ -208,6 +209,14 @@ namespace eService.WebAPI.Controllers
                 throw;
             }
             return response;
+        }
+
+        private static Dictionary<string, string> MaskMailSecrets(Dictionary<string, string> reqDictionary)
+        {
+            Dictionary<string, string> masked = new Dictionary<string, string>(reqDictionary);
+            if (masked.ContainsKey("Password")) masked["Password"] = "****";
+            if (masked.ContainsKey("ClientSecretKey")) masked["ClientSecretKey"] = "****";
+            return masked;
         }
 
         #region App Configuration

@@ -31,7 +31,8 @@ namespace eService.Tests
         [Fact]
         public async Task TheSettingsPageGetsEverySetting()
         {
-            JsonElement settings = await api.Post("api/AppConfig/GetAppConfig", new { TenantCode = "T1", CurrentUser = "admin" });
+            Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await api.Client.PostAsJsonAsync("api/AppConfig/GetAppConfig", new { TenantCode = "T1", CurrentUser = "admin" }, Api.AsWritten)).StatusCode);
+            JsonElement settings = await Api.Post(await api.SignedIn(), "api/AppConfig/GetAppConfig", new { TenantCode = "T1", CurrentUser = "admin" });
             Assert.Contains(settings.EnumerateArray(), s => s.GetProperty("key").GetString() == "SMTPServer" && s.GetProperty("value").GetString() == "127.0.0.1");
             Assert.Contains(settings.EnumerateArray(), s => s.GetProperty("key").GetString() == "SMTPAuthPwd");
         }
