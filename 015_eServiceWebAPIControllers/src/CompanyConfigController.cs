@@ -31,6 +31,7 @@ namespace eService.WebAPI.Controllers
 
         [HttpGet]
         [Route("GetCompanyConfig/{tenantCode}/{pageNumber?}/{pageSize?}/{filter?}/{currentUser}")]
+        [Route("GetCompanyConfig/{tenantCode}/{pageNumber}/{pageSize}/{currentUser}")]
         public System.Collections.Generic.List<M.CompanyConfig> GetCompanyConfig([FromRoute]string tenantCode, [FromRoute]int pageNumber, [FromRoute]int pageSize, [FromRoute]string filter, [FromRoute]string currentUser)
         {
             try
