@@ -73,6 +73,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("UploadImages")]
         public int AddImage([FromBody]ImageRequestModel model)
@@ -110,6 +111,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("ClearImage")]
         public int DeleteImage([FromBody]Dictionary<string, string> deletemodel)
