@@ -109,6 +109,7 @@ namespace eService.WebAPI.Controllers
         }
 
 
+        [Authorize]
         [HttpPost]
         [Route("SaveLocalizationList")]
         public string SaveLocalizationList([FromBody] Dictionary<string, object> dictionary)
