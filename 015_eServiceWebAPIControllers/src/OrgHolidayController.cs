@@ -117,6 +117,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("InsertOrgHoliday")]
         public int InsertOrgHoliday([FromBody] Dictionary<string, string> reqDictionary)
@@ -157,6 +158,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("UpdateOrgHoliday")]
         public int UpdateOrgHoliday([FromBody] Dictionary<string, string> reqDictionary)
@@ -198,6 +200,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("Delete")]
         public int Delete([FromBody] Dictionary<string, string> reqDictionary)
