@@ -74,6 +74,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("SendPendingNotifications")]
         public int SendPendingNotifications([FromBody] PendingNotifiSendRequest notifReq)
@@ -111,6 +112,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost]
         [Route("DeletePendingNotifications")]
         public int DeletePendingNotifications([FromBody] Dictionary<string, string> dict)
