@@ -358,6 +358,7 @@ namespace eService.WebAPI.Controllers
         #endregion
 
         #region GetRoleAuthorization
+        [Authorize]
         [HttpPost()]
         [Route("RoleAuthorization")]
         public List<Model.Master.RoleAuthorization> GetRoleAuthorization([FromBody] Dictionary<string,string> reqDictionary)
