@@ -172,6 +172,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost("insertSOSAssignment")]
         public eService.Model.Transaction.InsertSOSRes InsertSOSAssignment([FromBody] Dictionary<string, string> reqDictionary)
         {
@@ -241,6 +242,7 @@ namespace eService.WebAPI.Controllers
             return employeeData;
         }
 
+        [Authorize]
         [HttpPost("updateSOSAssignment")]
         public eService.Model.Transaction.InsertSOSRes UpdateSOSAssignment([FromBody] InsertSOSReqList req)
         {
@@ -274,6 +276,7 @@ namespace eService.WebAPI.Controllers
             }
         }
 
+        [Authorize]
         [HttpPost("deallocateSOS")]
         public int DeallocateSOS([FromBody] Dictionary<string, string> reqDictionary)
         {
