@@ -41,7 +41,7 @@ namespace eService.Master
                 //Check Setting 
                 var listAppConfig = repo.GetAllAppConfigDetails(objUsr.TenantCode, reqDictionary["CurrentUser"]);
 
-                string useAD = listAppConfig.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault().Value.ToLower();
+                string useAD = listAppConfig.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault()?.Value.ToLower();
                 string useAzurePrinciple = listAppConfig.Where(x => x.Key == "UsePrincipleName").FirstOrDefault().Value.ToLower();
 
                 var userA = _repoUser.GetbyId(objUsr.UserId, reqDictionary["TenantCode"], reqDictionary["CurrentUser"]);

@@ -50,7 +50,7 @@ namespace eService.Master
                 MstUser? mstUser = null;
                 List<MstApplicationConfiguration> appConfigList = repo.GetAllAppConfigDetails(login.TenantCode, "");
                 WriteLogFile(logToTextFile, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + " app config fetched");
-                string? enableadauthentication = Convert.ToString(appConfigList.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault().Value);
+                string? enableadauthentication = Convert.ToString(appConfigList.Where(x => x.Key == "EnableADAuthentication").FirstOrDefault()?.Value) ?? string.Empty;
                 string? enableAzureAdAuthentication = Convert.ToString(appConfigList.Where(x => x.Key == "EnableAzureADAuthentication").FirstOrDefault().Value);
                 string? usePrincipleName = Convert.ToString(appConfigList.Where(x => x.Key == "UsePrincipleName").FirstOrDefault().Value);
                 string? nlogEnabled = Convert.ToString(appConfigList.Where(x => x.Key == "EnableNLog").FirstOrDefault().Value);
