@@ -510,7 +510,7 @@ namespace eService.Scheduling
                 // at least one row was removed.
                 if(dataDeleted > 0)
                 {
-                    Task.Run(async () => await Running8(req, objLocalRepo, inputSource));
+                    Task.Run(async () => await InsertDeallocationLogAsync(req, objLocalRepo, inputSource));
                 }                
 
                 if (addNLog)

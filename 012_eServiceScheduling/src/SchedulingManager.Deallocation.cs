@@ -18,7 +18,7 @@ namespace eService.Scheduling
         /// Logs a "Dealloc" entry for the worker on this segment, either once from the request or
         /// once per matching recurring log, refreshes scheduled hours and may notify the worker.
         /// </summary>
-        async System.Threading.Tasks.Task Running8(InsertSOSReq req, LocalRepository objLocalRepo, string inputSource)
+        async Task InsertDeallocationLogAsync(InsertSOSReq req, LocalRepository objLocalRepo, string inputSource)
         {
             TrnAssignmentLog objTrnAssignmentLog;
             // A single removal takes its dates and line from the request; the recurring path takes
@@ -176,7 +176,7 @@ namespace eService.Scheduling
         /// Sets the segment's foreman to the given worker; isUpdateForemanHdr is passed through
         /// unchanged and the result of UpdateTechForeman is returned.
         /// </summary>
-        async Task<bool> Running9(InsertSOSReq req, string techCode, string techName, bool isUpdateForemanHdr)
+        async Task<bool> SetSegmentForemanAsync(InsertSOSReq req, string techCode, string techName, bool isUpdateForemanHdr)
         {
             return await UpdateTechForeman(req.Company, req.SONo, req.SOSNo, techCode, techName, isUpdateForemanHdr, req.TenantCode, req.CurrentUser);
         }
