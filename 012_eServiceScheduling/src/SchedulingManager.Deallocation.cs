@@ -89,7 +89,7 @@ namespace eService.Scheduling
 
                         // The key joins order and segment with "|".
                         objNotificationManager.SendNotifications(objTrnAssignmentLog.ServiceOrder + "|" + objTrnAssignmentLog.SegmentNo, objTrnAssignmentLog.EmployeeCode,
-                                                  req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsList, req.EmpTimezone, req.CurrentUser, (PendingNotifiSendRequest)null, "", req.UserCulture, req.rootPath);
+                                                  req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsList, req.EmpTimezone, req.CurrentUser, null, "", req.UserCulture, req.rootPath);
                     }
                 }
 
@@ -162,7 +162,7 @@ namespace eService.Scheduling
                             NotificationManager objNotificationManager = new NotificationManager();
 
                             objNotificationManager.SendNotifications(objEmpAssignment.SONo + "|" + objEmpAssignment.SOSNo, req.EmpCode,
-                                                    req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsListC, req.EmpTimezone, req.CurrentUser, (PendingNotifiSendRequest)null, "", req.UserCulture, req.rootPath);
+                                                    req.TenantCode, req.Company, req.ServCntr, 2, (short)1, req.ERPLanguage, assignmentsListC, req.EmpTimezone, req.CurrentUser, null, "", req.UserCulture, req.rootPath);
                         }
                     }
 
