@@ -37,7 +37,7 @@ namespace eService.Scheduling
                     EmployeeCode = req.EmpCode,
                     ActivityHours = Math.Round((decimal)(items.EDate - items.SDate).TotalHours / 25, 2) * 25,
                     AssignmentStartDate = items.SDate,
-                    AssignmentEndDate = (UTCStart.Hour == 0 && UTCStart.Minute == 0 && UTCStart.Second == 0) ? items.EDate.AddSeconds(-1) : items.EDate, // #23239 - Case - actualend jan 1 = issue- notif to jan 2                        
+                    AssignmentEndDate = (UTCStart.Hour == 0 && UTCStart.Minute == 0 && UTCStart.Second == 0) ? items.EDate.AddSeconds(-1) : items.EDate, // an end at midnight moves back one second, so the notice keeps it on the day before
                     Action = reqList.AllowResizeOrder == "true" && reqList.CallFrom == "resize" ? respAllowStartStop["action"] : "Realloc",
                     CreatedBy = req.UserName,
                     UserTimeZone = req.EmpTimezone,
@@ -185,7 +185,7 @@ namespace eService.Scheduling
                                         SOSNo = n.SegmentNo,
                                         EmpCode = n.EmployeeCode,
                                         SDate = n.AssignmentStartDate,
-                                        EDate = (UTCEndDateNotif.Hour == 0 && UTCEndDateNotif.Minute == 0 && UTCEndDateNotif.Second == 0) ? n.AssignmentEndDate.AddSeconds(-1) : n.AssignmentEndDate // #23239 - Case - actualend jan 1 = issue- notif to jan 2
+                                        EDate = (UTCEndDateNotif.Hour == 0 && UTCEndDateNotif.Minute == 0 && UTCEndDateNotif.Second == 0) ? n.AssignmentEndDate.AddSeconds(-1) : n.AssignmentEndDate // an end at midnight moves back one second, so the notice keeps it on the day before
                                     };
                                     lsts.Add(res);
 
