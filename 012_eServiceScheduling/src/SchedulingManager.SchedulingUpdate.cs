@@ -26,7 +26,7 @@ namespace eService.Scheduling
                 #region Logging
                 // The end date is converted to the employee's time zone only to test for midnight.
                 // The stored AssignmentEndDate keeps the original items.EDate value.
-                var UTCStart = UserTimezone.GetLocalDateTime(items.EDate, req.EmpTimezone);
+                var localEndDate = UserTimezone.GetLocalDateTime(items.EDate, req.EmpTimezone);
                 var _activityLogs = new TrnAssignmentLog()
                 {
                     Company = req.Company,
@@ -37,7 +37,7 @@ namespace eService.Scheduling
                     EmployeeCode = req.EmpCode,
                     ActivityHours = Math.Round((decimal)(items.EDate - items.SDate).TotalHours / 25, 2) * 25,
                     AssignmentStartDate = items.SDate,
-                    AssignmentEndDate = (UTCStart.Hour == 0 && UTCStart.Minute == 0 && UTCStart.Second == 0) ? items.EDate.AddSeconds(-1) : items.EDate, // an end at midnight moves back one second, so the notice keeps it on the day before
+                    AssignmentEndDate = (localEndDate.Hour == 0 && localEndDate.Minute == 0 && localEndDate.Second == 0) ? items.EDate.AddSeconds(-1) : items.EDate, // an end at midnight moves back one second, so it stays on the day before
                     Action = reqList.AllowResizeOrder == "true" && reqList.CallFrom == "resize" ? respAllowStartStop["action"] : "Realloc",
                     CreatedBy = req.UserName,
                     UserTimeZone = req.EmpTimezone,
@@ -177,7 +177,7 @@ namespace eService.Scheduling
                             {
                                 foreach (var n in resultLocalNotif)
                                 {
-                                    var UTCEndDateNotif = UserTimezone.GetLocalDateTime(n.AssignmentEndDate, req.EmpTimezone);
+                                    var localEndDateNotif = UserTimezone.GetLocalDateTime(n.AssignmentEndDate, req.EmpTimezone);
                                     List<EmpAssignment> lsts = new List<EmpAssignment>();
                                     var res = new EmpAssignment()
                                     {
@@ -185,7 +185,7 @@ namespace eService.Scheduling
                                         SOSNo = n.SegmentNo,
                                         EmpCode = n.EmployeeCode,
                                         SDate = n.AssignmentStartDate,
-                                        EDate = (UTCEndDateNotif.Hour == 0 && UTCEndDateNotif.Minute == 0 && UTCEndDateNotif.Second == 0) ? n.AssignmentEndDate.AddSeconds(-1) : n.AssignmentEndDate // an end at midnight moves back one second, so the notice keeps it on the day before
+                                        EDate = (localEndDateNotif.Hour == 0 && localEndDateNotif.Minute == 0 && localEndDateNotif.Second == 0) ? n.AssignmentEndDate.AddSeconds(-1) : n.AssignmentEndDate // an end at midnight moves back one second, so it stays on the day before
                                     };
                                     lsts.Add(res);
 
