@@ -283,10 +283,10 @@ namespace eService.Scheduling
                     // methodInput before the failure.
                     if (methodInput == string.Empty)
                         methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), new object[] { req });
-                    string exceptionPickle = NLogger.GetSerializedData(ex, req.CurrentUser, "", "", "");
+                    string serializedData = NLogger.GetSerializedData(ex, req.CurrentUser, "", "", "");
 
                     NLogger.AddLogDetails(req.TenantCode, req.CurrentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
-                    Logging.LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), exceptionPickle);
+                    Logging.LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedData);
                 }
                 // The exception is rethrown after logging, so callers still see the failure.
                 throw;
@@ -440,9 +440,9 @@ namespace eService.Scheduling
                 {
                     if (methodInput == string.Empty)
                         methodInput = NLogger.GetMethodParameters(MethodBase.GetCurrentMethod(), new object[] { dsStopData, company, createdBy, defEstStartime, defEstEndtime, tenantCode });
-                    string exceptionPickle = NLogger.GetSerializedData(ex, createdBy, "", "", "");
+                    string serializedData = NLogger.GetSerializedData(ex, createdBy, "", "", "");
                     NLogger.AddLogDetails(tenantCode, createdBy, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
-                   Logging.LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), exceptionPickle);
+                   Logging.LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedData);
                 }
                 throw;
             }
