@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Threading.Tasks;
 using eService.Model.Transaction;
 using eService.Model.Response;
@@ -109,17 +108,9 @@ namespace eService.Scheduling
 
                 var result = objLocalRepo.InsertAssignmentLog(_activityLogs, req.TenantCode, req.CurrentUser);
 
-                Expression<Func<TrnAssignmentLog, bool>> dataLocal = c => true;
-                // Looks up the parent by the ParentId that was saved, so the flag below lands on
-                // the entry that was replaced.
-                dataLocal = PredicateBuilder.And<TrnAssignmentLog>(PredicateBuilder.True<TrnAssignmentLog>(), x => x.AssignmentLogId == result.ParentId);
-                var resultLocalParent = _repoAssignLog.GetWithFilter(req.TenantCode, req.CurrentUser, dataLocal).ToList()?.FirstOrDefault();
-                if (resultLocalParent != null)
-                {
-                    // Marks the replaced entry as superseded for notification purposes.
-                    resultLocalParent.NotifIsDelete = true;
-                    _repoAssignLog.Update(resultLocalParent, resultLocalParent.AssignmentLogId, req.TenantCode, req.CurrentUser);
-                }
+                // Looks up the parent by the ParentId that was saved, so the flag lands on the
+                // entry that was replaced.
+                MarkParentSuperseded(result.ParentId, req.TenantCode, req.CurrentUser);
                 #endregion
 
                 #region Update Global
@@ -225,15 +216,9 @@ namespace eService.Scheduling
                     var resultLocal = objLocalRepo.InsertAssignmentLog(_activityLogs, req.TenantCode, req.CurrentUser);
                     if (resultLocal != null)
                     {
-                        // In this branch the flag is set on the parent entry that the new entry
-                        // replaces.
-                        Expression<Func<TrnAssignmentLog, bool>> parentFilter = PredicateBuilder.And<TrnAssignmentLog>(PredicateBuilder.True<TrnAssignmentLog>(), x => x.AssignmentLogId == resultLocal.ParentId);
-                        var resultLocalParent = _repoAssignLog.GetWithFilter(req.TenantCode, req.CurrentUser, parentFilter).ToList()?.FirstOrDefault();
-                        if (resultLocalParent != null)
-                        {
-                            resultLocalParent.NotifIsDelete = true;
-                            _repoAssignLog.Update(resultLocalParent, resultLocalParent.AssignmentLogId, req.TenantCode, req.CurrentUser);
-                        }
+                        // In this branch too the flag is set on the parent entry that the new
+                        // entry replaces.
+                        MarkParentSuperseded(resultLocal.ParentId, req.TenantCode, req.CurrentUser);
                     }
                     #endregion
 
@@ -269,6 +254,20 @@ namespace eService.Scheduling
                                             req.EmpCode, req.TenantCode, req.Company, req.ServCntr, (int)MsgCode.Assigned, (short)1, req.ERPLanguage, assignmentItems, req.EmpTimezone, req.CurrentUser, null, "", reqList.UserCulture, reqList.rootPath);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Marks the log entry that a new entry replaces (its ParentId) as superseded for
+        /// notification purposes; nothing happens when no such entry exists.
+        /// </summary>
+        private void MarkParentSuperseded(int parentId, string tenantCode, string currentUser)
+        {
+            TrnAssignmentLog parent = _repoAssignLog.GetWithFilter(tenantCode, currentUser, x => x.AssignmentLogId == parentId).FirstOrDefault();
+            if (parent != null)
+            {
+                parent.NotifIsDelete = true;
+                _repoAssignLog.Update(parent, parent.AssignmentLogId, tenantCode, currentUser);
             }
         }
 
