@@ -45,13 +45,7 @@ namespace eService.Data.Common
                     NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
 
-                Dictionary<string, string> cachedPairs = null;
-                bool isCached;
-                lock (keyVaultLock)
-                {
-                    isCached = keyVaultDictionary != null && keyVaultDictionary.TryGetValue(tenantCode, out cachedPairs);
-                }
-                if (isCached)
+                if (TryGetCachedPairs(tenantCode, out Dictionary<string, string> cachedPairs))
                 {
                     keyValuePairs = cachedPairs;
                 }
@@ -128,13 +122,7 @@ namespace eService.Data.Common
                     methodInput = NLogger.GetMethodParameters(System.Reflection.MethodInfo.GetCurrentMethod(), key, tenantCode, currentUser);
                     NLogger.AddLogDetails(tenantCode, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START, source, methodInput);
                 }
-                Dictionary<string, string> cachedPairs = null;
-                bool isCached;
-                lock (keyVaultLock)
-                {
-                    isCached = keyVaultDictionary != null && keyVaultDictionary.TryGetValue(tenantCode, out cachedPairs);
-                }
-                if (isCached)
+                if (TryGetCachedPairs(tenantCode, out Dictionary<string, string> cachedPairs))
                 {
                     result = cachedPairs?.GetValueOrDefault(key);
                 }
@@ -299,6 +287,18 @@ namespace eService.Data.Common
                 throw;
             }
 
+        }
+
+        /// <summary>
+        /// The tenant's cached secrets, read under keyVaultLock; false when none are cached.
+        /// </summary>
+        private static bool TryGetCachedPairs(string tenantCode, out Dictionary<string, string> cachedPairs)
+        {
+            lock (keyVaultLock)
+            {
+                cachedPairs = null;
+                return keyVaultDictionary != null && keyVaultDictionary.TryGetValue(tenantCode, out cachedPairs);
+            }
         }
 
         /// <summary>
