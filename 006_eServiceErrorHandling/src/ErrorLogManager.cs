@@ -100,14 +100,14 @@ namespace eService.ErrorHandling
                         // SingleOrDefault throws when more than one custom error's SystemErrorCode
                         // lists the incoming code. Each listed code is compared whole, so code
                         // "12" does not match "112" or "120".
-                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Split(',').Select(c => c.Trim()).Contains(exc.SystemErrorCode.Trim())).SingleOrDefault();
+                        objCustomError = customErrors.Where(x => ListsCode(x.SystemErrorCode, exc.SystemErrorCode)).SingleOrDefault();
                     }
                     else
                     {
                         // Without a system error code the lookup falls back to the custom error
                         // whose SystemErrorCode lists "999". As above, two such entries make
                         // SingleOrDefault throw.
-                        objCustomError = customErrors.Where(x => x.SystemErrorCode.Split(',').Select(c => c.Trim()).Contains("999")).SingleOrDefault();
+                        objCustomError = customErrors.Where(x => ListsCode(x.SystemErrorCode, "999")).SingleOrDefault();
                     }
 
                     // No match still stores the exception, keeping the caller's ErrorId, and
@@ -460,6 +460,15 @@ namespace eService.ErrorHandling
                 }
                 throw;
             }
+        }
+
+        /// <summary>
+        /// True when the comma-separated list of system error codes holds the code as a whole
+        /// entry, so "12" is not found in "112,120".
+        /// </summary>
+        private static bool ListsCode(string systemErrorCodes, string code)
+        {
+            return systemErrorCodes.Split(',').Select(c => c.Trim()).Contains(code.Trim());
         }
         #endregion
     }
