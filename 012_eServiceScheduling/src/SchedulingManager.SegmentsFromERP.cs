@@ -117,21 +117,21 @@ namespace eService.Scheduling
                         {
                             // Both sides are cut to a date, so the time of day is ignored; SQL
                             // Server reads the literal with style 101, month/day/year.
-                            aSearch.Add(" CONVERT(date, SDate,101)  = CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  = CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, SDate,101)  >= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  >= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, SDate,101)  <= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  <= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SDateType == "><")
                         {
                             // BETWEEN includes both ends, so "a - b" keeps rows dated on a and on
                             // b.
-                            aSearch.Add(" CONVERT(date, SDate,101)  BETWEEN CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + toDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SDate,101)  BETWEEN CONVERT(date, '" + ToStyle101(fromDate) + "',101) AND CONVERT(date, '" + ToStyle101(toDate) + "',101) ");
                         }
                     }
 
@@ -152,19 +152,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.EDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  = CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  = CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  >= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  >= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  <= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  <= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.EDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, EDate,101)  BETWEEN CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + toDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, EDate,101)  BETWEEN CONVERT(date, '" + ToStyle101(fromDate) + "',101) AND CONVERT(date, '" + ToStyle101(toDate) + "',101) ");
                         }
                     }
 
@@ -231,19 +231,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.SOPromiseDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  = CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  = CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  >= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  >= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  <= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  <= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SOPromiseDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, PrmsDate,101)  BETWEEN CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + toDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, PrmsDate,101)  BETWEEN CONVERT(date, '" + ToStyle101(fromDate) + "',101) AND CONVERT(date, '" + ToStyle101(toDate) + "',101) ");
                         }
                     }
 
@@ -265,19 +265,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.CreationDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  = CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  = CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  >= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  >= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  <= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  <= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.CreationDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, CreationDate,101)  BETWEEN CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + toDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, CreationDate,101)  BETWEEN CONVERT(date, '" + ToStyle101(fromDate) + "',101) AND CONVERT(date, '" + ToStyle101(toDate) + "',101) ");
                         }
                     }
 
@@ -298,19 +298,19 @@ namespace eService.Scheduling
 
                         if (req.AdvancedSearch.SegCreationDateType == "=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  = CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  = CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == ">=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  >= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  >= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == "<=")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  <= CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  <= CONVERT(date, '" + ToStyle101(fromDate) + "',101) ");
                         }
                         else if (req.AdvancedSearch.SegCreationDateType == "><")
                         {
-                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  BETWEEN CONVERT(date, '" + fromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) AND CONVERT(date, '" + toDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "',101) ");
+                            aSearch.Add(" CONVERT(date, SegCreationDate,101)  BETWEEN CONVERT(date, '" + ToStyle101(fromDate) + "',101) AND CONVERT(date, '" + ToStyle101(toDate) + "',101) ");
                         }
                     }
 
@@ -630,6 +630,15 @@ namespace eService.Scheduling
             if (string.Equals(order, "asc", StringComparison.OrdinalIgnoreCase))
                 return "asc";
             return string.Empty;
+        }
+
+        /// <summary>
+        /// The date as month/day/year, the text SQL Server's CONVERT style 101 reads, whatever the
+        /// tenant's short date format.
+        /// </summary>
+        private static string ToStyle101(DateTime date)
+        {
+            return date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
