@@ -31,6 +31,9 @@ namespace eService.Web.Common
             _config = config;
         }
 
+        /// <summary>The tenant of the session, else the one of the login page's settings.</summary>
+        private string SessionTenantCode => _httpContextAccessor.HttpContext.Session.GetString("TenantCode") ?? _config.Value.TenantCode;
+
         /// <summary>
         /// The tenant's settings; the API is asked once, then the cache answers, and a request reads
         /// them once.
@@ -38,7 +41,7 @@ namespace eService.Web.Common
         public List<ApplicationConfiguration> GetAppSettingsFromCache()
         {
             ISession session = _httpContextAccessor.HttpContext.Session;
-            string tenantCode = session.GetString("TenantCode") ?? _config.Value.TenantCode;
+            string tenantCode = SessionTenantCode;
             string cacheKey = "AppSettings" + tenantCode;
             if (appSettings.TryGetValue(cacheKey, out List<ApplicationConfiguration> known))
             {
@@ -67,7 +70,7 @@ namespace eService.Web.Common
         /// </summary>
         public void RemoveAppSettings()
         {
-            string cacheKey = "AppSettings" + (_httpContextAccessor.HttpContext.Session.GetString("TenantCode") ?? _config.Value.TenantCode);
+            string cacheKey = "AppSettings" + SessionTenantCode;
             _distributedCache.Remove(cacheKey);
             appSettings.Remove(cacheKey);
         }
@@ -83,7 +86,7 @@ namespace eService.Web.Common
             User user = session.GetUser();
             Dictionary<string, string> request = new Dictionary<string, string>
             {
-                { "TenantCode", session.GetString("TenantCode") ?? _config.Value.TenantCode },
+                { "TenantCode", SessionTenantCode },
                 { "CurrentUser", user.UserName },
                 { "UserId", user.UserId.ToString() }
             };
