@@ -37,15 +37,15 @@ namespace eService.DocumentManagement
     {
         #region Variable Declaration
         /// <summary>
-        /// Shared by every IdmManager in the process. It starts empty so the first IDM call always
-        /// requests a token.
+        /// Each tenant's access token, by tenant code, shared by every IdmManager in the process. A
+        /// tenant without one requests a token on its first IDM call.
         /// </summary>
-        public static string idmToken = "";
+        public static System.Collections.Concurrent.ConcurrentDictionary<string, string> idmToken = new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
         /// <summary>
-        /// UTC time at which idmToken was last requested. It starts at DateTime.MinValue, so the
-        /// age test is true on first use.
+        /// UTC time at which each tenant's idmToken was last requested. A tenant without one gets
+        /// DateTime.MinValue, so the age test is true on first use.
         /// </summary>
-        public static DateTime tokenTime;
+        public static System.Collections.Concurrent.ConcurrentDictionary<string, DateTime> tokenTime = new System.Collections.Concurrent.ConcurrentDictionary<string, DateTime>();
 
         private readonly IDistributedCache _distributedCache;
         private GenericRepository<TrnFileUploadDetails> _repoTrnFileUploadDetails;
@@ -146,27 +146,26 @@ namespace eService.DocumentManagement
                     string IDMSASK = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMSASK").Value;
                     DateTime currentTime = DateTime.UtcNow;
 
-                    // The access token and its time are static, so one token is shared by all
-                    // instances and all tenants in the process. It is fetched again once it is
-                    // more than 90 minutes old, or when it is still the empty string.
-                    if ((currentTime - tokenTime).TotalMinutes > 90 || idmToken == "")
+                    // The tenant's access token is shared by all instances in the process. It is
+                    // fetched again once it is more than 90 minutes old, or when there is none.
+                    if ((currentTime - tokenTime.GetValueOrDefault(tenantCode)).TotalMinutes > 90 || string.IsNullOrEmpty(idmToken.GetValueOrDefault(tenantCode)))
                     {
-                        idmToken = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, tenantCode, currentUser);
-                        tokenTime = currentTime;
+                        idmToken[tenantCode] = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, tenantCode, currentUser);
+                        tokenTime[tenantCode] = currentTime;
                     }
 
                     List<IDM.IdmArgument> querymappinglist = getSearchQueryMapping(tenantCode, "ServiceOrderSegmentDetails", fileType, Convert.ToInt32(AppEnums.Module.EService), currentUser);
 
-                    // Placeholders are replaced in the serialized JSON text, not in the mapping
-                    // objects. A company, order or segment value containing a quote or backslash
-                    // is inserted into the JSON as is.
-                    string postData = JsonConvert.SerializeObject(createJsonObjectForFileSearch(querymappinglist, tenantCode, currentUser)).ToString()
-                                                                        .Replace("<%Company%>", company).Replace("<%ServiceOrderNumber%>", serviceOrderNo).Replace("<%SegmentNumber%>", segmentNo);
+                    // Placeholders are replaced in the mapping values, so the serializer escapes
+                    // the company, order and segment values.
+                    querymappinglist.ForEach(a => a.value = a.value.Replace("<%Company%>", company).Replace("<%ServiceOrderNumber%>", serviceOrderNo).Replace("<%SegmentNumber%>", segmentNo));
+                    string postData = JsonConvert.SerializeObject(createJsonObjectForFileSearch(querymappinglist, tenantCode, currentUser)).ToString();
                     string result = string.Empty;
-                    // ValidateResponseAndSignInAsync returns null when no access token comes back.
-                    // The search is then skipped and Documents stays unset. Because null is not
-                    // "", the token is not requested again until the 90 minutes have passed.
-                    if (idmToken != null)
+                    // ValidateResponseAndSignInAsync returns null when no access token comes back,
+                    // and a file type without query mapping has no search arguments. The search
+                    // is then skipped and Documents stays unset; the next call asks for a token
+                    // again.
+                    if (idmToken[tenantCode] != null && querymappinglist.Count > 0)
                     {
                         string idmPageSize = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMPageSize").Value;
                         string extesionsToShow = string.Empty;
@@ -184,15 +183,15 @@ namespace eService.DocumentManagement
                             // The first search uses the cached token. Any failure triggers one
                             // retry with a newly requested token; a failing retry surfaces as the
                             // "IDMDown" message.
-                            result = IDMdocumentRequest(idmToken, postData, IDMService + "items/search?%24offset=0&%24limit=1000&%24includeCount=true", tenantCode, currentUser);
+                            result = IDMdocumentRequest(idmToken[tenantCode], postData, IDMService + "items/search?%24offset=0&%24limit=1000&%24includeCount=true", tenantCode, currentUser);
                         }
                         catch (Exception)
                         {
                             try
                             {
-                                idmToken = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, tenantCode, currentUser);
-                                tokenTime = currentTime;
-                                result = IDMdocumentRequest(idmToken, postData, IDMService + "items/search?%24offset=0&%24limit=1000&%24includeCount=true", tenantCode, currentUser);
+                                idmToken[tenantCode] = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, tenantCode, currentUser);
+                                tokenTime[tenantCode] = currentTime;
+                                result = IDMdocumentRequest(idmToken[tenantCode], postData, IDMService + "items/search?%24offset=0&%24limit=1000&%24includeCount=true", tenantCode, currentUser);
                             }
                             catch (Exception)
                             {
@@ -211,9 +210,8 @@ namespace eService.DocumentManagement
 
                         // The extension is taken from the last dot to the end, dot included, and
                         // looked up by substring in the configured list. For "Report.PDF" this
-                        // gives ".pdf". A file name with no dot makes LastIndexOf return -1, so
-                        // Substring throws and the outer handler logs and rethrows.
-                        response = response.Where(n => (extesionsToShow.ToLower().Contains(n.FileName.Substring(n.FileName.LastIndexOf('.'), (n.FileName.Length - n.FileName.LastIndexOf('.'))).ToLower()))).ToList();
+                        // gives ".pdf". A file name with no dot has no extension and is left out.
+                        response = response.Where(n => n.FileName != null && n.FileName.Contains('.') && (extesionsToShow.ToLower().Contains(n.FileName.Substring(n.FileName.LastIndexOf('.'), (n.FileName.Length - n.FileName.LastIndexOf('.'))).ToLower()))).ToList();
 
                         int totalFiles = response.Count;
                         // Paging is cumulative, not an offset. nextPage is the count already
@@ -568,7 +566,7 @@ namespace eService.DocumentManagement
         /// <returns></returns>
         public List<IDM.IdmArgument> getSearchQueryMapping(string tenant, string session, string searchbyfilter, int module, string currentUser, string callFrom = "")
         {
-            List<IDM.IdmArgument> queryargs = null;
+            List<IDM.IdmArgument> queryargs = new List<IDM.IdmArgument>();
             try
             {
                 bool enableNLog = NLogger.CheckEnableNLog(tenant, "api") && NLogger.CheckUserTraceNLog(tenant, currentUser, LoggingConstants.CALL_FROM_BOTH);
@@ -632,6 +630,7 @@ namespace eService.DocumentManagement
                     NLogger.AddLogDetails(tenant, currentUser, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name,
                         LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), serializedData);
                 }
+                throw;
             }
 
             return queryargs;
@@ -1042,13 +1041,24 @@ namespace eService.DocumentManagement
                     string signOffFolderPath = string.Empty;
 
                     List<DocumentManagementDetails> docDetails = new List<DocumentManagementDetails>();
-                    // These lookups take the first row for each key without filtering on company,
-                    // unlike the listing in getFilesFromIdmOrBhl, so the counts may come from a
-                    // different folder than the list.
-                    imageFolderPath = mstAppSettings.Where(x => x.Key == "ImageFolderPath").FirstOrDefault()?.Value;
-                    otherDocFolderPath = mstAppSettings.Where(x => x.Key == "OtherFolderPath").FirstOrDefault()?.Value;
+                    // As in the listing of getFilesFromIdmOrBhl, the company-specific folder wins,
+                    // and the row with Company "all" is the fallback.
+                    imageFolderPath = mstAppSettings.Where(x => x.Key == "ImageFolderPath" && x.Company == company).FirstOrDefault()?.Value;
+                    if (string.IsNullOrEmpty(imageFolderPath))
+                    {
+                        imageFolderPath = mstAppSettings.Where(x => x.Key == "ImageFolderPath" && x.Company == "all").FirstOrDefault()?.Value;
+                    }
+                    otherDocFolderPath = mstAppSettings.Where(x => x.Key == "OtherFolderPath" && x.Company == company).FirstOrDefault()?.Value;
+                    if (string.IsNullOrEmpty(otherDocFolderPath))
+                    {
+                        otherDocFolderPath = mstAppSettings.Where(x => x.Key == "OtherFolderPath" && x.Company == "all").FirstOrDefault()?.Value;
+                    }
 
-                    signOffFolderPath = mstAppSettings.Where(x => x.Key == "SignOffFolderPath").FirstOrDefault()?.Value;
+                    signOffFolderPath = mstAppSettings.Where(x => x.Key == "SignOffFolderPath" && x.Company == company).FirstOrDefault()?.Value;
+                    if (string.IsNullOrEmpty(signOffFolderPath))
+                    {
+                        signOffFolderPath = mstAppSettings.Where(x => x.Key == "SignOffFolderPath" && x.Company == "all").FirstOrDefault()?.Value;
+                    }
 
                     imageFolderPath = ResolveFolderPath(imageFolderPath, unitNo, serviceOrderNo, segmentNo);
                     documentCount.ImagesCount = GetBHLFileCount(imageFolderPath, mstAppSettings, tenantCode, currentUser);
@@ -1132,9 +1142,9 @@ namespace eService.DocumentManagement
                         {
                             string IDMService = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMService").Value;
                             DateTime currentTime = DateTime.UtcNow;
-                            // The same shared-token rule as the search path: the token is renewed
-                            // only after 90 minutes, or when it is empty.
-                            if ((currentTime - tokenTime).TotalMinutes > 90 || idmToken == "")
+                            // The same shared-token rule as the search path: the tenant's token is
+                            // renewed only after 90 minutes, or when there is none.
+                            if ((currentTime - tokenTime.GetValueOrDefault(request["TenantCode"])).TotalMinutes > 90 || string.IsNullOrEmpty(idmToken.GetValueOrDefault(request["TenantCode"])))
                             {
                                 string IDMBaseURL = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMBaseURL").Value;
                                 string IDMClientId = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMClientId").Value;
@@ -1142,8 +1152,8 @@ namespace eService.DocumentManagement
                                 string IDMSAAK = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMSAAK").Value;
                                 string IDMSASK = mstAppSettings.SingleOrDefault(x => x.Key.Trim() == "IDMSASK").Value;
 
-                                idmToken = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, request["TenantCode"], request["CurrentUser"]);
-                                tokenTime = currentTime;
+                                idmToken[request["TenantCode"]] = GetIONToken(IDMBaseURL, IDMClientId, IDMClientSecret, IDMSAAK, IDMSASK, request["TenantCode"], request["CurrentUser"]);
+                                tokenTime[request["TenantCode"]] = currentTime;
                             }
                             images.ForEach(x =>
                             {
@@ -1153,7 +1163,7 @@ namespace eService.DocumentManagement
                                 // CreateJsonObjectForFileUpload must keep that exact placeholder,
                                 // or the file content is never inserted.
                                 string IDMPostData = JsonConvert.SerializeObject(CreateJsonObjectForFileUpload(request["UnitNumber"], serviceOrder, segment, x.FileName, x.FileType, request["Company"], request["TenantCode"], request["CurrentUser"])).ToString().Replace("BASE64STRING", Convert.ToBase64String(x.FileData));
-                                dynamic result = JObject.Parse(IDMdocumentRequest(idmToken, IDMPostData, IDMService + "items?%24checkout=false", request["TenantCode"], request["CurrentUser"]));
+                                dynamic result = JObject.Parse(IDMdocumentRequest(idmToken[request["TenantCode"]], IDMPostData, IDMService + "items?%24checkout=false", request["TenantCode"], request["CurrentUser"]));
                                 // The pid returned by IDM is kept on the image so that it is
                                 // stored in IDM_PID below.
                                 x.IdmPid = result.item.pid;

@@ -68,16 +68,13 @@ namespace eService.Master
                                     ContentType = BodyType.Html,
                                     Content = objMailMsg.Body,
                                 },
-                                ToRecipients = new List<Recipient>()
+                                ToRecipients = objMailMsg.To.Select(to => new Recipient
                                 {
-                                    new Recipient
+                                    EmailAddress = new EmailAddress
                                     {
-                                        EmailAddress = new EmailAddress
-                                        {
-                                            Address = objMailMsg.To.ToString()
-                                        }
+                                        Address = to.Address
                                     }
-                                }
+                                }).ToList()
                             };
 
                             var saveToSentItems = true;

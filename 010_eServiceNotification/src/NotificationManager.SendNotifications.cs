@@ -42,9 +42,8 @@ namespace eService.Notification
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_START,
                                                         source, methodInput, "", "", "", "");
                 }
-                // The work runs on a thread-pool task that is never awaited, so the caller returns
-                // before any notification is sent, exceptions thrown inside the task never reach
-                // the catch below, and the end log marks scheduling rather than completion.
+                // The work runs on a thread-pool task that is waited for below, so an exception
+                // thrown inside the task reaches the catch below and the caller.
                 Task t = Task.Run(() => {
                     string notifCC = string.Empty;
                     string empCulture = string.Empty;
@@ -365,8 +364,7 @@ namespace eService.Notification
                         }
                     }
                 });
-                // This end entry is written as soon as the task is queued, whether or not any
-                // notification has gone out.
+                t.GetAwaiter().GetResult();
                 if (isLog)
                 {
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_END,

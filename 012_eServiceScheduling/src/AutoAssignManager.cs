@@ -332,6 +332,7 @@ namespace eService.Scheduling
                     string strSerializedata = NLogger.GetSerializedData(ex, currentUser, "", "", "");
                     NLogger.AddLogDetails(dictionary["TenantCode"], currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name, LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), strSerializedata);
                 }
+                throw;
             }
             return lstTechnicianAllocations;
         }

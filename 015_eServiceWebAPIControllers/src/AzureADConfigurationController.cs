@@ -1,6 +1,7 @@
 using eService.Data.Common;
 using eService.Logging;
 using eService.Master;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Caching.Distributed;
@@ -69,6 +70,7 @@ namespace eService.WebAPI.Controllers
         }
 
 
+        [Authorize]
         [HttpPost]
         [Route("UpdateAzureADConfig")]
         public void UpdateAzureADConfig([FromBody] Dictionary<string, string> reqDictionary)

@@ -127,13 +127,16 @@ namespace eService.Tests
                 CallbackPath = "/signin-oidc", SignedOutCallbackPath = "/signout"
             });
             var read = new { TenantCode = "T1", CurrentUser = "admin", ServiceName = service };
+            HttpClient signedIn = await api.SignedIn();
             try
             {
-                await Api.PostOrDefault(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(0, 0, "c-1") });
+                // Without a token nothing is saved.
+                Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await api.Client.PostAsJsonAsync("api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(0, 0, "c-0") }, Api.AsWritten)).StatusCode);
+                await Api.PostOrDefault(signedIn, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(0, 0, "c-1") });
                 JsonElement stored = await api.Post("api/AzureADConfig/GetAzureADConfig", read);
                 Assert.Equal("c-1", stored.GetProperty("clientID").GetString());
 
-                await Api.PostOrDefault(api.Client, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(stored.GetProperty("serviceID").GetInt32(), stored.GetProperty("azureADID").GetInt32(), "c-2") });
+                await Api.PostOrDefault(signedIn, "api/AzureADConfig/UpdateAzureADConfig", new { TenantCode = "T1", CurrentUser = "admin", AzureAdConfig = Config(stored.GetProperty("serviceID").GetInt32(), stored.GetProperty("azureADID").GetInt32(), "c-2") });
                 stored = await api.Post("api/AzureADConfig/GetAzureADConfig", read);
                 Assert.Equal("c-2", stored.GetProperty("clientID").GetString());
                 Assert.Equal("admin", stored.GetProperty("modifiedBy").GetString());

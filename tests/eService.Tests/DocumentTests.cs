@@ -37,22 +37,22 @@ namespace eService.Tests
             Api.Scalar("eservice_t1", "UPDATE MstApplicationConfiguration SET `Value` = 'true' WHERE `Key` = 'IDMEnabled'");
             return new Cleanup(() =>
             {
-                Api.Scalar("eservice_t1", "UPDATE MstApplicationConfiguration SET `Value` = 'false' WHERE `Key` = 'IDMEnabled'; DELETE FROM TrnFileUploadDetails WHERE ServiceOrder = @O", ("@O", order));
-                Api.Scalar("eservice_erp", @"DELETE FROM IdmItem WHERE Id IN (SELECT a.ItemId FROM IdmItemAttr a WHERE a.Name = 'MDS_id1' AND a.Value = @O);
+                Api.Scalar("eservice_t1", "UPDATE MstApplicationConfiguration SET `Value` = 'false' WHERE `Key` = 'IDMEnabled'; DELETE FROM TrnFileUploadDetails WHERE ServiceOrder LIKE CONCAT(@O, '%')", ("@O", order));
+                Api.Scalar("eservice_erp", @"DELETE FROM IdmItem WHERE Id IN (SELECT a.ItemId FROM IdmItemAttr a WHERE a.Name = 'MDS_id1' AND a.Value LIKE CONCAT(@O, '%'));
                     DELETE FROM IdmItemAttr WHERE ItemId NOT IN (SELECT i.Id FROM IdmItem i);
                     DELETE FROM eToolsFile WHERE TransactionNo = CONCAT(@O, '-1')", ("@O", order));
             });
         }
 
-        private object Upload(string staging, string fileName, string fileType) => new
+        private object Upload(string staging, string fileName, string fileType, string serviceOrder = null) => new
         {
-            TenantCode = "T1", CurrentUser = "admin", Company = "100", SO = order, SOS = "1", UnitNumber = Unit, IsIDMStagingUpload = staging,
+            TenantCode = "T1", CurrentUser = "admin", Company = "100", SO = serviceOrder ?? order, SOS = "1", UnitNumber = Unit, IsIDMStagingUpload = staging,
             ImgDocData = JsonSerializer.Serialize(new[] { new { FileData = Convert.ToBase64String(new byte[] { 1, 2, 3 }), FileName = fileName, FileType = fileType, FilePath = "staging/" + fileName } })
         };
 
-        private object Segment(string fileType) => new
+        private object Segment(string fileType, string serviceOrder = null) => new
         {
-            TenantCode = "T1", CurrentUser = "admin", UnitNo = Unit, ServiceOrderNo = order, SegmentNo = "1", Company = "100", FileType = fileType, NextPage = "0", BHLDocPath = "doc?tenantCode=T1"
+            TenantCode = "T1", CurrentUser = "admin", UnitNo = Unit, ServiceOrderNo = serviceOrder ?? order, SegmentNo = "1", Company = "100", FileType = fileType, NextPage = "0", BHLDocPath = "doc?tenantCode=T1"
         };
 
         [Fact]
@@ -81,9 +81,22 @@ namespace eService.Tests
         [Fact]
         public async Task TheShareCountsTheSegmentsImagesAndItsOtherDocuments()
         {
-            using IDisposable share = Share("Images/pump.jpg", "Images/ThumbNails/pump.jpg", "Documents/report.pdf", "SignOff/signoff.pdf");
-            JsonElement count = await Post("api/Idm/GetDocumentCount", new { TenantCode = "T1", CurrentUser = "admin", UnitNo = Unit, ServiceOrderNo = order, SegmentNo = "1", Company = "100" });
+            using IDisposable share = Share("Images/pump.jpg", "Images/ThumbNails/pump.jpg", "Documents/report.pdf", "SignOff/signoff.pdf", "Photos/front.jpg", "Photos/back.jpg");
+            var segment = new { TenantCode = "T1", CurrentUser = "admin", UnitNo = Unit, ServiceOrderNo = order, SegmentNo = "1", Company = "100" };
+            JsonElement count = await Post("api/Idm/GetDocumentCount", segment);
             Assert.Equal((1, 2), (count.GetProperty("imagesCount").GetInt32(), count.GetProperty("otherDocCount").GetInt32()));
+
+            // The company's own image folder wins over the one of all companies.
+            Api.Scalar("eservice_t1", @"INSERT INTO MstApplicationConfiguration (Company, ServiceCenter, `Key`, `Value`, ValueType, Description, GroupName, DefaultValue, ConfigurationType, Module,
+                IsVisible, IsEditable, IsEETSettings, IsKeyVault, CreatedBy, CreatedOn) VALUES ('100', 'all', 'ImageFolderPath', 'DocumentShare/{UnitNo}/{SO}/{SOS}/Photos', 'string', '', 'Documents', '', 1, 1, 1, 1, 0, 0, 'test', UTC_TIMESTAMP())");
+            try
+            {
+                Assert.Equal(2, (await Post("api/Idm/GetDocumentCount", segment)).GetProperty("imagesCount").GetInt32());
+            }
+            finally
+            {
+                Api.Scalar("eservice_t1", "DELETE FROM MstApplicationConfiguration WHERE Company = '100' AND `Key` = 'ImageFolderPath'");
+            }
         }
 
         [Fact]
@@ -100,6 +113,14 @@ namespace eService.Tests
             Assert.EndsWith("/" + pid + "/resource", image.GetProperty("fileURL").GetString());
             JsonElement count = await Post("api/Idm/GetDocumentCount", new { TenantCode = "T1", CurrentUser = "admin", UnitNo = Unit, ServiceOrderNo = order, SegmentNo = "1", Company = "100" });
             Assert.Equal((1, 0), (count.GetProperty("imagesCount").GetInt32(), count.GetProperty("documentsCount").GetInt32()));
+
+            // An order number with a quote is searched for as it is; a name without an extension is passed over.
+            string quoted = order + "\"";
+            await Post("api/Idm/UploadFiles", Upload("false", "notes.txt", "documents", quoted));
+            await Post("api/Idm/UploadFiles", Upload("false", "README", "documents", quoted));
+            Assert.Equal("notes.txt", Assert.Single((await Post("api/Idm/GetDocumentDetails", Segment("documents", quoted))).GetProperty("documents").EnumerateArray()).GetProperty("fileName").GetString());
+            // A file type without query mapping searches nothing.
+            Assert.Equal(JsonValueKind.Null, (await Post("api/Idm/GetDocumentDetails", Segment("videos", quoted))).GetProperty("documents").ValueKind);
         }
 
         [Fact]

@@ -209,6 +209,15 @@ namespace eService.Tests
             Assert.Equal(true, Api.Scalar("eservice_t1", "SELECT NotifIsDelete FROM TrnAssignmentLog WHERE AssignmentLogId = @Id", ("@Id", second)));
             Assert.Empty((await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list)).EnumerateArray());
             Assert.Equal(others.Reverse(), (await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list with { SearchText = otherOrder })).EnumerateArray().Select(p => p.GetProperty("assignmentLogId").GetInt32()));
+
+            // A technician without a local employee row is listed without a name.
+            Api.Scalar("eservice_t1", "DELETE FROM MstEmployee WHERE EmployeeCode = @Emp", ("@Emp", employee));
+            Assert.All((await Api.PostOrDefault(client, "api/PendingNotification/GetAllPendingNotifications", list with { SearchText = otherOrder })).EnumerateArray(), p => Assert.Equal(JsonValueKind.Null, p.GetProperty("employeeName").ValueKind));
+
+            // A notice that cannot go out, here as the ERP no longer knows the technician, fails and stays pending.
+            Api.Scalar("eservice_erp", "DELETE FROM Employee WHERE EmpCode = @Emp", ("@Emp", employee));
+            Assert.False((await client.PostAsJsonAsync("api/PendingNotification/SendPendingNotifications", SendRequest(employee, otherOrder, 1, others[0]), Api.AsWritten)).IsSuccessStatusCode);
+            Assert.Equal(DBNull.Value, Api.Scalar("eservice_t1", "SELECT NotifyDate FROM TrnAssignmentLog WHERE AssignmentLogId = @Id", ("@Id", others[0])));
         }
 
         [Fact]

@@ -252,15 +252,16 @@ namespace eService.Data.Common
             return resultId;
         }
         /// <summary>
-        /// The connection is not disposed here; CloseConnection closes it when the caller disposes
-        /// the reader, so the caller must always dispose it.
+        /// The connection is not disposed here unless the command throws; CloseConnection closes it
+        /// when the caller disposes the reader, so the caller must always dispose it.
         /// </summary>
         public DbDataReader GetDataReader(string procedureName, List<DbParameter> parameters, CommandType commandType = CommandType.StoredProcedure)
         {
             DbDataReader dataReader;
+            DbConnection readerconnection = null;
             try
             {
-                DbConnection readerconnection = GetConnection();
+                readerconnection = GetConnection();
                 DbCommand dbCommand = GetCommand(readerconnection, procedureName, commandType);
                 dbCommand.CommandTimeout = this.CommandTimeout;
                 if (parameters != null && parameters.Count > 0)
@@ -273,6 +274,7 @@ namespace eService.Data.Common
             }
             catch (Exception)
             {
+                readerconnection?.Dispose();
                 throw;
             }
             return dataReader;
@@ -280,16 +282,15 @@ namespace eService.Data.Common
 
         /// <summary>
         /// Loads every result set, the first into a table named "Table1", each next into a table
-        /// after it; loading the last one closes the reader, which releases the connection through
-        /// CloseConnection.
+        /// after it. The reader and its connection are disposed on return, also when the command
+        /// or a load throws.
         /// </summary>
         public DataSet GetDataSet(string procedureName, List<DbParameter> parameters, CommandType commandType = CommandType.StoredProcedure)
         {
-            DbDataReader dataReader;
             DataSet dt = new DataSet();
             try
             {
-                DbConnection readerconnection = GetConnection();
+                using DbConnection readerconnection = GetConnection();
                 DbCommand dbCommand = GetCommand(readerconnection, procedureName, commandType);
                 dbCommand.CommandTimeout = this.CommandTimeout;
                 if (parameters != null && parameters.Count > 0)
@@ -297,7 +298,7 @@ namespace eService.Data.Common
                     dbCommand.Parameters.AddRange(parameters.ToArray());
                 }
                 AddOmittedParameters(dbCommand);
-                dataReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                using DbDataReader dataReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
                 dt.Tables.Add("Table1");
                 dt.Tables[0].Load(dataReader);
                 while (!dataReader.IsClosed) dt.Tables.Add().Load(dataReader);

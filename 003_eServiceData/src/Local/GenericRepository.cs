@@ -182,9 +182,8 @@ namespace eService.Data.Local
 
                 totalCount = query.Count();
 
-                // Ordering and Skip happen only when a sort is given and neither page value is 0.
-                // With a null sort, only Take applies, so without a sort the first N rows come
-                // back in no fixed order.
+                // Ordering happens only when a sort is given and neither page value is 0. With a
+                // null sort, the page is skipped to in no fixed order.
                 if (sortExpressions != null && pageNumber != 0 && pageSize != 0)
                 {
                     IOrderedQueryable<T> orderedQuery = null;
@@ -207,6 +206,10 @@ namespace eService.Data.Local
                     {
                         query = orderedQuery;
                     }
+                }
+                else if (pageNumber.HasValue && pageNumber != 0 && pageSize != null && pageSize != 0)
+                {
+                    query = query.Skip((pageNumber.Value - 1) * pageSize.Value);
                 }
                 // Applies even when pageNumber is null or 0, so giving only a size returns the
                 // first pageSize rows.

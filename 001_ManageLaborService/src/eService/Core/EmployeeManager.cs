@@ -733,8 +733,7 @@ namespace eService.Core
 
                 // The first date is today at local midnight. The second is the entered date,
                 // parsed with the tenant's ShortDateFormat. ParseExact throws FormatException when
-                // the text does not match that format, and the catch below then returns the empty
-                // response.
+                // the text does not match that format, and the catch below logs and rethrows it.
                 lstLaborTask = Task.Run(async () => await serviceOrder.GetLaborTimeRecordsWithStartedTasksAsync(tokenfinal, emp, new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day), DateTime.ParseExact(enteredDate, curDateFormat.Value, null), company, serviceCenter, loggedInEmp.Trim(), eService.Common.AppEnums.ApplicationName).ConfigureAwait(false)).Result;
 
                 if (isLogEnabled)
@@ -755,6 +754,7 @@ namespace eService.Core
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
                     LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), inputData);
                 }
+                throw;
             }
             finally
             {
@@ -922,6 +922,7 @@ namespace eService.Core
                     NLogger.AddLogDetails(tenantCode, currentUser, MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name,
                     LoggingConstants.MSG_METHOD_EXCEPTION, source, methodInput, "", Convert.ToString(ex.Message), Convert.ToString(ex.StackTrace), inputData);
                 }
+                throw;
             }
             return technicianStoryline;
         }

@@ -115,8 +115,8 @@ namespace eService.Scheduling
                     if ((dataSet != null) && (dataSet.Tables.Count > 0) && (dataSet.Tables[0].Rows.Count > 0))
                     {
                         // Each row costs one local employee lookup. If that lookup returns no
-                        // employee, FirstOrDefault gives null and reading EmployeeName throws for
-                        // the whole page. Field<int> also throws on a DB null in the int columns.
+                        // employee, the row is listed without a name. Field<int> throws on a DB
+                        // null in the int columns.
                         // Start and end dates are converted to the user's time zone, but CreatedOn
                         // is returned as stored. TotalCnt holds the unpaged total repeated on
                         // every row, so callers can page.
@@ -129,7 +129,7 @@ namespace eService.Scheduling
                             SegmentNo = dataRow.Field<int>("SegmentNo"),
                             LineNo = dataRow.Field<int>("LineNo"),
                             EmployeeCode = dataRow.Field<string>("EmployeeCode"),
-                            EmployeeName = objLocalRepo.GetEmployeeDetails(reqDictionary["TenantCode"].ToString(), dataRow.Field<string>("EmployeeCode"), reqDictionary["Company"].ToString(), reqDictionary["UserName"]).FirstOrDefault().EmployeeName,
+                            EmployeeName = objLocalRepo.GetEmployeeDetails(reqDictionary["TenantCode"].ToString(), dataRow.Field<string>("EmployeeCode"), reqDictionary["Company"].ToString(), reqDictionary["UserName"]).FirstOrDefault()?.EmployeeName,
                             AssignmentStartDate = UserTimezone.GetLocalDateTime(dataRow.Field<DateTime>("AssignmentStartDate"), reqDictionary["UserTimeZone"].ToString()),
                             AssignmentEndDate = UserTimezone.GetLocalDateTime(dataRow.Field<DateTime>("AssignmentEndDate"), reqDictionary["UserTimeZone"].ToString()),
                             ActivityHours = dataRow.Field<int>("ActivityHours"),
