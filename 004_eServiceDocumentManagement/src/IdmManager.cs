@@ -593,8 +593,6 @@ namespace eService.DocumentManagement
 
                 if (data != null && data.Count > 0)
                 {
-                    queryargs = new List<IDM.IdmArgument>();
-
                     for (int i = 0; i < data.Count; i++) 
                     {                        
                         // The unit attribute MDS_id11 is left out of searches and kept only for
